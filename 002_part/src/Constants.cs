@@ -29,21 +29,6 @@ public static partial class Constants {
 	public const string iOS_BUILD_VERSION = "1.04.03";
 	public const string SP_URL = "https://www.game-server.example/sp-ajax.php";
 
-	/// <summary>
-	/// Static fields in this file are initialized in the order they are written, before the first
-	/// use of any static field of the class. Their order relative to static fields in other parts
-	/// of the partial class is not defined. That covers the call that builds
-	/// CONST_FACILITY_TECH_TREES further down as well. If any of these initializers throws, every
-	/// later use of Constants fails with TypeInitializationException. The keys here are language
-	/// tags, where Hans and Hant are script subtags that tell Simplified Chinese from Traditional
-	/// Chinese. The values are display names.
-	/// </summary>
-	public static Dictionary<string, string> AVAILABLE_LANGUAGES = new Dictionary<string, string>
-	{
-		{"en", "English"},
-		{"zh-Hans", "Chinese - Simplified"},
-		{"zh-Hant", "Chinese - Traditional"}
-	};
 
 	/***********/
 	/* PLATFORM CONSTANTS*/
@@ -187,11 +172,6 @@ public static partial class Constants {
 	/// </summary>
 	public const int CONST_AJAX_REQUEST_TIMEOUT_MILLIS = 20000;
 
-	/// <summary>
-	/// readonly fixes only the array reference. The elements can still be overwritten at runtime,
-	/// and every reader sees the change. The 19 ids are in ascending order with no repeats.
-	/// </summary>
-	public static readonly int[] STAFF_IDS = {1, 11, 12, 17, 18, 24, 38, 48, 49, 50, 51, 52, 53, 54, 55, 56, 57, 76, 77};
 
 	public const int CONST_MAX_NUM_COUNTRIES_SELECTABLE = 4;
 
@@ -342,42 +322,9 @@ public static partial class Constants {
 	public const bool MANUAL_SAVE_ONLY = false;
 
 	//manager levels and points
-	public static readonly int[] CONST_MANAGER_LEVEL_POINTS = new[] {
-		0,
-		1000000,
-		2500000,
-		4250000,
-		6250000,
-		8500000,
-		11000000,
-		13750000,
-		16750000,
-		19750000
-	};
 
-	/// <summary>
-	/// UsedImplicitly is a JetBrains annotation that stops the IDE reporting the member as unused.
-	/// It changes nothing at runtime. The reward keys are 10 and 20.
-	/// </summary>
-	[UsedImplicitly]
-	public static readonly Dictionary<int, ManagerLevelReward> CONST_MANAGER_LEVEL_REWARDS = new Dictionary<int, ManagerLevelReward>() {
-		{10, new ManagerLevelReward(10, new int[]{}, new string[]{FacilitiesData.Types.ASSISTANTMANAGER})}, // level up reward
-		{20, new ManagerLevelReward(5, new int[]{}, new string[]{FacilitiesData.Types.MEDICALCENTRE})} // level up reward SM Credits only
-	};
 
-	/// <summary>
-	/// At 50,000 points per win, the first nonzero threshold in CONST_MANAGER_LEVEL_POINTS
-	/// (1,000,000) takes 20 wins. The thresholds start at 0 and rise, with gaps widening from
-	/// 1,000,000 to 3,000,000. Reaching the top threshold of 19,750,000 takes 395 wins.
-	/// </summary>
-	[UsedImplicitly]
-	public static readonly ManagerPointAward CONST_MANAGER_REWARD_WIN_MATCH = new ManagerPointAward(ManagerData.PointAwardType.WIN_MATCH, 50000);
 
-	/// <summary>
-	/// 500,000 is ten times the win award, so one trophy counts the same as ten wins.
-	/// </summary>
-	[UsedImplicitly]
-	public static readonly ManagerPointAward CONST_MANAGER_REWARD_WON_TROPHY = new ManagerPointAward(ManagerData.PointAwardType.WON_TROPHY, 500000);
 
 	// Shot Types
 	public const int CHANCE_TYPE_MISSED = 2;
@@ -645,11 +592,6 @@ public static partial class Constants {
 	public const int CONST_PERSON_TYPE_PHYSIO = 3;
 	public const int CONST_PERSON_TYPE_SCOUT = 4;
 
-	/// <summary>
-	/// This array holds the three single hours below, in the order Saturday, Sunday, weekday.
-	/// Changing one of those hours means changing it here too.
-	/// </summary>
-	public static readonly int[] CONST_FIXTURE_HOURS = {15, 16, 20};
 	public const int CONST_FIXTURE_HOUR_SATURDAY = 15;
 	public const int CONST_FIXTURE_HOUR_SUNDAY = 16;
 	public const int CONST_FIXTURE_HOUR_WEEKDAY = 20;
@@ -659,11 +601,6 @@ public static partial class Constants {
 	public const int CONST_SCOUTS_IDLE_PROMPT_CHANCE = 50;
 	public const int CONST_TRAINING_IDLE_PROMPT_CHANCE = 50;
 
-	/// <summary>
-	/// The four prize amounts run from 25,000,000 to 100,000,000, all within int. A 0.10 multiplier
-	/// applied to 25,000,000 gives 2,500,000.
-	/// </summary>
-	public static readonly int[] CONST_CONTINENTAL_CUP_PRIZE_MONEY = {25000000, 50000000, 75000000, 100000000};
 	public const double CONST_CONTINENTAL_CUP_PRIZE_MONEY_RANDOM_MULTIPLIER = 0.10;
 
 	// PLAYER RATING
@@ -681,12 +618,6 @@ public static partial class Constants {
 	public const int CONST_RATING_BANDING_90_94 = 4;
 	public const int CONST_RATING_BANDING_95_99 = 5;
 
-	/// <summary>
-	/// Each label sits at the position given by its CONST_RATING_BANDING_ value. Keep the six
-	/// labels in band order and matching the band ranges.
-	/// </summary>
-	[UsedImplicitly]
-	public static readonly string[] CONST_RATING_BANDING_NAMES = new[] {"60 - 69", "70 - 79", "80 - 84", "85 - 89", "90 - 94", "95 - 99"};
 
 	// TRANSFER
 	public const int CONST_TRANSFERS_MAX_DOMESTIC_PER_ASSOC = 10;
@@ -1250,28 +1181,6 @@ public static partial class Constants {
 	public const int CONST_PLAYER_RESPAWN_MINAGE = 14;
 	public const int CONST_PLAYER_RESPAWN_MAXAGE = 21;
 
-	/// <summary>
-	/// Keys cover ages 14 to 26 only. Using the indexer with any other age throws
-	/// KeyNotFoundException, so TryGetValue is needed for ages outside that range. Values fall as
-	/// age rises, from 99 at ages 14 and 15 to 70 at 26, in steps of up to 4. readonly fixes the
-	/// reference only; entries can still be added or changed.
-	/// </summary>
-	[UsedImplicitly]
-	public static readonly Dictionary<int, int> CONST_POTENTIAL_RATING_ALLOCATION_GUIDE = new Dictionary<int, int> {
-	{26, 70},
-	{25, 73},
-	{24, 76},
-	{23, 80},
-	{22, 83},
-	{21, 86},
-	{20, 89},
-	{19, 92},
-	{18, 94},
-	{17, 96},
-	{16, 98},
-	{15, 99},
-	{14, 99}
-	};
 	public const int CONST_POTENTIAL_RATING_ALLOCATION_MIN_AGE = 14;
 	public const int CONST_POTENTIAL_RATING_ALLOCATION_MAX_AGE = 27;
 
@@ -1761,8 +1670,6 @@ public static partial class Constants {
 	public const int CONST_MAX_STADIA = 2000;
 	public const int CONST_MAX_MANAGERS = 6500;
 
-	[UsedImplicitly]
-	public static readonly List<string> CONST_EXTRA_CUP_COUNTRY_CODES = new List<string> {RegionAndCountryDataBandings.CODE_ENGLAND, RegionAndCountryDataBandings.CODE_BRAZIL};
 
 	public const int CONST_NUM_CUPS_PER_ASSOC = 2;
 	public const int CONST_MAX_CLUBS_PER_LEAGUE = 24;
@@ -1974,8 +1881,6 @@ public static partial class Constants {
 	public const int CONST_SQUAD_ATTR_VIEW = 2;
 
 	// START TECH TREES
-	[UsedImplicitly]
-	public static readonly Dictionary<int, FacilityTree> CONST_FACILITY_TECH_TREES = FacilityTree.GenerateFacilityTreeData();
 
 	// END TECH TREES
 
@@ -2088,272 +1993,16 @@ public static partial class Constants {
 	public const int CONST_ACHIEVEMENT_TOTAL_SHOTS_ON_TARGET_1 = 15;
 
 	// Player Retirement Data
-	[UsedImplicitly]
-	public static List<Dictionary<string, int[]>> CONST_RATING_DECREASE_CHANCE = new List<Dictionary<string, int[]>>() {
-		// age 38
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {65, 30, 5, 0, 0, 00}}, {"in6Seasons", new[] {40, 40, 20, 0, 0, 0}}},
-		// age 37
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {50, 38, 10, 2, 0, 0}}, {"in6Seasons", new[] {30, 35, 25, 10, 0, 0}}},
-		// age 36
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {40, 40, 15, 5, 0, 0}}, {"in6Seasons", new[] {15, 35, 30, 15, 5, 0}}},
-		// age 35
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {30, 42, 20, 7, 1, 0}}, {"in6Seasons", new[] {12, 25, 30, 20, 10, 3}}},
-		// age 34
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {25, 45, 25, 5, 0, 0}}, {"in6Seasons", new[] {2, 15, 25, 30, 20, 8}}},
-		// age 33
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {25, 50, 25, 0, 0, 0}}, {"in6Seasons", new[] {0, 10, 20, 30, 25, 15}}},
-		// age 32
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {25, 50, 25, 0, 0, 0}}, {"in6Seasons", new[] {0, 5, 15, 35, 30, 15}}},
-		// age 31
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {25, 50, 25, 0, 0, 0}}, {"in6Seasons", new[] {0, 5, 15, 35, 40, 5}}},
-		// age 30
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {20, 50, 30, 0, 0, 0}}, {"in6Seasons", new[] {0, 2, 10, 35, 45, 8}}},
-		// age 29
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {20, 50, 30, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 8, 30, 50, 12}}},
-		// age 28
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {20, 50, 30, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 5, 28, 50, 17}}},
-		// age 27
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {17, 53, 30, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 3, 26, 50, 21}}},
-		// age 26
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {13, 57, 30, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 1, 24, 50, 35}}},
-		// age 25
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {11, 59, 30, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 0, 22, 50, 38}}},
-		// age 24
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {9, 61, 30, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 0, 20, 50, 40}}},
-		// age 23
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {0, 65, 35, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 0, 18, 50, 42}}},
-		// age 22
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {0, 65, 35, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 0, 12, 50, 48}}},
-		// age 21
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {0, 70, 30, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 0, 10, 50, 50}}},
-		// age 20
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {0, 75, 25, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 0, 5, 50, 55}}},
-		// age 19
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {0, 80, 20, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 0, 3, 45, 52}}},
-		// age 18
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {0, 80, 20, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 0, 0, 45, 55}}},
-		// age 17
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {0, 80, 20, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 0, 0, 40, 60}}},
-		// age 16
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {0, 80, 20, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 0, 0, 35, 65}}},
-		// age 15
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {0, 85, 15, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 0, 0, 30, 70}}},
-		// age 14 and under
-		new Dictionary<string, int[]>() {{"first5Seasons", new[] {0, 85, 15, 0, 0, 0}}, {"in6Seasons", new[] {0, 0, 0, 0, 30, 70}}} // ESCAPE CLAUSE IN CASE
-	};
-
-	/// <summary>
-	/// Keys run from 21 to 38. Using the indexer with any other age throws KeyNotFoundException.
-	/// Each array holds 13 values, except age 38, which holds 14. The rows for older ages climb
-	/// steeply (age 33 reaches 97), while the rows for ages 21 to 24 are flat. The rating-decrease
-	/// list above is read by position instead. Index 0 is age 38 and index 24 covers 14 and under,
-	/// so index = 38 − age, capped at 24. Its row keys must be spelled exactly "first5Seasons" and
-	/// "in6Seasons", and each row holds six numbers. The 00 in the age-38 row is an ordinary
-	/// decimal zero.
-	/// </summary>
-	public static Dictionary<int, PlayerRetirementData> CONST_PLAYER_RETIREMENT_DATA = new Dictionary<int, PlayerRetirementData>() {
-		{38, new PlayerRetirementData(38, new float[]{0,0,1,2,5,10,20,25,30,45,60,75,90,99})},
-		{37, new PlayerRetirementData(37, new float[]{0,0,2,5,8,15,25,35,45,60,70,85,97})},
-		{36, new PlayerRetirementData(36, new float[]{0,1,1,3,5,9,17,30,40,55,63,76,90})},
-		{35, new PlayerRetirementData(35, new float[]{0,1,2,3,6,10,24,30,40,55,63,74,85})},
-		{34, new PlayerRetirementData(34, new float[]{1,1,3,4,7,12,21,31,42,65,74,85,95})},
-		{33, new PlayerRetirementData(33, new float[]{1,2,5,9,17,26,37,50,63,75,82,90,97})},
-		{32, new PlayerRetirementData(32, new float[]{2,4,5,6,10,14,20,30,40,50,60,70,75})},
-		{31, new PlayerRetirementData(31, new float[]{4,5,6,7,9,12,16,21,27,33,40,45,55})},
-		{30, new PlayerRetirementData(30, new float[]{5,6,7,8,10,12,16,20,25,30,35,40,50})},
-		{29, new PlayerRetirementData(29, new float[]{9,9,9,9,9,12,18,22,24,25,27,30,35})},
-		{28, new PlayerRetirementData(28, new float[]{12,13,14,15,16,16,18,21,24,26,30,33,35})},
-		{27, new PlayerRetirementData(27, new float[]{15,16,16,17,17,21,23,25,27,30,33,35,35})},
-		{26, new PlayerRetirementData(26, new float[]{18,19,20,21,23,26,28,28,28,28,29,29,29})},
-		{25, new PlayerRetirementData(25, new float[]{26,27,27,27,28,28,28,28,28,28,28,28,28})},
-		{24, new PlayerRetirementData(24, new float[]{30,30,30,30,30,30,30,30,30,30,30,30,30})},
-		{23, new PlayerRetirementData(23, new float[]{35,35,35,35,35,35,35,35,35,35,35,35,35})},
-		{22, new PlayerRetirementData(22, new float[]{40,40,40,40,40,40,40,40,40,40,40,40,40})},
-		{21, new PlayerRetirementData(21, new float[]{45,45,45,45,45,45,45,45,45,45,45,45,45})}
-	};
-
-	/// <summary>
-	/// The table is indexed as [position key][row][column][pair]. Keys run 1 to 4, while the
-	/// CONST_BASIC_POSITION_ values run 0 to 3, so one cannot be used as the other. Each key holds
-	/// six rows, labelled 60+ to 95+ for the first two keys. Those labels are the same lower bounds
-	/// as the six rating bands. Each row holds 16 pairs, with the lower number first; for example,
-	/// [1][0][0] is {37, 38}.
-	/// </summary>
-	[UsedImplicitly]
-	public static Dictionary<int, int[][][]> CONST_PLAYER_PEAK_AGE_DATA = new Dictionary<int, int[][][]>() {
-		// Keeper
-		{
-			1, new[] {
-				// 60+
-				new[] {new[] {37, 38}, new[] {36, 38}, new[] {35, 38}, new[] {34, 38}, new[] {33, 38}, new[] {32, 38}, new[] {32, 38}, new[] {31, 38}, new[] {31, 38}, new[] {30, 38}, new[] {29, 38}, new[] {29, 38}, new[] {28, 38}, new[] {27, 38}, new[] {26, 38}, new[] {25, 38}},
-				// 70+
-				new[] {new[] {34, 38}, new[] {33, 38}, new[] {33, 38}, new[] {32, 38}, new[] {32, 38}, new[] {31, 38}, new[] {31, 38}, new[] {30, 38}, new[] {30, 38}, new[] {29, 38}, new[] {29, 38}, new[] {28, 38}, new[] {28, 38}, new[] {27, 38}, new[] {27, 38}, new[] {26, 38}},
-				// 80+
-				new[] {new[] {32, 37}, new[] {32, 37}, new[] {32, 37}, new[] {31, 36}, new[] {31, 36}, new[] {31, 36}, new[] {30, 35}, new[] {30, 35}, new[] {30, 35}, new[] {29, 34}, new[] {29, 34}, new[] {29, 34}, new[] {28, 33}, new[] {28, 33}, new[] {28, 33}, new[] {27, 32}},
-				// 85+
-				new[] {new[] {31, 36}, new[] {31, 36}, new[] {30, 35}, new[] {30, 35}, new[] {30, 35}, new[] {29, 34}, new[] {29, 34}, new[] {29, 34}, new[] {28, 33}, new[] {28, 33}, new[] {28, 33}, new[] {28, 33}, new[] {27, 32}, new[] {27, 32}, new[] {27, 32}, new[] {26, 31}},
-				// 90+
-				new[] {new[] {30, 35}, new[] {29, 34}, new[] {29, 34}, new[] {29, 34}, new[] {29, 34}, new[] {29, 34}, new[] {28, 33}, new[] {28, 33}, new[] {28, 33}, new[] {28, 33}, new[] {28, 33}, new[] {27, 32}, new[] {27, 32}, new[] {27, 32}, new[] {26, 31}, new[] {26, 31}},
-				// 95+
-				new[] {new[] {29, 34}, new[] {29, 34}, new[] {29, 34}, new[] {28, 33}, new[] {28, 33}, new[] {28, 33}, new[] {28, 33}, new[] {28, 33}, new[] {28, 33}, new[] {27, 32}, new[] {27, 32}, new[] {27, 32}, new[] {26, 31}, new[] {26, 31}, new[] {26, 31}, new[] {25, 30}}
-			}
-		},
-		// Midfielder
-		{
-			2, new[] {
-				// 60+
-				new[] {new[] {32, 36}, new[] {31, 35}, new[] {30, 34}, new[] {28, 33}, new[] {28, 32}, new[] {27, 31}, new[] {26, 31}, new[] {26, 30}, new[] {25, 30}, new[] {24, 29}, new[] {24, 28}, new[] {23, 28}, new[] {23, 27}, new[] {22, 27}, new[] {21, 26}, new[] {20, 25}},
-				// 70+
-				new[] {new[] {29, 33}, new[] {28, 32}, new[] {27, 31}, new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {24, 28}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 27}, new[] {21, 25}, new[] {21, 25}},
-				// 80+
-				new[] {new[] {28, 32}, new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {24, 28}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 27}, new[] {22, 26}, new[] {21, 25}, new[] {21, 25}},
-				// 85+
-				new[] {new[] {27, 31}, new[] {27, 31}, new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {25, 29}, new[] {24, 27}, new[] {24, 27}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 26}},
-				// 90+
-				new[] {new[] {27, 31}, new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {25, 29}, new[] {24, 28}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 26}},
-				// 95+
-				new[] {new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {24, 28}, new[] {24, 28}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 26}, new[] {22, 26}}
-			}
-		},
-		// Defender
-		{
-			3, new[] {
-				new[] {new[] {32, 36}, new[] {31, 35}, new[] {30, 34}, new[] {28, 33}, new[] {28, 32}, new[] {27, 31}, new[] {26, 31}, new[] {26, 30}, new[] {25, 30}, new[] {24, 29}, new[] {24, 28}, new[] {23, 28}, new[] {23, 27}, new[] {22, 27}, new[] {21, 26}, new[] {20, 25}},
-				new[] {new[] {29, 33}, new[] {28, 32}, new[] {27, 31}, new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {24, 28}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 27}, new[] {21, 25}, new[] {21, 25}},
-				new[] {new[] {28, 32}, new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {24, 28}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 27}, new[] {22, 26}, new[] {21, 25}, new[] {21, 25}},
-				new[] {new[] {27, 31}, new[] {27, 31}, new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {25, 29}, new[] {24, 27}, new[] {24, 27}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 26}},
-				new[] {new[] {27, 31}, new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {25, 29}, new[] {24, 28}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 26}},
-				new[] {new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {24, 28}, new[] {24, 28}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 26}, new[] {22, 26}}
-			}
-		},
-		// Forward
-		{
-			4, new[] {
-				new[] {new[] {32, 36}, new[] {31, 35}, new[] {30, 34}, new[] {28, 33}, new[] {28, 32}, new[] {27, 31}, new[] {26, 31}, new[] {26, 30}, new[] {25, 30}, new[] {24, 29}, new[] {24, 28}, new[] {23, 28}, new[] {23, 27}, new[] {22, 27}, new[] {21, 26}, new[] {20, 25}},
-				new[] {new[] {29, 33}, new[] {28, 32}, new[] {27, 31}, new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {24, 28}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 27}, new[] {21, 25}, new[] {21, 25}},
-				new[] {new[] {28, 32}, new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {24, 28}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 27}, new[] {22, 26}, new[] {21, 25}, new[] {21, 25}},
-				new[] {new[] {27, 31}, new[] {27, 31}, new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {25, 29}, new[] {24, 27}, new[] {24, 27}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 26}},
-				new[] {new[] {27, 31}, new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {25, 29}, new[] {24, 28}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 26}},
-				new[] {new[] {27, 31}, new[] {26, 30}, new[] {26, 30}, new[] {25, 29}, new[] {25, 29}, new[] {24, 28}, new[] {24, 28}, new[] {24, 28}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {23, 27}, new[] {22, 26}, new[] {22, 26}, new[] {22, 26}}
-			}
-		}
-	};
-
-	/// <summary>
-	/// This table has the same layout as the peak table, but its keys and values are short. An int
-	/// variable has to be cast to look it up, as in CONST_PLAYER_DECLINE_AGE_DATA[(short) pos]; an
-	/// int literal in range converts on its own.
-	/// </summary>
-	[UsedImplicitly]
-	public static Dictionary<short, short[][][]> CONST_PLAYER_DECLINE_AGE_DATA = new Dictionary<short, short[][][]>() {
-		// Keeper
-		{
-			1, new[] {
-				// 60+
-				new[] {new short[] {33, 36}, new short[] {37, 40}, new short[] {38, 41}, new short[] {39, 42}, new short[] {39, 42}, new short[] {40, 43}, new short[] {40, 43}, new short[] {41, 44}, new short[] {41, 44}, new short[] {42, 45}, new short[] {42, 45}, new short[] {43, 45}, new short[] {44, 46}, new short[] {44, 46}, new short[] {45, 47}, new short[] {45, 47}},
-				// 70+
-				new[] {new short[] {33, 36}, new short[] {33, 36}, new short[] {36, 39}, new short[] {37, 40}, new short[] {37, 40}, new short[] {38, 41}, new short[] {38, 41}, new short[] {39, 42}, new short[] {39, 42}, new short[] {40, 43}, new short[] {40, 43}, new short[] {41, 44}, new short[] {41, 44}, new short[] {42, 45}, new short[] {42, 45}, new short[] {43, 46}},
-				// 80+
-				new[] {new short[] {32, 35}, new short[] {32, 35}, new short[] {34, 37}, new short[] {34, 37}, new short[] {36, 39}, new short[] {36, 39}, new short[] {37, 40}, new short[] {37, 40}, new short[] {38, 41}, new short[] {38, 41}, new short[] {39, 42}, new short[] {39, 42}, new short[] {40, 43}, new short[] {40, 43}, new short[] {41, 44}, new short[] {41, 44}},
-				// 85+
-				new[] {new short[] {32, 35}, new short[] {31, 35}, new short[] {33, 37}, new short[] {33, 37}, new short[] {33, 37}, new short[] {35, 39}, new short[] {35, 39}, new short[] {36, 40}, new short[] {36, 40}, new short[] {37, 41}, new short[] {37, 41}, new short[] {38, 41}, new short[] {38, 42}, new short[] {39, 43}, new short[] {39, 43}, new short[] {40, 43}},
-				// 90+
-				new[] {new short[] {31, 34}, new short[] {31, 34}, new short[] {31, 34}, new short[] {32, 35}, new short[] {32, 35}, new short[] {32, 35}, new short[] {33, 36}, new short[] {33, 36}, new short[] {34, 37}, new short[] {35, 38}, new short[] {34, 37}, new short[] {35, 38}, new short[] {35, 38}, new short[] {36, 39}, new short[] {36, 39}, new short[] {37, 41}},
-				// 95+
-				new[] {new short[] {31, 34}, new short[] {30, 33}, new short[] {31, 34}, new short[] {31, 34}, new short[] {32, 35}, new short[] {31, 34}, new short[] {31, 34}, new short[] {32, 35}, new short[] {32, 35}, new short[] {32, 35}, new short[] {33, 36}, new short[] {33, 36}, new short[] {33, 36}, new short[] {34, 37}, new short[] {34, 37}, new short[] {35, 39}}
-			}
-		},
-		// Midfielder
-		{
-			2, new[] {
-				// 60+
-				new[] {new short[] {31, 34}, new short[] {31, 33}, new short[] {29, 32}, new short[] {28, 31}, new short[] {29, 31}, new short[] {28, 30}, new short[] {27, 29}, new short[] {27, 29}, new short[] {26, 28}, new short[] {25, 28}, new short[] {25, 28}, new short[] {24, 27}, new short[] {24, 26}, new short[] {23, 26}, new short[] {21, 25}, new short[] {20, 24}},
-				// 70+
-				new[] {new short[] {30, 33}, new short[] {29, 32}, new short[] {30, 33}, new short[] {29, 32}, new short[] {29, 32}, new short[] {28, 31}, new short[] {28, 30}, new short[] {27, 30}, new short[] {26, 29}, new short[] {25, 28}, new short[] {25, 28}, new short[] {25, 27}, new short[] {26, 28}, new short[] {24, 26}, new short[] {22, 25}, new short[] {21, 23}},
-				// 80+
-				new[] {new short[] {30, 33}, new short[] {29, 32}, new short[] {29, 32}, new short[] {28, 31}, new short[] {29, 32}, new short[] {28, 30}, new short[] {28, 31}, new short[] {27, 29}, new short[] {26, 28}, new short[] {26, 29}, new short[] {25, 29}, new short[] {25, 28}, new short[] {24, 28}, new short[] {25, 27}, new short[] {23, 25}, new short[] {22, 24}},
-				// 85+
-				new[] {new short[] {29, 32}, new short[] {29, 32}, new short[] {30, 34}, new short[] {28, 31}, new short[] {29, 32}, new short[] {29, 32}, new short[] {28, 31}, new short[] {28, 30}, new short[] {28, 31}, new short[] {27, 31}, new short[] {26, 30}, new short[] {25, 29}, new short[] {25, 29}, new short[] {24, 28}, new short[] {24, 26}, new short[] {22, 24}},
-				// 90+
-				new[] {new short[] {29, 32}, new short[] {30, 33}, new short[] {29, 32}, new short[] {29, 32}, new short[] {30, 33}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {28, 31}, new short[] {28, 31}, new short[] {27, 30}, new short[] {27, 30}, new short[] {27, 31}, new short[] {25, 29}, new short[] {24, 27}, new short[] {23, 25}},
-				// 95+
-				new[] {new short[] {29, 32}, new short[] {29, 32}, new short[] {30, 33}, new short[] {30, 33}, new short[] {29, 32}, new short[] {30, 33}, new short[] {30, 33}, new short[] {29, 32}, new short[] {29, 32}, new short[] {30, 33}, new short[] {27, 30}, new short[] {27, 31}, new short[] {27, 31}, new short[] {26, 29}, new short[] {25, 28}, new short[] {24, 26}}
-			}
-		},
-		// Defender
-		{
-			3, new[] {
-				new[] {new short[] {32, 35}, new short[] {31, 34}, new short[] {32, 34}, new short[] {29, 33}, new short[] {29, 33}, new short[] {29, 32}, new short[] {28, 31}, new short[] {28, 31}, new short[] {28, 30}, new short[] {27, 29}, new short[] {26, 29}, new short[] {26, 29}, new short[] {25, 28}, new short[] {25, 27}, new short[] {23, 26}, new short[] {22, 24}},
-				new[] {new short[] {31, 34}, new short[] {30, 33}, new short[] {30, 34}, new short[] {28, 32}, new short[] {29, 32}, new short[] {28, 32}, new short[] {28, 31}, new short[] {28, 31}, new short[] {27, 30}, new short[] {27, 29}, new short[] {27, 29}, new short[] {26, 29}, new short[] {26, 28}, new short[] {25, 28}, new short[] {23, 26}, new short[] {22, 24}},
-				new[] {new short[] {31, 34}, new short[] {30, 33}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {28, 31}, new short[] {28, 31}, new short[] {27, 30}, new short[] {28, 30}, new short[] {27, 29}, new short[] {27, 29}, new short[] {26, 29}, new short[] {26, 28}, new short[] {25, 28}, new short[] {23, 26}},
-				new[] {new short[] {30, 34}, new short[] {30, 33}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {28, 31}, new short[] {28, 31}, new short[] {29, 32}, new short[] {28, 30}, new short[] {27, 30}, new short[] {27, 29}, new short[] {26, 28}, new short[] {24, 27}},
-				new[] {new short[] {30, 33}, new short[] {30, 33}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {30, 33}, new short[] {29, 32}, new short[] {28, 31}, new short[] {28, 31}, new short[] {29, 32}, new short[] {29, 32}, new short[] {28, 31}, new short[] {26, 29}, new short[] {25, 27}},
-				new[] {new short[] {29, 32}, new short[] {29, 33}, new short[] {30, 33}, new short[] {30, 33}, new short[] {30, 33}, new short[] {29, 32}, new short[] {29, 32}, new short[] {30, 33}, new short[] {30, 33}, new short[] {30, 33}, new short[] {30, 33}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {27, 30}, new short[] {26, 28}}
-			}
-		},
-		// Forward
-		{
-			4, new[] {
-				new[] {new short[] {32, 35}, new short[] {31, 34}, new short[] {31, 33}, new short[] {29, 33}, new short[] {30, 32}, new short[] {29, 32}, new short[] {29, 31}, new short[] {28, 31}, new short[] {28, 30}, new short[] {27, 30}, new short[] {27, 29}, new short[] {26, 28}, new short[] {26, 28}, new short[] {25, 27}, new short[] {23, 25}, new short[] {22, 24}},
-				new[] {new short[] {31, 34}, new short[] {31, 33}, new short[] {31, 33}, new short[] {29, 32}, new short[] {30, 32}, new short[] {29, 32}, new short[] {29, 31}, new short[] {28, 31}, new short[] {28, 30}, new short[] {27, 30}, new short[] {27, 29}, new short[] {26, 29}, new short[] {25, 28}, new short[] {25, 28}, new short[] {23, 25}, new short[] {22, 24}},
-				new[] {new short[] {31, 34}, new short[] {30, 33}, new short[] {30, 33}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 31}, new short[] {28, 31}, new short[] {28, 30}, new short[] {28, 30}, new short[] {27, 29}, new short[] {26, 29}, new short[] {26, 28}, new short[] {25, 28}, new short[] {23, 26}, new short[] {22, 24}},
-				new[] {new short[] {30, 33}, new short[] {30, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 31}, new short[] {29, 31}, new short[] {29, 31}, new short[] {28, 30}, new short[] {28, 30}, new short[] {27, 29}, new short[] {27, 29}, new short[] {26, 29}, new short[] {25, 28}, new short[] {24, 27}, new short[] {23, 25}},
-				new[] {new short[] {30, 33}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 32}, new short[] {29, 31}, new short[] {29, 31}, new short[] {28, 30}, new short[] {27, 30}, new short[] {28, 30}, new short[] {27, 29}, new short[] {27, 29}, new short[] {26, 29}, new short[] {24, 27}, new short[] {23, 25}},
-				new[] {new short[] {29, 32}, new short[] {29, 33}, new short[] {30, 32}, new short[] {30, 32}, new short[] {30, 33}, new short[] {30, 32}, new short[] {29, 31}, new short[] {29, 31}, new short[] {29, 31}, new short[] {29, 31}, new short[] {29, 30}, new short[] {29, 30}, new short[] {29, 30}, new short[] {27, 30}, new short[] {26, 28}, new short[] {24, 26}}
-			}
-		}
-	};
-
-	/// <summary>
-	/// There are three tables, named for the DRAW, WIN and MUSTWIN aims. Each has five rows of four
-	/// weights, so row 0 to 4 and column 0 to 3 are valid in all three.
-	/// </summary>
-	public static int[][] g_team_aims_drawok = new[] {
-		new[] {50, 40, 10, 0},
-		new[] {40, 50, 10, 0},
-		new[] {35, 30, 30, 5},
-		new[] {35, 30, 30, 5},
-		new[] {30, 30, 30, 10}
-	};
 
 
-	public static int[][] g_team_aims_win = new[] {
-		new[] {80, 2, 15, 5},
-		new[] {70, 20, 8, 2},
-		new[] {50, 30, 15, 5},
-		new[] {40, 30, 20, 10},
-		new[] {30, 30, 30, 10}
-	};
 
 
-	public static int[][] g_team_aims_mustwin = new[] {
-		new[] {94, 2, 0, 4},
-		new[] {90, 6, 0, 4},
-		new[] {70, 12, 10, 8},
-		new[] {45, 20, 15, 20},
-		new[] {35, 25, 25, 15}
-	};
 
-	/// <summary>
-	/// Color32 components are bytes from 0 to 255. Alpha 240 is about 94 percent opaque and 200
-	/// about 78 percent; the attribute colours are fully opaque at 255. Color32 is a struct, so
-	/// changing a field on a copy leaves the stored colour unchanged.
-	/// </summary>
-	public static Color32 selectedBackgroundColour = new Color32(107, 105, 42, 240);
-	public static Color32 unselectedBackgroundColour = new Color32(130, 131, 153, 200);
-	public static Color32 attributeRedColour = new Color32(165, 0, 0, 255);
-	public static Color32 attributeOrangeColour = new Color32(255, 87, 51, 255);
-	public static Color32 attributeYellowColour = new Color32(244, 194, 0, 255);
-	public static Color32 attributeGreenColour = new Color32(151, 193, 12, 255);
-	public static Color32 attributeDarkGreenColour = new Color32(0, 200, 101, 255);
-	public static Color32 attributeGreyColour = new Color32(189, 189, 189, 255);
 
-	/// <summary>
-	/// This list starts empty, so anything that iterates it before it is filled gets no entries.
-	/// </summary>
-	public static List<string> g_countrydata_playable_list = new List<string>()
-	{
-	};
+
+
+
+
 
 	#region GAME MODES
 
@@ -2485,12 +2134,6 @@ public static partial class Constants {
 
 	#endregion
 
-	/// <summary>
-	/// These two are mutable statics shared by the whole app. They start false and keep whatever
-	/// was last assigned for the life of the app domain, across scene changes.
-	/// </summary>
-	public static bool runOnce;
-	public static bool isGameLoading;
 	public const int MESSAGE_LENGTH = 40;
 
 	#region STORE
@@ -2608,18 +2251,6 @@ public static partial class Constants {
 	public const int CONTICOMP_COPA_LIBERTADORES = 2;
 	public const int CONTICOMP_AFC_CHAMPIONS_LEAGUE = 3;
 
-	/// <summary>
-	/// Each key repeats the id passed as the first constructor argument (4, 30, 31 and 32); keep
-	/// the two equal. The 16-element arrays line up position by position. For key 32 the last array
-	/// is empty, so indexing it at any position throws IndexOutOfRangeException.
-	/// </summary>
-	[UsedImplicitly]
-	public static readonly Dictionary<int, CupTypeData> CUP_DATA_ID_MAP = new Dictionary<int, CupTypeData>() {
-	{4, new CupTypeData(4, ContinentalCompTypes.UEFA_CHAMPIONS, new int[]{6, 2, 2, 2, 1, 0, 6, 4, 4, 4, 4, 1, 0, 3, 2, 2}, new int[]{161, 161, 161, 161, 400001, 201, 177, 177, 177, 177, 177, 400002, 190, 0, 0, 0}, PlayerData.LegType.SINGLE, new int[]{180, 136, 115, 64, 100, 21, 100, 79, 28, 24, 22, 75, 24, 22, 27, 21})},
-	{30, new CupTypeData(30, ContinentalCompTypes.UEFA_EUROPA_LEAGUE, new int[]{6, 2, 2, 2, 1, 0, 6, 4, 4, 4, 4, 1, 0, 3, 2, 2}, new int[]{161, 161, 161, 161, 400003, 205, 177, 177, 177, 177, 177, 400004, 190, 0, 0, 0}, PlayerData.LegType.SINGLE, new int[]{182, 171, 137, 122, 84, 24, 117, 115, 120, 125, 124, 140, 140, 0, 0, 0})},
-	{31, new CupTypeData(31, ContinentalCompTypes.COPA_LIBERTADORES, new int[]{6, 2, 2, 2, 1, 0, 6, 4, 4, 4, 4, 1, 0, 3, 2, 2}, new int[]{193, 193, 193, 193, 400005, 199, 196, 196, 196, 196, 196, 400006, 190, 0, 0, 0}, PlayerData.LegType.SINGLE, new int[]{183, 48, 49, 94, 64, 59, 51, 144, 89, 121, 144, 143, 137, 135, 133, 132})},
-	{32, new CupTypeData(32, ContinentalCompTypes.AFC_CHAMPIONS, new int[]{4, 0, 2, 2, 1, 0, 4, 0, 0, 0, 0, 0, 0, 3, 2, 2}, new int[]{366, 0, 366, 366, 400007, 416, 373, 0, 0, 0, 0, 0, 0, 0, 0, 0}, PlayerData.LegType.SINGLE, new int[]{})},
-	};
 
 	/// <summary>
 	/// Product ids are matched against the entries set up in the app stores, so each string must

@@ -852,19 +852,7 @@ public partial class Game : MonoBehaviour {
 
 #region GenericPlayerDataGenerator.cs
 
-    public enum DebugForceResults
-    {
-        OFF = 0,
-        WIN = 1,  
-        LOSE = 2  
-    };
 
-    public enum PackState
-    {
-        WaitForNextPack = 0,
-        PackAvailable = 1,
-        Offline = 2
-    };
 #endregion
 
     private void OnGooglePlayAuthenticated(bool success)

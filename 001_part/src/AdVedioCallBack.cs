@@ -1,0 +1,70 @@
+using UnityEngine;
+using System;
+
+public class AdVedioCallBack : MonoBehaviour
+{
+    private Action callback = null;
+
+    private static AdVedioCallBack mInstance;
+    public static AdVedioCallBack Instance
+    {
+        get
+        {
+            if (mInstance == null)
+            {
+                mInstance = new AdVedioCallBack();
+            }
+            return mInstance;
+        }
+    }
+
+    public static bool endFlag = false;
+    public static bool storeFlag = false;
+
+    private void Awake()
+    {
+        Debug.Log("+++AdVedioCallBack Awake: ");
+        mInstance = this;
+        DontDestroyOnLoad(gameObject);
+    }
+
+    public void handleResult(string result)
+    {
+        Debug.Log("+++AdVedioCallBack handleResult: " + result);
+        if (!string.IsNullOrEmpty(result))
+        {
+            string[] d = result.Split(',');
+            if (d[0].Equals("1"))
+            {
+                if (callback != null)
+                {
+                    callback();
+                    callback = null;
+                }
+            }
+        }
+    }
+
+    public void SetCallback(Action action)
+    {
+        callback = action;
+    }
+
+    private string delayedAdId = null;
+    private float delayStartTime = 0f;
+
+    public void DoDelay(string adId)
+    {
+        delayedAdId = adId;
+        delayStartTime = Time.realtimeSinceStartup;
+    }
+
+    void Update()
+    {
+        if (delayedAdId != null && Time.realtimeSinceStartup - delayStartTime >= 5f)
+        {
+            Adunion4Unity.Instance.DoScreenAd(delayedAdId);
+            delayedAdId = null;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+public static class Achievements
+{
+    public static void SetUpradeStadium()
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+public static class AppInterface
+{
+    public static void UpdateSpinnerDate(DateTime date)
+    {
+        UI.GetInstance().UpdateLoadingSpinnerText();
+    }
+}

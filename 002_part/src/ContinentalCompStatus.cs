@@ -1,0 +1,8 @@
+public enum ContinentalCompStatus
+{
+    NotInitialised,
+    GroupStage,
+    GroupStageComplete,
+    CupStage,
+    AwaitingCupDraw
+}

@@ -1,0 +1,6 @@
+public class CupTypeData
+{
+    public CupTypeID typeId;
+    public string id;
+    public int rating;
+}

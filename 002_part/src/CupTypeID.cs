@@ -1,0 +1,5 @@
+public enum CupTypeID
+{
+    DomesticCup,
+    ContinentalCup
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Touch helper added to the match scene controller.
+/// </summary>
+public class ExampleClass : MonoBehaviour
+{
+}

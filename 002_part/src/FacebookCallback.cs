@@ -1,0 +1,1 @@
+public delegate void FacebookCallback(bool success, object result);

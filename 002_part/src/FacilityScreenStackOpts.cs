@@ -1,0 +1,4 @@
+public class FacilityScreenStackOpts : ScreenStackOpts
+{
+    public int forceScreen;
+}

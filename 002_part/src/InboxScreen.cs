@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+
+public class InboxScreen : MonoBehaviour
+{
+    public void DrawInbox()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void DrawInboxScreen()
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,5 @@
+public class ManagerLevelReward
+{
+    public int ClubPoints;
+    public int Cash;
+}

@@ -1,0 +1,5 @@
+public class ManagerPointAward
+{
+    public string ReasonTextKey;
+    public int ManagerPoints;
+}

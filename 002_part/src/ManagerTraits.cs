@@ -1,0 +1,9 @@
+using System;
+
+public static class ManagerTraits
+{
+    public static void fillLevelManagerTraits()
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,4 @@
+public class MatchReportScreenStackOpts : ScreenStackOpts
+{
+    public Fixture fixture;
+}

@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public class PlayerForBestTeam
+{
+    public int playerID;
+    public int playerPosition;
+    public string posString;
+    public float playerAvg;
+    public int clubID;
+}

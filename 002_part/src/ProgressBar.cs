@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ProgressBar : MonoBehaviour
+{
+    public float maxAmount;
+    public float currentAmount;
+}

@@ -1,0 +1,9 @@
+using System;
+
+public static class ShareController
+{
+    public static void ShareLink(string language)
+    {
+        throw new NotImplementedException();
+    }
+}

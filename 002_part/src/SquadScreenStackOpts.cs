@@ -1,0 +1,4 @@
+public class SquadScreenStackOpts : ScreenStackOpts
+{
+    public int clubID;
+}

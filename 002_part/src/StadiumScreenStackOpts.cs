@@ -1,0 +1,4 @@
+public class StadiumScreenStackOpts : ScreenStackOpts
+{
+    public int clubID;
+}

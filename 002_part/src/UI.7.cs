@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class UI : MonoBehaviour
+{
+    public enum SCREEN_INDEX
+    {
+        TACTICS = Constants.TACTICS_SCREEN
+    }
+
+    public static class Screens
+    {
+        public const int LeagueView = Constants.LEAGUE_TABLES_SCREEN;
+        public const int Cup = Constants.CUP_SCREEN;
+        public const int ContinentalComp = Constants.CONTINENTAL_COMP_SCREEN;
+    }
+
+    void Start()
+    {
+        SetupUI();
+    }
+
+    private static readonly Dictionary<int, string> screenPrefabs = new Dictionary<int, string>
+    {
+        { Constants.FINANACE_SCREEN, "Screens/ClubFinancesScreenMobile" },
+        { Constants.CLUB_PICKER_SCREEN, "Screens/ClubPickerScreenMobile" },
+        { Constants.CLUB_INBOX_SCREEN, "Screens/ClubInboxScreenMobile" },
+        { Constants.CLUB_OVERVIEW_SCREEN, "Screens/ClubOverviewScreenMobile" },
+        { Constants.WORLD_SCREEN, "Screens/ClubWorldScreenMobile" },
+        { Constants.SEARCH_SCREEN, "Screens/ClubSearchScreenMobile" },
+        { Constants.CLUB_SCREEN, "Screens/ClubScreenMobile" },
+        { Constants.SHOP_SCREEN, "Screens/ShopScreenMobile" },
+        { Constants.SQUAD_SCREEN, "Screens/SquadScreenMobile" },
+        { Constants.SCHEDULE_SCREEN, "Screens/ScheduleScreenMobile" },
+        { Constants.LEAGUE_TABLES_SCREEN, "Screens/LeagueTablesScreenMobile" },
+        { Constants.TRAINING_SCREEN, "Screens/Facilities/TrainingScreen" },
+        { Constants.TACTICS_SCREEN, "Screens/TacticsScreenMobile" },
+        { Constants.MANAGER_SCREEN, "Screens/ManagerScreen" },
+        { Constants.PLAYER_COMPARE_SCREEN, "Screens/PlayerCompareScreenMobile" },
+        { Constants.CONTINENTAL_COMP_SCREEN, "Screens/ContinentalCompScreenMobile" },
+        { Constants.MATCHDAY_RESULTS_SCREEN, "Screens/MatchDayResultsFixturesScreenMobile" },
+        { Constants.SCOUT_SCREEN, "Screens/Facilities/ScoutScreen" },
+        { Constants.COUNTRY_PICKER_SCREEN, "Screens/CountryPickerScreen" },
+        { Constants.MANAGER_TRAITS_SCREEN, "Screens/ManagerTraitsScreenMobile" },
+        { Constants.UNMANAGEABLE_CLUB_OVERVIEW_SCREEN, "Screens/UnmanageableOverviewScreenMobile" },
+        { Constants.UNMANAGED_SQUAD_SCREEN, "Screens/SquadScreenMobile" },
+        { Constants.CLUB_LIST_SCREEEN, "Screens/ClubListScreenMobile" },
+        { Constants.MATCH_PREVIEW_SCREEEN, "Screens/MatchPreviewScreen" },
+        { Constants.MATCH_REPORT_SCREEEN, "Screens/MatchReportScreen" },
+        { Constants.CUP_DRAW_SCREEN, "Screens/CupDrawScreenMobile" },
+        { Constants.UNMANAGED_OVERVIEW_SCREEN, "Screens/UnmanageableOverviewScreenMobile" },
+        { Constants.UNMANAGED_SCHEDULE_SCREEN, "Screens/ScheduleScreenMobile" },
+        { Constants.UNMANAGED_TRANSFERS_SCREEN, "Screens/ClubTransferScreenMobile" },
+        { Constants.CLUB_TRANSFERS_SCREEN, "Screens/ClubTransferScreenMobile" },
+        { Constants.YOUTH_SCREEN, "Screens/Facilities/YouthScreen" },
+        { Constants.MEDICAL_SCREEN, "Screens/Facilities/MedicalScreen" },
+        { Constants.STADIUM_SCREEN, "Screens/Facilities/StadiumScreen" },
+        { Constants.ASSISTANT_SCREEN, "Screens/Facilities/AssistantScreen" },
+        { Constants.FACILITIES_OVERVIEW_SCREEN, "Screens/FacilitiesOverviewScreen" },
+        { Constants.TRANSFER_SCREEN, "Screens/TransferScreen" },
+        { Constants.CUP_SCREEN, "Screens/CupScreenMobile" },
+        { Constants.UNMANAGED_STADIUM_SCREEN, "Screens/Facilities/StadiumScreen" },
+        { Constants.CLUB_SEARCH_SCREEN, "Screens/SearchClubScreenMobile" },
+        { Constants.COMMUNITY_SCREEN, "Screens/CommunityScreenMobile" },
+        { Constants.SCHEDULE_DEBUG_SCREEN, "Debug/ScheduleDebugScreen" }
+    };
+
+    /// <summary>
+    /// The start screen is part of the scene; every other screen is instantiated from its prefab
+    /// under gameCanvas, inactive, registered in screens and bound to its typed field.
+    /// </summary>
+    public void CreateScreen(int screenID)
+    {
+        GameObject screen;
+
+        if (screenID == Constants.ScreenType.StartScreen)
+        {
+            screen = GameObject.Find("GameCanvas").transform.Find("StartScreen").gameObject;
+        }
+        else if (screenPrefabs.ContainsKey(screenID))
+        {
+            screen = Instantiate(Resources.Load<GameObject>(screenPrefabs[screenID]), gameCanvas.transform, false);
+            screen.name = GetScreenObjectName(screenID);
+            screen.SetActive(false);
+        }
+        else
+        {
+            Debug.LogError("No screen prefab for screen ID " + screenID);
+            return;
+        }
+
+        screens[screenID] = screen;
+        screenStartPos[screenID] = screen.transform.localPosition;
+
+        switch (screenID)
+        {
+            case Constants.FINANACE_SCREEN:
+                financeScreen = screen.GetComponent<FinanceScreen>();
+                break;
+            case Constants.CLUB_PICKER_SCREEN:
+                clubPickerScreen = screen.GetComponent<ClubPickerScreen>();
+                break;
+            case Constants.CLUB_INBOX_SCREEN:
+                inboxScreen = screen.GetComponent<InboxScreen>();
+                break;
+            case Constants.CLUB_OVERVIEW_SCREEN:
+                overviewScreen = screen.GetComponent<OverviewScreen>();
+                break;
+            case Constants.WORLD_SCREEN:
+                clubWorldScreen = screen.GetComponent<ClubWorldScreen>();
+                break;
+            case Constants.SEARCH_SCREEN:
+                searchScreen = screen.GetComponent<ClubSearchScreen>();
+                break;
+            case Constants.SHOP_SCREEN:
+                shopScreen = screen.GetComponent<ShopScreen>();
+                break;
+            case Constants.SQUAD_SCREEN:
+                squadScreen = screen.GetComponent<Squad>();
+                break;
+            case Constants.SCHEDULE_SCREEN:
+                scheduleScreen = screen.GetComponent<ScheduleScreen>();
+                break;
+            case Constants.LEAGUE_TABLES_SCREEN:
+                leagueTablesScreen = screen.GetComponent<LeagueTablesScreen>();
+                break;
+            case Constants.TRAINING_SCREEN:
+                trainingScreen = screen.GetComponent<TrainingScreen>();
+                break;
+            case Constants.TACTICS_SCREEN:
+                tacticsScreen = screen.GetComponent<TacticsScreen>();
+                break;
+            case Constants.MANAGER_SCREEN:
+                managerScreen = screen.GetComponent<ManagerScreen>();
+                break;
+            case Constants.PLAYER_COMPARE_SCREEN:
+                playerCompareScreen = screen.GetComponent<PlayerCompareScreen>();
+                break;
+            case Constants.CONTINENTAL_COMP_SCREEN:
+                continentalCompScreen = screen.GetComponent<ContinentalCompScreen>();
+                break;
+            case Constants.MATCHDAY_RESULTS_SCREEN:
+                matchdayResultsFixturesScreen = screen.GetComponent<MatchdayResultsFixturesScreen>();
+                break;
+            case Constants.SCOUT_SCREEN:
+                scoutScreen = screen.GetComponent<ScoutScreen>();
+                break;
+            case Constants.MANAGER_TRAITS_SCREEN:
+                managerTraitsScreen = screen.GetComponent<ManagerTraitsScreen>();
+                break;
+            case Constants.UNMANAGED_SQUAD_SCREEN:
+                unmanagedSquadScreen = screen.GetComponent<Squad>();
+                break;
+            case Constants.CLUB_LIST_SCREEEN:
+                clubListScreen = screen.GetComponent<ClubListScreen>();
+                break;
+            case Constants.MATCH_PREVIEW_SCREEEN:
+                matchPreviewScreen = screen.GetComponent<MatchPreviewScreen>();
+                break;
+            case Constants.MATCH_REPORT_SCREEEN:
+                matchReportScreen = screen.GetComponent<MatchReportScreen>();
+                break;
+            case Constants.CUP_DRAW_SCREEN:
+                cupDrawScreen = screen.GetComponent<CupDrawScreen>();
+                break;
+            case Constants.UNMANAGED_SCHEDULE_SCREEN:
+                unmanagedScheduleScreen = screen.GetComponent<ScheduleScreen>();
+                break;
+            case Constants.UNMANAGED_TRANSFERS_SCREEN:
+                unmanagedTransfersScreen = screen.GetComponent<ClubTransfersScreen>();
+                break;
+            case Constants.CLUB_TRANSFERS_SCREEN:
+                clubTransfersScreen = screen.GetComponent<ClubTransfersScreen>();
+                break;
+            case Constants.YOUTH_SCREEN:
+                youthScreen = screen.GetComponent<YouthScreen>();
+                break;
+            case Constants.MEDICAL_SCREEN:
+                medicalScreen = screen.GetComponent<MedicalScreen>();
+                break;
+            case Constants.STADIUM_SCREEN:
+                stadiumScreen = screen.GetComponent<StadiumScreen>();
+                break;
+            case Constants.ASSISTANT_SCREEN:
+                assistantScreen = screen.GetComponent<AssistantScreen>();
+                break;
+            case Constants.FACILITIES_OVERVIEW_SCREEN:
+                faciltiiesOverviewScreen = screen.GetComponent<FacilitiesOverviewScreen>();
+                break;
+            case Constants.TRANSFER_SCREEN:
+                transferScreen = screen.GetComponent<TransferScreen>();
+                break;
+            case Constants.CUP_SCREEN:
+                cupScreen = screen.GetComponent<CupScreen>();
+                break;
+            case Constants.UNMANAGED_STADIUM_SCREEN:
+                unmanagedStadiumScreen = screen.GetComponent<StadiumScreen>();
+                break;
+            case Constants.CLUB_SEARCH_SCREEN:
+                searchClubScreen = screen.GetComponent<SearchClubScreen>();
+                break;
+            case Constants.COMMUNITY_SCREEN:
+                communityScreen = screen.GetComponent<CommunityScreen>();
+                break;
+            case Constants.SCHEDULE_DEBUG_SCREEN:
+                scheduleDebugScreen = screen.GetComponent<ScheduleDebugScreen>();
+                break;
+        }
+    }
+
+    /// <summary>
+    /// The two search screens are looked up under gameCanvas by their field names; the others are
+    /// named after their prefab without the Mobile suffix.
+    /// </summary>
+    private static string GetScreenObjectName(int screenID)
+    {
+        if (screenID == Constants.SEARCH_SCREEN)
+        {
+            return "searchScreen";
+        }
+        if (screenID == Constants.CLUB_SEARCH_SCREEN)
+        {
+            return "searchClubScreen";
+        }
+
+        string path = screenPrefabs[screenID];
+        string name = path.Substring(path.LastIndexOf('/') + 1);
+        if (name.EndsWith("Mobile"))
+        {
+            name = name.Substring(0, name.Length - "Mobile".Length);
+        }
+        return name;
+    }
+
+    public void CheckForAndCreateScreenIfNeeded(int screenID)
+    {
+        if (!screens.ContainsKey(screenID) || screens[screenID] == null)
+        {
+            CreateScreen(screenID);
+        }
+    }
+
+    /// <summary>
+    /// Pushes the screen (unless going back), shows it alone, then sets up the chrome and draws it.
+    /// </summary>
+    public void ChangeScreen(int screenID, object opts)
+    {
+        if (!backBtnPressed)
+        {
+            AddToStack(screenID, opts);
+        }
+
+        CheckForAndCreateScreenIfNeeded(screenID);
+
+        foreach (KeyValuePair<int, GameObject> screen in screens)
+        {
+            if (screen.Value != null)
+            {
+                screen.Value.SetActive(screen.Key == screenID);
+            }
+        }
+
+        g_currentscreen = screenID;
+
+        OverlaySpecifics(screenID);
+        ScreenSpecifics(screenID, opts);
+
+        backBtnPressed = false;
+    }
+
+    public void ChangeScreen(int screenID, bool slideIn)
+    {
+        ChangeScreen(screenID, null);
+
+        if (slideIn && screens.ContainsKey(screenID))
+        {
+            StartCoroutine(SlideScreenTransition(screens[screenID], screenID));
+        }
+    }
+
+    public void DrawStartScreen()
+    {
+        CheckForAndCreateScreenIfNeeded(Constants.ScreenType.StartScreen);
+        screens[Constants.ScreenType.StartScreen].SetActive(true);
+        DrawDesktopStartScreen();
+    }
+
+    public void SetupNavBarDesktop()
+    {
+        throw new NotImplementedException();
+    }
+
+    public void ShowTabs(int tabs)
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,4 @@
+public static class screens
+{
+    public const int PLAYERSEARCH = Constants.SEARCH_SCREEN;
+}

@@ -1,0 +1,4 @@
+public enum ui_screens
+{
+    SHOP_SCREEN = Constants.SHOP_SCREEN
+}

@@ -1,0 +1,54 @@
+using System;
+using UnityEngine;
+
+// The start: starts the server stand-in, registers the scenes' root objects and hands them to the
+// engine stand-in's player loop, driven by typed commands on standard input.
+// `--offline` starts without the server, so every web request fails as it does with no network.
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		ServerStandIn.GameServer server = null;
+		if (Array.IndexOf(args, "--offline") < 0)
+		{
+			server = Boot.StartServer();
+		}
+		Boot.Register();
+		EngineHost.LoadScene(Boot.FIRST_SCENE);
+		EngineHost.RunCommandLoop(Console.In, Console.Out);
+		if (server != null)
+		{
+			server.Stop();
+		}
+	}
+}
+
+public static class Boot
+{
+	public const string FIRST_SCENE = "SP_Generated_Scene";
+	public const string MATCH_SCENE = "Match";
+
+	public static ServerStandIn.GameServer StartServer()
+	{
+		ServerStandIn.GameServer server = ServerStandIn.GameServer.Start();
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.BaseUrl);
+		return server;
+	}
+
+	public static void Register()
+	{
+		Application.identifier = Constants.APP_ID_DEFAULT;
+		EngineHost.RegisterScene(FIRST_SCENE, delegate
+		{
+			new GameObject("AdPayCallback").AddComponent<AdPayCallback>();
+			new GameObject("AdVedioCallBack").AddComponent<AdVedioCallBack>();
+			new GameObject("AudioController").AddComponent<AudioController>();
+			new GameObject("UI").AddComponent<UI>();
+			new GameObject("GameContainer").AddComponent<Game>();
+		});
+		EngineHost.RegisterScene(MATCH_SCENE, delegate
+		{
+			new GameObject("SeController").AddComponent<SeController>();
+		});
+	}
+}
