@@ -31,6 +31,7 @@ public static class Boot
 	public static ServerStandIn.GameServer StartServer()
 	{
 		ServerStandIn.GameServer server = ServerStandIn.GameServer.Start();
+		server.AddNamePack(Constants.DEFAULT_NAME_PACK_ID, Constants.DEFAULT_NAME_PACK_NAME, Resources.Load<TextAsset>(Constants.NAME_PACK_FILE_NAME).text);
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.BaseUrl);
 		return server;
 	}

@@ -6,8 +6,11 @@ using UnityEngine;
 public class AjaxRequest : MonoBehaviour
 {
     /// <summary>
-    /// Runs on Game.instance, because requests are also made with new AjaxRequest() and have no
-    /// object of their own to run a coroutine on.
+    /// Posts the form to the game server and hands the reply to the callback, also when the request
+    /// failed (the reply text is then empty). The server's session cookie is kept in the
+    /// prefssessionid pref and sent back with every later request. Runs on Game.instance, because
+    /// requests are also made with new AjaxRequest() and have no object of their own to run a
+    /// coroutine on.
     /// </summary>
     public void Post(Dictionary<string, string> form, Action<WWW> callback)
     {
@@ -21,8 +24,27 @@ public class AjaxRequest : MonoBehaviour
 
     private IEnumerator SendPost(WWWForm postForm, Action<WWW> callback)
     {
-        WWW www = new WWW(Constants.SP_URL, postForm);
+        Dictionary<string, string> headers = postForm.headers;
+        if (PlayerPrefs.HasKey(Constants.PREFS_SESSION_ID))
+        {
+            headers["Cookie"] = PlayerPrefs.GetString(Constants.PREFS_SESSION_ID);
+        }
+        WWW www = new WWW(Constants.SP_URL, postForm.data, headers);
         yield return www;
+
+        if (Helpers.WebRequestSuccessful(www))
+        {
+            string cookie;
+            if (www.responseHeaders.TryGetValue("SET-COOKIE", out cookie))
+            {
+                PlayerPrefs.SetString(Constants.PREFS_SESSION_ID, cookie.Split(';')[0]);
+            }
+        }
+        else
+        {
+            Debug.LogWarning("Server request failed: " + www.error);
+            Game.HasInitialAjaxFailes = true;
+        }
 
         if (callback != null)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 [Serializable]
@@ -16,6 +17,27 @@ public class Club
     public string AwayColour1;
     public string AwayColour2;
     public List<int> Rivals = new List<int>();
+
+    /// <summary>
+    /// Row layout: 0 club id, 1 country id, 2 league id (read by Game.PopulateStaticData),
+    /// 3 stadium id, 4 reputation (1-100), 5-8 home and away colours (hex RRGGBB), 9 rival club
+    /// ids separated by ';'. The name pack gives Name and LogoFilename.
+    /// </summary>
+    public Club(string[] row)
+    {
+        ClubDataID = int.Parse(row[0], CultureInfo.InvariantCulture);
+        CountryDataID = int.Parse(row[1], CultureInfo.InvariantCulture);
+        StadiumDataID = int.Parse(row[3], CultureInfo.InvariantCulture);
+        Reputation = int.Parse(row[4], CultureInfo.InvariantCulture);
+        HomeColour1 = row[5];
+        HomeColour2 = row[6];
+        AwayColour1 = row[7];
+        AwayColour2 = row[8];
+        foreach (string rival in row[9].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            Rivals.Add(int.Parse(rival, CultureInfo.InvariantCulture));
+        }
+    }
 
     public static bool Exists(int clubId)
     {
@@ -75,6 +97,10 @@ public class Club
     /// </summary>
     private static League GetCurrentLeague(int clubId)
     {
+        if (Game.instance.g_season == null || Game.instance.g_season.Leagues == null)
+        {
+            return null;
+        }
         foreach (League league in Game.instance.g_season.Leagues)
         {
             for (int i = 0; i < league.NumClubs; i++)

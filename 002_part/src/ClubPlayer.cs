@@ -57,8 +57,23 @@ public class ClubPlayer
         clubPlayer.players[clubPlayer.NumPlys] = 0;
     }
 
+    /// <summary>
+    /// Keeps every squad player's rating within CONST_PLAYER_MIN_RATING and CONST_PLAYER_MAX_RATING
+    /// and drops the ratings cached from before.
+    /// </summary>
     public static void RefreshRatings()
     {
-        throw new NotImplementedException();
+        foreach (ClubPlayer clubPlayer in Game.instance.g_ClubPlayer.Values)
+        {
+            for (int i = 0; i < clubPlayer.NumPlys; i++)
+            {
+                PlayerData player;
+                if (Game.instance.g_PlayerData.TryGetValue(clubPlayer.players[i], out player))
+                {
+                    player.Rating = Math.Max(Constants.CONST_PLAYER_MIN_RATING, Math.Min(Constants.CONST_PLAYER_MAX_RATING, player.Rating));
+                }
+            }
+        }
+        Helpers.ClearPlayerRatingCache();
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 
 [Serializable]
 public class CountryData
@@ -8,6 +10,17 @@ public class CountryData
     public string Nationality = string.Empty;
     public int Continent;
     public bool Popular;
+
+    /// <summary>
+    /// Row layout: 0 country id, 1 code, 2 continent, 3 popular (0/1). The name pack gives Name and
+    /// Nationality.
+    /// </summary>
+    public CountryData(string[] row)
+    {
+        Code = row[1];
+        Continent = int.Parse(row[2], CultureInfo.InvariantCulture);
+        Popular = row[3] == "1";
+    }
 
     public static string GetName(int countryId)
     {
@@ -29,8 +42,20 @@ public class CountryData
         return Game.instance.g_CountryData.ContainsKey(countryId) ? Game.instance.g_CountryData[countryId].Continent : 0;
     }
 
+    /// <summary>
+    /// The name of the domestic cup in slot competitionId of the country with this nationality.
+    /// </summary>
     public static string GetCupName(int competitionId, string nationality)
     {
-        throw new NotImplementedException();
+        foreach (CountryData country in Game.instance.g_CountryData.Values)
+        {
+            CupData[] cups;
+            if (country.Nationality == nationality && Game.instance.g_CupData.TryGetValue(country.Code, out cups)
+                && competitionId >= 0 && competitionId < cups.Length && cups[competitionId] != null)
+            {
+                return cups[competitionId].Name;
+            }
+        }
+        return string.Empty;
     }
 }

@@ -46,14 +46,85 @@ public class Cup
         }
     }
 
+    /// <summary>
+    /// A domestic cup for a new season: every club of the association's leagues enters and the
+    /// first round is drawn. Each round is one match.
+    /// </summary>
+    public static void Init(Season season, CupData cupData)
+    {
+        int associationID = cupData.AssociationID;
+        Cup cup = season.GetCup(associationID, cupData.CompetitionID);
+        if (cup == null)
+        {
+            cup = new Cup();
+            season.Cups.Add(cup);
+        }
+        cup.AssocID = associationID;
+        cup.CompetitionID = cupData.CompetitionID;
+        cup.Name = cupData.Name;
+        cup.LogoFilename = cupData.LogoFilename;
+        cup.InCup = Association.GetClubList(associationID);
+        cup.NumRounds = (int)Math.Ceiling(Math.Log(cup.InCup.Count) / Math.Log(2));
+        cup.CurrentRound = 0;
+        cup.DrawIsDue = false;
+        cup.Turn = new List<Turn>();
+        if (cup.NumRounds > 0)
+        {
+            DrawRound(season, cup, GetMainCupFirstRoundDate(associationID, cup.NumRounds));
+        }
+    }
+
+    /// <summary>
+    /// Draws the cup's next turn on date from the clubs still in it, in random order: as many
+    /// clubs play as brings the number left down to a power of two, the others have a bye. Each
+    /// tie is played at the first club drawn.
+    /// </summary>
+    private static void DrawRound(Season season, Cup cup, DateTime date)
+    {
+        cup.InCup.Shuffle();
+        int roundsLeft = cup.NumRounds - cup.Turn.Count;
+        int numTies = cup.InCup.Count - (1 << (roundsLeft - 1));
+
+        Turn turn = new Turn();
+        turn.Date = date;
+        cup.Turn.Add(turn);
+        for (int i = 0; i < numTies; i++)
+        {
+            Fixture fixture = new Fixture();
+            fixture.countryid = cup.AssocID;
+            fixture.competitiontype = CompetitionType.Cup;
+            fixture.competitionid = cup.CompetitionID;
+            fixture.clubid[0] = cup.InCup[2 * i];
+            fixture.clubid[1] = cup.InCup[2 * i + 1];
+            fixture.stadiumid = Club.GetStadiumDataID(fixture.clubid[0]);
+            turn.Fixture.Add(fixture);
+            season.Schedule.AddFixture(fixture, date);
+        }
+    }
+
+    /// <summary>
+    /// Cup rounds are Saturdays four weeks apart, counted back from the final, which falls on the
+    /// Saturday that ends the top division's season when each cup round takes one weekend from it
+    /// (first league round three weeks after the season start, one round a week, the winter break).
+    /// The first round is at least a week after the first league round. Kick-off as on any Saturday.
+    /// </summary>
     public static DateTime GetMainCupFirstRoundDate(int associationID, int numRounds)
     {
-        throw new NotImplementedException();
+        LeagueData topDivision = Association.GetTopDivision(associationID);
+        DateTime firstLeagueRound = Association.GetSeasonStartDate(associationID, Association.GetCurrentSeasonID(associationID)).AddDays(21);
+        int weekends = (topDivision.NumTeams - 1) * topDivision.NumRounds + numRounds + Math.Min((int)topDivision.SeasonOneBreakLength, 8);
+        DateTime final = firstLeagueRound.AddDays(7 * (weekends - 1));
+        DateTime firstRound = final.AddDays(-28 * (numRounds - 1));
+        if (firstRound <= firstLeagueRound)
+        {
+            firstRound = firstLeagueRound.AddDays(7);
+        }
+        return firstRound.Date.AddHours(Game.instance.g_season.Schedule.getCountryKickOffTime(associationID, firstRound.DayOfWeek));
     }
 
     public static DateTime GetMainCupNextRoundDate(DateTime previousRoundDate)
     {
-        throw new NotImplementedException();
+        return previousRoundDate.AddDays(28);
     }
 
     public static void DrawNextRound(int associationID, Season season, Cup cup)

@@ -10,39 +10,241 @@ public partial class Game : MonoBehaviour
         public const int PostMatchday = Constants.CONST_MATCHDAY_FLOW_POS_BREAKOUT;
     }
 
+    /// <summary>
+    /// Fills the world's tables from the data file in Resources (names come after, from the name
+    /// pack): countries, leagues, stadiums, clubs and their squads, players, managers, domestic
+    /// cups and continental competitions (with last season's holder in g_continental_seasonlog),
+    /// with the id lookups.
+    /// </summary>
     public void PopulateStaticData(object data)
     {
-        throw new NotImplementedException();
+        g_CountryData = new System.Collections.Generic.Dictionary<int, CountryData>();
+        foreach (string[] row in DataFile.ReadTable("Countries"))
+        {
+            g_CountryData[int.Parse(row[0])] = new CountryData(row);
+        }
+
+        g_LeagueData = new System.Collections.Generic.Dictionary<int, LeagueData>();
+        foreach (string[] row in DataFile.ReadTable("Leagues"))
+        {
+            LeagueData league = new LeagueData(row);
+            g_LeagueData[league.LeagueID] = league;
+        }
+
+        g_StadiumData = new System.Collections.Generic.Dictionary<int, StadiumData>();
+        g_StadiumDataIDLookup = new System.Collections.Generic.Dictionary<int, int>();
+        foreach (string[] row in DataFile.ReadTable("Stadiums"))
+        {
+            int stadiumID = int.Parse(row[0]);
+            g_StadiumData[stadiumID] = new StadiumData(row);
+            g_StadiumDataIDLookup[stadiumID] = stadiumID;
+        }
+
+        g_ClubData = new System.Collections.Generic.Dictionary<int, Club>();
+        g_ClubDataIDLookup = new System.Collections.Generic.Dictionary<int, int>();
+        g_ClubPlayer = new System.Collections.Generic.Dictionary<int, ClubPlayer>();
+        foreach (string[] row in DataFile.ReadTable("Clubs"))
+        {
+            Club club = new Club(row);
+            g_ClubData[club.ClubDataID] = club;
+            g_ClubDataIDLookup[club.ClubDataID] = club.ClubDataID;
+            g_ClubDataLastClubIndex = Math.Max(g_ClubDataLastClubIndex, club.ClubDataID);
+            g_ClubPlayer[club.ClubDataID] = new ClubPlayer();
+            g_LeagueData[int.Parse(row[2])].ClubIDs.Add((short)club.ClubDataID);
+        }
+
+        g_PlayerData = new System.Collections.Generic.Dictionary<int, PlayerData>();
+        g_playerDataIDLookup = new System.Collections.Generic.Dictionary<int, int>();
+        g_playerclub = new System.Collections.Generic.Dictionary<int, int>();
+        foreach (string[] row in DataFile.ReadTable("Players"))
+        {
+            PlayerData player = new PlayerData(row);
+            int clubID = int.Parse(row[17]);
+            g_PlayerData[player.PlayerDataID] = player;
+            g_playerDataIDLookup[player.PlayerDataID] = player.PlayerDataID;
+            g_PlayerData_NextPlayerID = Math.Max(g_PlayerData_NextPlayerID, player.PlayerDataID + 1);
+            g_ClubPlayer[clubID].AddPlayerNonStatic(clubID, player.PlayerDataID, DateTime.MinValue);
+            g_playerclub[player.PlayerDataID] = clubID;
+        }
+
+        g_ManagerData = new System.Collections.Generic.Dictionary<int, ManagerData>();
+        foreach (string[] row in DataFile.ReadTable("Managers"))
+        {
+            ManagerData manager = new ManagerData(row);
+            g_ManagerData[manager.ManagerDataID] = manager;
+        }
+
+        g_CupData = new System.Collections.Generic.Dictionary<string, CupData[]>();
+        foreach (string[] row in DataFile.ReadTable("Cups"))
+        {
+            CupData cup = new CupData(row);
+            string code = CountryData.GetCode(cup.AssociationID);
+            CupData[] cups;
+            if (!g_CupData.TryGetValue(code, out cups) || cups.Length <= cup.CompetitionID)
+            {
+                CupData[] grown = new CupData[cup.CompetitionID + 1];
+                if (cups != null)
+                {
+                    Array.Copy(cups, grown, cups.Length);
+                }
+                cups = grown;
+                g_CupData[code] = cups;
+            }
+            cups[cup.CompetitionID] = cup;
+        }
+
+        g_continentalCompetitions = new System.Collections.Generic.Dictionary<int, ContinentalComp>();
+        g_continental_seasonlog = new System.Collections.Generic.List<ContinentalSeasonLogDictionary>();
+        foreach (string[] row in DataFile.ReadTable("ContinentalComps"))
+        {
+            ContinentalComp comp = new ContinentalComp();
+            comp.competitionid = int.Parse(row[0]);
+            foreach (string continent in row[1].Split(';'))
+            {
+                comp.continents.Add(int.Parse(continent));
+            }
+            comp.startmonth = int.Parse(row[2]);
+            comp.numclubs = int.Parse(row[3]);
+            comp.numgroups = int.Parse(row[4]);
+            foreach (string entry in row[5].Split(';'))
+            {
+                string[] assoc = entry.Split(':');
+                ContinentalCompAssocInfo info = new ContinentalCompAssocInfo();
+                info.associd = int.Parse(assoc[0]);
+                info.minteams = int.Parse(assoc[1]);
+                comp.associations.Add(info);
+            }
+            g_continentalCompetitions[comp.competitionid] = comp;
+            while (g_continental_seasonlog.Count <= comp.competitionid)
+            {
+                g_continental_seasonlog.Add(new ContinentalSeasonLogDictionary());
+            }
+            g_continental_seasonlog[comp.competitionid][row[6]] = int.Parse(row[7]);
+        }
+
+        g_InternationalTeamData = new System.Collections.Generic.Dictionary<int, InternationalTeam>();
     }
 
+    /// <summary>
+    /// Names the world from the built-in name pack, the default pack.
+    /// </summary>
     public void LoadNamePackFromResources()
     {
-        throw new NotImplementedException();
+        DataFile.ApplyNamePack(Resources.Load<TextAsset>(Constants.NAME_PACK_FILE_NAME).text);
+        CurrentNamePackID = Constants.DEFAULT_NAME_PACK_ID;
+        CurrentNamePackName = Constants.DEFAULT_NAME_PACK_NAME;
     }
 
+    /// <summary>
+    /// Downloads name pack packID from the server and names the world from it, over the built-in
+    /// names (a pack may name only part of the world). The choice is kept in the prefs and closes
+    /// the data-pack modal. A pack that cannot be downloaded changes nothing.
+    /// </summary>
     public void ChangeNamePack(int packID, string packName = null)
     {
-        throw new NotImplementedException();
+        System.Collections.Generic.Dictionary<string, string> headers = new System.Collections.Generic.Dictionary<string, string>();
+        if (PlayerPrefs.HasKey(Constants.PREFS_SESSION_ID))
+        {
+            headers.Add("Cookie", PlayerPrefs.GetString(Constants.PREFS_SESSION_ID));
+        }
+        WWW www = new WWW(Constants.AJAX_NAME_PACK_DOWNLOAD + packID, null, headers);
+        while (!www.isDone)
+        {
+        }
+
+        if (!Helpers.WebRequestSuccessful(www))
+        {
+            Debug.LogWarning("Name pack " + packID + " could not be loaded: " + www.error);
+            Helpers.ShowToast(Translation.GetText("dialog-error"));
+            return;
+        }
+
+        UnloadDataPack();
+        DataFile.ApplyNamePack(www.text);
+        CurrentNamePackID = packID;
+        DatabaseNamePackID = packID;
+        if (packName != null)
+        {
+            CurrentNamePackName = packName;
+        }
+        else if (PlayerPrefs.HasKey(Constants.PREFS_NAME_PACK_NAME))
+        {
+            CurrentNamePackName = PlayerPrefs.GetString(Constants.PREFS_NAME_PACK_NAME);
+        }
+        PlayerPrefs.SetInt(Constants.PREFS_SELECTED_NAME_PACK_ID, packID);
+        PlayerPrefs.SetString(Constants.PREFS_NAME_PACK_NAME, CurrentNamePackName);
+        PlayerPrefs.SetInt(Constants.PREFS_HAS_DATAPACK_CHANGED, 1);
+
+        Transform modals = ModalController.Instance().transform;
+        for (int i = 0; i < modals.childCount; i++)
+        {
+            if (modals.GetChild(i).name == "DataPackModal(Clone)")
+            {
+                ModalController.Instance().CloseModal();
+                break;
+            }
+        }
     }
 
+    /// <summary>
+    /// Back to the built-in names.
+    /// </summary>
     public void UnloadDataPack()
     {
-        throw new NotImplementedException();
+        LoadNamePackFromResources();
     }
 
     public void AddTrophies()
     {
-        throw new NotImplementedException();
+        int associationID = Club.GetAssociationID(GetCurrentUserClubID());
+        foreach (System.Collections.Generic.KeyValuePair<int, LeagueData> pair in g_LeagueData)
+        {
+            if (pair.Value.AssociationID == associationID)
+            {
+                foreach (System.Collections.Generic.KeyValuePair<short, int> honour in pair.Value.Honours)
+                {
+                    Trophy.AddToTrophyWinList(honour.Value, honour.Key, pair.Value.Name, pair.Key);
+                }
+            }
+        }
     }
 
+    /// <summary>
+    /// After a save is loaded: stadiums of the data file that the save lacks are added, and
+    /// stadiums without a name are named from the built-in pack.
+    /// </summary>
     public void LoadStadiumsFromNamePack()
     {
-        throw new NotImplementedException();
+        foreach (string[] row in DataFile.ReadTable("Stadiums"))
+        {
+            int stadiumID = int.Parse(row[0]);
+            if (!g_StadiumData.ContainsKey(stadiumID))
+            {
+                g_StadiumData[stadiumID] = new StadiumData(row);
+            }
+        }
+        DataFile.ApplyStadiumNames(DataFile.ReadBuiltInNamePack(), true);
     }
 
+    /// <summary>
+    /// After a save is loaded: managers of the data file that the save lacks are added and named
+    /// from the built-in pack, and the user (manager 0) manages the loaded club.
+    /// </summary>
     public void PopulateManagerDataAfterLoad()
     {
-        throw new NotImplementedException();
+        foreach (string[] row in DataFile.ReadTable("Managers"))
+        {
+            ManagerData manager = new ManagerData(row);
+            if (!g_ManagerData.ContainsKey(manager.ManagerDataID))
+            {
+                g_ManagerData[manager.ManagerDataID] = manager;
+            }
+        }
+        DataFile.ApplyManagerNames(DataFile.ReadBuiltInNamePack(), true);
+        if (g_ManagerData.ContainsKey(0))
+        {
+            g_ManagerData[0].ClubID = GetCurrentUserClubID();
+        }
     }
 
     public bool checkedManagerSackng()

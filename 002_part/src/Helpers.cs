@@ -334,14 +334,93 @@ public static class Helpers
         return forA > forB;
     }
 
+    /// <summary>
+    /// Rebuilds every league table of the season from its played league fixtures (games, wins,
+    /// draws, goals and form), then sorts each table; level clubs keep the league's club order.
+    /// </summary>
     public static void calculateTableEntries()
     {
-        throw new NotImplementedException();
+        Season season = Game.instance.g_season;
+        foreach (League league in season.Leagues)
+        {
+            for (int i = 0; i < league.NumClubs; i++)
+            {
+                league.ClubIX[i] = (short)i;
+                league.GamesPld[i] = 0;
+                league.GamesWon[i] = 0;
+                league.GamesDrawn[i] = 0;
+                league.GoalsFor[i] = 0;
+                league.GoalsAgainst[i] = 0;
+                league.Form[i] = string.Empty;
+            }
+        }
+
+        List<FixtureSet> sets = season.Schedule.schedule.Sets;
+        for (int i = 0; i < sets.Count; i++)
+        {
+            foreach (Fixture fixture in sets[i].Fixtures)
+            {
+                if (fixture.competitiontype != Constants.CONST_COMPETITION_TYPE_LEAGUE || fixture.possession[0] == 0)
+                {
+                    continue;
+                }
+                League league = GetLeagueFromSeason(fixture.competitionid);
+                if (league != null)
+                {
+                    AddTableEntry(league, fixture.clubid[0], fixture.score[0], fixture.score[1]);
+                    AddTableEntry(league, fixture.clubid[1], fixture.score[1], fixture.score[0]);
+                }
+            }
+        }
+
+        foreach (League league in season.Leagues)
+        {
+            League.SortLeagueTables(league);
+        }
     }
 
+    private static void AddTableEntry(League league, int clubId, int goalsFor, int goalsAgainst)
+    {
+        int ix = Array.IndexOf(league.ClubID, (short)clubId, 0, league.NumClubs);
+        if (ix == -1)
+        {
+            return;
+        }
+        league.GamesPld[ix]++;
+        league.GoalsFor[ix] += (short)goalsFor;
+        league.GoalsAgainst[ix] += (short)goalsAgainst;
+        if (goalsFor > goalsAgainst)
+        {
+            league.GamesWon[ix]++;
+            league.Form[ix] += Translation.GetText("w");
+        }
+        else if (goalsFor == goalsAgainst)
+        {
+            league.GamesDrawn[ix]++;
+            league.Form[ix] += Translation.GetText("d");
+        }
+        else
+        {
+            league.Form[ix] += Translation.GetText("l");
+        }
+    }
+
+    /// <summary>
+    /// Sets up a chosen country for a new career: a new Association (no bans), the country's
+    /// leagues and cups of any earlier career dropped from the season, then its first season built.
+    /// </summary>
     public static void CreateAndInitAssociation(int countryId)
     {
-        throw new NotImplementedException();
+        Game.instance.g_association[countryId] = new Association();
+        Season season = Game.instance.g_season;
+        season.Leagues.RemoveAll(l => l.AssocID == countryId);
+        season.Cups.RemoveAll(c => c.AssocID == countryId);
+
+        SeasonDetails firstSeason = Association.GetFirstSeasonDetails(countryId);
+        if (firstSeason.SeasonID != null)
+        {
+            Season.Init(firstSeason.SeasonID, season, countryId, firstSeason.StartDate);
+        }
     }
 
     public static string ObjectStringify(object value)

@@ -1,15 +1,61 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 public class OverviewScreen : MonoBehaviour
 {
+    /// <summary>
+    /// Club id 0 is the managed club. Only the managed club's balance is shown.
+    /// </summary>
     public void DrawOverviewScreen(int clubID)
     {
-        throw new NotImplementedException();
+        bool managed = clubID == 0 || clubID == Game.GetCurrentUserClubID();
+        if (clubID == 0)
+        {
+            clubID = Game.GetCurrentUserClubID();
+        }
+
+        transform.Find("ClubName").GetComponent<Text>().text = Club.GetName(clubID);
+        transform.Find("League").GetComponent<Text>().text = LeagueData.GetName(Club.GetLeagueDataId(clubID));
+
+        int position = Club.GetLeaguePosition(clubID);
+        transform.Find("LeaguePosition").GetComponent<Text>().text = Translation.GetText("position") + ": "
+            + (position > 0 ? Helpers.GetOrdinalString(position) : "-");
+
+        DrawNextFixture(clubID);
+
+        GameObject balance = transform.Find("Balance").gameObject;
+        balance.SetActive(managed);
+        if (managed)
+        {
+            balance.GetComponent<Text>().text = Translation.GetText("balance") + ": "
+                + Helpers.GetValueText(Game.instance.ManagedClub[Game.instance.g_currUser].Balance, true);
+        }
+    }
+
+    private void DrawNextFixture(int clubID)
+    {
+        Transform panel = transform.Find("NextFixture");
+        panel.Find("Title").GetComponent<Text>().text = Translation.GetText("next-match");
+
+        Game.NextFixtureInfo next = Game.instance.GetNextFixture(clubID);
+        panel.Find("Date").gameObject.SetActive(next != null);
+        panel.Find("Competition").gameObject.SetActive(next != null);
+        if (next == null)
+        {
+            panel.Find("Opponent").GetComponent<Text>().text = Translation.GetText("no-fixtures");
+            return;
+        }
+
+        Fixture fixture = next.fixture;
+        bool home = fixture.clubid[0] == clubID;
+        panel.Find("Date").GetComponent<Text>().text = next.date.ToString("ddd dd MMM yyyy");
+        panel.Find("Opponent").GetComponent<Text>().text = Club.GetName(fixture.clubid[home ? 1 : 0])
+            + " (" + Translation.GetText(home ? "home" : "away") + ")";
+        panel.Find("Competition").GetComponent<Text>().text = Helpers.getCompetitionName(fixture.competitiontype, fixture.competitionid, fixture.countryid);
     }
 
     public void UpdateFacilitiesBlobs()
     {
-        throw new NotImplementedException();
+        UI.GetInstance().UpdateCountBlob(transform.Find("Headers/FacilitiesTab/FacilitiesBlob").gameObject, Facilities.GetFacilitiesBlobCount());
     }
 }

@@ -239,13 +239,47 @@ public static class Player
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Players up to CONST_POTENTIAL_RATING_ALLOCATION_MAX_AGE get the data's potential (or, when
+    /// the data has none, two points for each year still to grow) give or take two; older players
+    /// have reached theirs. Always between the rating and CONST_PLAYER_MAX_RATING.
+    /// </summary>
     public static void GenerateAllPlayersPotential()
     {
-        throw new NotImplementedException();
+        foreach (PlayerData player in Game.instance.g_PlayerData.Values)
+        {
+            int yearsToGrow = Constants.CONST_POTENTIAL_RATING_ALLOCATION_MAX_AGE - GetAge(player.PlayerDataID);
+            int potential = player.Rating;
+            if (yearsToGrow > 0)
+            {
+                potential = player.Potential > 0 ? player.Potential : player.Rating + 2 * yearsToGrow;
+                potential += Game.instance.Random.GetRand(-2, 2);
+            }
+            player.GeneratedPotential = Math.Max(player.Rating, Math.Min(Constants.CONST_PLAYER_MAX_RATING, potential));
+        }
     }
 
+    /// <summary>
+    /// Fresh status for every player: full fitness, middling morale give or take one, in decline
+    /// once past his peak, and the best CONST_NUM_FIRST_TEAM_PLAYERS of each squad in the first team.
+    /// </summary>
     public static void InitPlayerProfiles()
     {
-        throw new NotImplementedException();
+        int declineAge = Constants.CONST_POTENTIAL_RATING_ALLOCATION_MAX_AGE + Constants.CONST_TRANSFERS_PLAYER_JUST_PAST_PEAK_NUM_YEARS;
+        foreach (PlayerData player in Game.instance.g_PlayerData.Values)
+        {
+            player.StatusInfo = new PlayerStatusInfo();
+            player.StatusInfo.morale += Game.instance.Random.GetRand(-1, 1);
+            player.InDecline = GetAge(player.PlayerDataID) > declineAge;
+        }
+        foreach (int clubId in Game.instance.g_ClubPlayer.Keys)
+        {
+            List<int> squad = ClubPlayer.GetPlayers(clubId);
+            squad.Sort(CustomSort.SortByRatingDesc);
+            for (int i = 0; i < squad.Count && i < Constants.CONST_NUM_FIRST_TEAM_PLAYERS; i++)
+            {
+                GetStatus(squad[i]).firstTeam = true;
+            }
+        }
     }
 }

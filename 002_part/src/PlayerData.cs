@@ -32,7 +32,8 @@ public class PlayerData
     /// Row layout: 0 forename, 1 surname, 2 special characters flag (0/1), 3 position mask,
     /// 4 preferred position mask, 5 country id, 6 rating, 7 birth date (epoch seconds), 8 foot,
     /// 9 unused, 10 height, 11 weight, 12 potential, 13 unused, 14 description, 15 unused,
-    /// 16 player id. Empty entries leave the field at its default.
+    /// 16 player id. Empty entries leave the field at its default. The data file's players table
+    /// adds 17 club id, which Game.PopulateStaticData reads.
     /// </summary>
     public PlayerData(string[] row)
     {

@@ -96,13 +96,85 @@ public class Schedule
         }
     }
 
-    public void RescheduleLeagueFixtureIfRequired(int clubID, DateTime time)
+    /// <summary>
+    /// Drops every league and domestic-cup fixture of the association, played or not (a new
+    /// season's tables start from nothing).
+    /// </summary>
+    public void RemoveAssociationFixtures(int associationID)
     {
-        throw new NotImplementedException();
+        List<FixtureSet> sets = schedule.Sets;
+        for (int i = sets.Count - 1; i >= 0; i--)
+        {
+            sets[i].Fixtures.RemoveAll(f => f.countryid == associationID
+                && (f.competitiontype == CompetitionType.League || f.competitiontype == CompetitionType.Cup));
+            if (sets[i].Fixtures.Count == 0)
+            {
+                sets.RemoveAt(i);
+            }
+        }
     }
 
+    /// <summary>
+    /// The club plays another match at time: an unplayed league fixture of the club on the day
+    /// before, the same day or the day after moves to two days before or after that match, at that
+    /// day's kick-off hour.
+    /// </summary>
+    public void RescheduleLeagueFixtureIfRequired(int clubID, DateTime time)
+    {
+        List<Fixture> clashes = FindUnplayedLeagueFixtures(f => Fixture.IsFixtureForClub(f, clubID)
+            && Math.Abs((f.Time.Date - time.Date).TotalDays) <= 1.0);
+        foreach (Fixture fixture in clashes)
+        {
+            DateTime day = fixture.Time.Date < time.Date ? time.Date.AddDays(-2) : time.Date.AddDays(2);
+            MoveFixture(fixture, day.AddHours(getCountryKickOffTime(fixture.countryid, day.DayOfWeek)));
+        }
+    }
+
+    /// <summary>
+    /// Monday league fixtures of these clubs (continental entrants, who play on Tuesdays) move to
+    /// the Sunday before, at the Sunday kick-off hour, after the fixtures already set for then.
+    /// </summary>
     public void MoveMondayLeagueGames(List<int> clubs)
     {
-        throw new NotImplementedException();
+        List<Fixture> mondayGames = FindUnplayedLeagueFixtures(f => f.Time.DayOfWeek == DayOfWeek.Monday
+            && (clubs.Contains(f.clubid[0]) || clubs.Contains(f.clubid[1])));
+        foreach (Fixture fixture in mondayGames)
+        {
+            DateTime sunday = fixture.Time.Date.AddDays(-1);
+            MoveFixture(fixture, sunday.AddHours(getCountryKickOffTime(fixture.countryid, DayOfWeek.Sunday)));
+        }
+    }
+
+    private List<Fixture> FindUnplayedLeagueFixtures(Predicate<Fixture> match)
+    {
+        List<Fixture> found = new List<Fixture>();
+        foreach (FixtureSet set in schedule.Sets)
+        {
+            foreach (Fixture fixture in set.Fixtures)
+            {
+                if (Fixture.IsLeague(fixture) && fixture.possession[0] == 0 && fixture.Time > Game.instance.CurrentDate && match(fixture))
+                {
+                    found.Add(fixture);
+                }
+            }
+        }
+        return found;
+    }
+
+    private void MoveFixture(Fixture fixture, DateTime time)
+    {
+        List<FixtureSet> sets = schedule.Sets;
+        for (int i = 0; i < sets.Count; i++)
+        {
+            if (sets[i].Fixtures.Remove(fixture))
+            {
+                if (sets[i].Fixtures.Count == 0)
+                {
+                    sets.RemoveAt(i);
+                }
+                break;
+            }
+        }
+        AddFixture(fixture, time);
     }
 }

@@ -2,27 +2,58 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// A scout of the managed club, kept in Game.instance.g_Scouts by id. His reports are the entries
-/// of Game.instance.g_ScoutingSearch whose staffid is his id.
+/// A scout of the managed club, kept in Game.instance.g_Scouts by id, which is his staff id
+/// (Staff). His reports are the entries of Game.instance.g_ScoutingSearch whose staffid is his id.
 /// </summary>
 [Serializable]
 public class Scout
 {
     public int id;
 
+    /// <summary>
+    /// A new career's scouting: no scouts, reports or scouted players, then as many scouts as the
+    /// club may have.
+    /// </summary>
     public static void Init()
     {
-        throw new NotImplementedException();
+        Game game = Game.instance;
+        foreach (int scoutId in game.g_Scouts.Keys)
+        {
+            game.g_staffdata.Remove(scoutId);
+            game.g_staffdata_attributes.Remove(scoutId);
+        }
+        game.g_Scouts.Clear();
+        game.g_ScoutingSearch.Clear();
+        game.g_PlayersScouted.Clear();
+
+        int numScouts = GetNumberOfScouts();
+        for (int i = 0; i < numScouts; i++)
+        {
+            CreateScout();
+        }
     }
 
+    /// <summary>
+    /// CONST_STAFF_MIN_SCOUTS plus one for each level of the "number of scouts" facility, at most
+    /// CONST_STAFF_MAX_SCOUTS.
+    /// </summary>
     public static int GetNumberOfScouts()
     {
-        throw new NotImplementedException();
+        int level;
+        Game.instance.FacilityLevels.TryGetValue(Constants.CONST_FACILITY_SCOUTING_NETWORK_NUMBER_SCOUTS, out level);
+        return Math.Min(Constants.CONST_STAFF_MAX_SCOUTS, Constants.CONST_STAFF_MIN_SCOUTS + level);
     }
 
+    /// <summary>
+    /// Hires a new scout for the managed club (a member of staff of the scout type) and returns his id.
+    /// </summary>
     public static int CreateScout()
     {
-        throw new NotImplementedException();
+        int scoutId = Staff.CreateStaff(Constants.CONST_STAFF_TYPE_SCOUT, Staff.GetClubStaffLevel(), true);
+        Scout scout = new Scout();
+        scout.id = scoutId;
+        Game.instance.g_Scouts[scoutId] = scout;
+        return scoutId;
     }
 
     /// <summary>
@@ -43,7 +74,7 @@ public class Scout
 
     public string GetName()
     {
-        throw new NotImplementedException();
+        return Staff.GetName(id);
     }
 
     /// <summary>

@@ -3,5 +3,6 @@ using System;
 [Serializable]
 public class SeasonDetails
 {
+    public string SeasonID;
     public DateTime StartDate;
 }

@@ -1,10 +1,19 @@
 using System;
+using System.Globalization;
 
 [Serializable]
 public class StadiumData
 {
     public string Name = string.Empty;
     public int Capacity;
+
+    /// <summary>
+    /// Row layout: 0 stadium id, 1 capacity. The name pack gives Name.
+    /// </summary>
+    public StadiumData(string[] row)
+    {
+        Capacity = int.Parse(row[1], CultureInfo.InvariantCulture);
+    }
 
     public static string GetName(int stadiumId)
     {

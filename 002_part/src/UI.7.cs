@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
 
 public partial class UI : MonoBehaviour
 {
@@ -18,6 +20,10 @@ public partial class UI : MonoBehaviour
 
     void Start()
     {
+        // The scene assigns no overlay elements: CheckForOverlayElement instantiates the top bar
+        // and side bar under OverlayCanvas when they are first needed.
+        topBar = null;
+        sideBar = null;
         SetupUI();
     }
 
@@ -279,11 +285,36 @@ public partial class UI : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The start menu holds what the desktop one does (Continue panel with the newest save, Load,
+    /// Facebook connect, data-pack disclaimer, version), so that draws it; the menu's buttons are
+    /// then labelled and joined to the mobile handlers.
+    /// </summary>
     public void DrawStartScreen()
     {
         CheckForAndCreateScreenIfNeeded(Constants.ScreenType.StartScreen);
-        screens[Constants.ScreenType.StartScreen].SetActive(true);
+        GameObject screen = screens[Constants.ScreenType.StartScreen];
+        screen.SetActive(true);
         DrawDesktopStartScreen();
+
+        SetStartMenuButton(screen, "BackPanel/NewGameButton", "new-game", OnNewGameClicked);
+        SetStartMenuButton(screen, "BackPanel/LoadGameButton", "load-game", OnSaveLoadClicked);
+        SetStartMenuButton(screen, "BackPanel/SettingsBtn", "settings", OnSettingsClicked);
+        SetStartMenuButton(screen, "BackPanel/ShareBtn", "share", OnShareClicked);
+        SetStartMenuButton(screen, "FacebookConnect/FBButton", "facebook-connect", OnFacebookLoginClicked);
+        screen.transform.Find("BackPanel/ContinuePanel/ContinueGameButton/Text").GetComponent<Text>().text = Translation.GetText("continue");
+
+        Button dataPacks = screen.transform.Find("BackPanel/DataPackDisclaimer").GetComponent<Button>();
+        dataPacks.onClick.RemoveAllListeners();
+        dataPacks.onClick.AddListener(OnDataPacksClicked);
+    }
+
+    private static void SetStartMenuButton(GameObject screen, string path, string textKey, UnityAction onClick)
+    {
+        Button button = screen.transform.Find(path).GetComponent<Button>();
+        button.transform.Find("Text").GetComponent<Text>().text = Translation.GetText(textKey);
+        button.onClick.RemoveAllListeners();
+        button.onClick.AddListener(onClick);
     }
 
     public void SetupNavBarDesktop()

@@ -2,7 +2,8 @@
 
 /// <summary>
 /// The match engine for the fixture in Game.instance.g_fixInfo. It reports state changes to the
-/// controller through SeController.liveUpdate.
+/// controller through SeController.liveUpdate. Its random numbers come from the game's RNG,
+/// seeded from the controller's seed and the game's current seed, so a match replays the same.
 /// </summary>
 public class cSoccerEngine
 {
@@ -17,8 +18,10 @@ public class cSoccerEngine
     {
         this.seed = seed;
         this.controller = controller;
+        RNG rng = new RNG();
+        rng.SetSeed(unchecked(seed * 7919 + Game.instance.Random.GetSeed()));
         matchSetup = new cMatchSetup();
-        match = new cMatch(Game.instance.g_fixInfo);
+        match = new cMatch(Game.instance.g_fixInfo, rng, controller);
         matchStats = match.matchStats;
     }
 }

@@ -3,8 +3,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// One side's match statistics. Arrays are indexed by fixture player number (index 0 unused):
-/// scorerInfo and ycInfo hold the sim times of a player's goals and bookings, rcInfo is non-zero
-/// once he is sent off. ycIDs, rcIDs and injIDs list player numbers in the order of the events.
+/// scorerInfo, assistInfo and ycInfo hold the match times (seconds on the clock) of a player's
+/// goals, assists and bookings, rcInfo is non-zero once he is sent off. ycIDs, rcIDs and injIDs
+/// list player numbers in the order of the events. poss is the time in possession in sim seconds.
 /// </summary>
 public class cTeamStats
 {
@@ -22,6 +23,7 @@ public class cTeamStats
     public List<int> injIDs = new List<int>();
 
     public List<float>[] scorerInfo;
+    public List<float>[] assistInfo;
     public List<float>[] ycInfo;
     public int[] rcInfo;
 
@@ -32,12 +34,14 @@ public class cTeamStats
     {
         int n = teamInfo.players.Length;
         scorerInfo = new List<float>[n];
+        assistInfo = new List<float>[n];
         ycInfo = new List<float>[n];
         rcInfo = new int[n];
         playerStats = new cPlayerStats[n];
         for (int i = 0; i < n; i++)
         {
             scorerInfo[i] = new List<float>();
+            assistInfo[i] = new List<float>();
             ycInfo[i] = new List<float>();
             playerStats[i] = new cPlayerStats();
             if (teamInfo.players[i] != null)

@@ -21,6 +21,9 @@ namespace ServerStandIn
             public string PlatformId;
             public string Name = "null";
             public string Language = "English";
+            public string Session;
+            public int DataPackID = 16;
+            public string DataPackName = "Ultra World Pack";
         }
 
         class CloudSlot
@@ -32,6 +35,7 @@ namespace ServerStandIn
         readonly HttpListener listener = new HttpListener();
         readonly object gate = new object();
         readonly Dictionary<string, Customer> customers = new Dictionary<string, Customer>();
+        readonly Dictionary<string, Customer> sessions = new Dictionary<string, Customer>();
         readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
         readonly Dictionary<string, CloudSlot> cloud = new Dictionary<string, CloudSlot>();
         readonly Dictionary<int, string> namePacks = new Dictionary<int, string>();
@@ -54,9 +58,18 @@ namespace ServerStandIn
             lock (gate) { acceptCreditPurchases = true; creditBalance = balance; }
         }
 
+        /// The packs the server holds of its own: NamePacks/<id>.txt beside it, the pack's name on the first line.
         public static GameServer Start()
         {
             var server = new GameServer();
+            string packs = Path.Combine(AppContext.BaseDirectory, "NamePacks");
+            if (Directory.Exists(packs))
+                foreach (string file in Directory.GetFiles(packs, "*.txt"))
+                {
+                    string text = File.ReadAllText(file).Replace("\r\n", "\n");
+                    int lineEnd = text.IndexOf('\n') < 0 ? text.Length : text.IndexOf('\n');
+                    server.AddNamePack(int.Parse(Path.GetFileNameWithoutExtension(file)), text.Substring(0, lineEnd), text.Substring(Math.Min(text.Length, lineEnd + 1)));
+                }
             for (int attempt = 0; ; attempt++)
             {
                 int port = new Random().Next(20000, 60000);
@@ -123,7 +136,17 @@ namespace ServerStandIn
             if (path.EndsWith("sp-name-pack-download.php"))
             {
                 string pack;
-                lock (gate) namePacks.TryGetValue(int.TryParse(query["packid"], out int id) ? id : -1, out pack);
+                int id;
+                lock (gate)
+                {
+                    namePacks.TryGetValue(int.TryParse(query["packid"], out id) ? id : -1, out pack);
+                    Customer customer;
+                    if (pack != null && sessions.TryGetValue(SessionOf(request), out customer))
+                    {
+                        customer.DataPackID = id;
+                        customer.DataPackName = pack.Substring(0, pack.IndexOf('\n'));
+                    }
+                }
                 if (pack == null) { Reply(context, 404, "text/plain", new byte[0]); return; }
                 Reply(context, 200, "text/plain", Encoding.UTF8.GetBytes(pack.Substring(pack.IndexOf('\n') + 1)));
                 return;
@@ -147,7 +170,17 @@ namespace ServerStandIn
                 case "getuser":
                 case "authenticate":
                 case "spdata":
-                    Json(context, CustomerReply(form));
+                    Json(context, CustomerReply(form, context));
+                    break;
+                case "changeusername":
+                    lock (gate)
+                    {
+                        Customer customer;
+                        if (!sessions.TryGetValue(SessionOf(request), out customer))
+                            customer = customers.Values.FirstOrDefault(c => c.Id.ToString() == form["custid"]);
+                        if (customer != null) customer.Name = form["username"];
+                        Json(context, new { success = customer != null });
+                    }
                     break;
                 case "getnamepacks":
                     lock (gate)
@@ -173,19 +206,32 @@ namespace ServerStandIn
             }
         }
 
-        object CustomerReply(NameValueCollection form)
+        static string SessionOf(HttpListenerRequest request)
+        {
+            Cookie cookie = request.Cookies["session"];
+            return cookie == null ? "" : cookie.Value;
+        }
+
+        // The customer of the platform id (or Facebook id) sent, else of the session cookie
+        // (action=authenticate sends nothing else), else a new guest; the session cookie is set.
+        object CustomerReply(NameValueCollection form, HttpListenerContext context)
         {
             Customer customer;
             lock (gate)
             {
-                string key = form["platformid"] ?? form["facebookid"] ?? "session";
+                string key = form["platformid"] ?? form["facebookid"];
+                if (key == null && sessions.TryGetValue(SessionOf(context.Request), out customer))
+                    key = customer.PlatformId;
+                key = key ?? "Guest " + Guid.NewGuid().ToString().ToUpper();
                 if (!customers.TryGetValue(key, out customer))
                 {
-                    customer = new Customer { Id = customers.Count + 1, PlatformId = key };
+                    customer = new Customer { Id = customers.Count + 1, PlatformId = key, Session = Guid.NewGuid().ToString("N") };
                     customers[key] = customer;
+                    sessions[customer.Session] = customer;
                 }
                 if (form["lang"] != null) customer.Language = form["lang"];
             }
+            context.Response.Headers.Add("Set-Cookie", "session=" + customer.Session + "; path=/");
             return new
             {
                 numSupportMsgs = "0",
@@ -201,8 +247,8 @@ namespace ServerStandIn
                     ["FacebookID"] = "0",
                     ["SpecialOfferTimestamp"] = "0",
                     ["FreePackDate"] = "0",
-                    ["DataPackName"] = "Ultra World Pack",
-                    ["DataPackID"] = "16",
+                    ["DataPackName"] = customer.DataPackName,
+                    ["DataPackID"] = customer.DataPackID.ToString(),
                     ["CountryCode"] = "GB",
                     ["DataPackChanged"] = "1",
                     ["ManagerName"] = customer.Name,

@@ -50,7 +50,7 @@ namespace UnityEngine
 
     internal static class Web
     {
-        static readonly HttpClient s_Client = new HttpClient(new SocketsHttpHandler { UseProxy = false, AllowAutoRedirect = true }) { Timeout = Timeout.InfiniteTimeSpan };
+        static readonly HttpClient s_Client = new HttpClient(new SocketsHttpHandler { UseProxy = false, UseCookies = false, AllowAutoRedirect = true }) { Timeout = Timeout.InfiniteTimeSpan };
         static readonly List<WebCall> s_Pending = new List<WebCall>();
 
         // The server stand-in's base URL; only a loopback address is taken, so no request leaves the machine.
