@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using ServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -67,7 +68,14 @@ namespace Tests
                 }
                 if (type.TypeInitializer != null)
                 {
-                    type.TypeInitializer.Invoke(null, null);
+                    // Invoking a type initializer through reflection runs it only once per
+                    // process, so its code is called directly.
+                    RuntimeMethodHandle handle = type.TypeInitializer.MethodHandle;
+                    RuntimeHelpers.PrepareMethod(handle);
+                    unsafe
+                    {
+                        ((delegate*<void>)handle.GetFunctionPointer())();
+                    }
                 }
             }
         }
