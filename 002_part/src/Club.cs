@@ -6,6 +6,9 @@ using System.Linq;
 [Serializable]
 public class Club
 {
+    public const int WAGE_VALUE_DIVISOR = 100;
+    public const int MESSAGE_TYPE_PLAYING_TIME_COMPLAINT = 2000;
+
     public int ClubDataID;
     public string Name = string.Empty;
     public string LogoFilename;
@@ -206,38 +209,195 @@ public class Club
         return (int)ratings.Average();
     }
 
+    /// <summary>
+    /// The club's continental seeding: its reputation, and 10 more for each continental title in
+    /// g_continental_seasonlog.
+    /// </summary>
     public static int GetCoefficient(int clubId)
     {
-        throw new NotImplementedException();
+        int coefficient = GetReputation(clubId);
+        foreach (ContinentalSeasonLogDictionary seasonLog in Game.instance.g_continental_seasonlog)
+        {
+            if (seasonLog != null)
+            {
+                foreach (string seasonID in seasonLog.Keys())
+                {
+                    if (seasonLog[seasonID] == clubId)
+                    {
+                        coefficient += 10;
+                    }
+                }
+            }
+        }
+        return coefficient;
     }
 
+    /// <summary>
+    /// The crowd expected at the club's home matches: the managed club's own figure, else what its
+    /// ground and standing draw.
+    /// </summary>
     public static int GetAttendance(int clubId, DateTime date)
     {
-        throw new NotImplementedException();
+        ManagedClub managedClub = Game.GetCurrentUserClub(Game.instance.g_currUser);
+        if (managedClub != null && managedClub.ClubID == clubId && managedClub.Attendance > 0)
+        {
+            return managedClub.Attendance;
+        }
+        return Economy.CalcClubAttendance((short)clubId, date);
     }
 
+    /// <summary>
+    /// The weekly wage bill: each player in the squad earns a WAGE_VALUE_DIVISOR-th of his value a
+    /// week.
+    /// </summary>
     public static int GetWages(int clubId)
     {
-        throw new NotImplementedException();
+        long wages = 0;
+        foreach (int playerId in GetPlayers(clubId))
+        {
+            wages += Player.GetValue(playerId) / WAGE_VALUE_DIVISOR;
+        }
+        return (int)Math.Min(int.MaxValue, wages);
     }
 
+    /// <summary>
+    /// The club's played fixtures from the day of startDate to the day of endDate (whole days), in
+    /// this season's calendar and in the
+    /// days of last season's that this one does not hold.
+    /// </summary>
+    private static List<Fixture> GetPlayedFixtures(int clubId, DateTime startDate, DateTime endDate)
+    {
+        List<Fixture> fixtures = new List<Fixture>();
+        Season season = Game.instance.g_season;
+        Season oldSeason = Game.instance.g_oldSeason;
+        DateTime firstDate = season.Schedule.schedule.Sets.Count > 0 ? season.Schedule.schedule.Sets[0].Date : DateTime.MaxValue;
+        foreach (Season s in new Season[] { oldSeason, season })
+        {
+            if (s == null || s.Schedule == null)
+            {
+                continue;
+            }
+            foreach (FixtureSet set in s.Schedule.schedule.Sets)
+            {
+                if (set.Date < startDate.Date || set.Date.Date > endDate.Date || (s == oldSeason && set.Date >= firstDate))
+                {
+                    continue;
+                }
+                foreach (Fixture fixture in set.Fixtures)
+                {
+                    if (fixture.possession[0] != 0 && Fixture.IsFixtureForClub(fixture, clubId) && fixture.competitiontype != Constants.CONST_COMPETITION_TYPE_FRIENDLY)
+                    {
+                        fixtures.Add(fixture);
+                    }
+                }
+            }
+        }
+        return fixtures;
+    }
+
+    /// <summary>
+    /// Per player who played for the club from startDate to endDate: appearances, average
+    /// performance and the performances in order.
+    /// </summary>
     public static Dictionary<int, PlayerStats> GetCurrentSeasonStats(int clubId, DateTime startDate, DateTime endDate)
     {
-        throw new NotImplementedException();
+        Dictionary<int, PlayerStats> stats = new Dictionary<int, PlayerStats>();
+        foreach (Fixture fixture in GetPlayedFixtures(clubId, startDate, endDate))
+        {
+            bool home = fixture.clubid[0] == clubId;
+            int[] players = home ? fixture.tm1_playerid : fixture.tm2_playerid;
+            int[] performances = home ? fixture.tm1_performance : fixture.tm2_performance;
+            for (int i = 0; i < players.Length; i++)
+            {
+                if (players[i] == 0 || performances[i] <= 0)
+                {
+                    continue;
+                }
+                PlayerStats playerStats;
+                if (!stats.TryGetValue(players[i], out playerStats))
+                {
+                    playerStats = new PlayerStats();
+                    stats.Add(players[i], playerStats);
+                }
+                playerStats.AvP = (playerStats.AvP * playerStats.App + performances[i]) / (playerStats.App + 1);
+                playerStats.App++;
+                playerStats.form.Add(performances[i]);
+            }
+        }
+        return stats;
     }
 
     public static int GetNumberOfGames(int clubId, DateTime startDate, DateTime endDate)
     {
-        throw new NotImplementedException();
+        return GetPlayedFixtures(clubId, startDate, endDate).Count;
     }
 
+    /// <summary>
+    /// The share of the club's games each of its players expects to play, by his place in the
+    /// squad's rating order within his position group: a first choice (one goalkeeper, the best ten
+    /// outfield players) nearly all, the next ones half, the rest a quarter; players under 21 ask
+    /// for less. Kept in g_playersExpectedGames.
+    /// </summary>
     public static void CalculateExpectedNumGames(int clubId)
     {
-        throw new NotImplementedException();
+        Game game = Game.instance;
+        game.g_playersExpectedGames = new Dictionary<int, double>();
+        List<int> players = GetPlayers(clubId);
+        players.Sort(CustomSort.SortByRatingDesc);
+        int keepers = 0;
+        int outfield = 0;
+        foreach (int playerId in players)
+        {
+            int place = Player.GetPosition(playerId) == 1 ? keepers++ : outfield++;
+            int firstChoice = Player.GetPosition(playerId) == 1 ? 1 : 10;
+            double share = place < firstChoice ? 0.9 : place < firstChoice * 3 / 2 + 1 ? 0.5 : 0.25;
+            if (Player.GetAge(playerId) < 21)
+            {
+                share /= 2;
+            }
+            game.g_playersExpectedGames[playerId] = share;
+        }
     }
 
+    /// <summary>
+    /// The players' monthly look at their playing time this season: one who played his expected
+    /// share gains morale; one who fell short loses it, and from two games short complains to the
+    /// manager, more sharply at four, six and eight.
+    /// </summary>
     public static void ProcessClubMorale(short clubId, List<int> players)
     {
-        throw new NotImplementedException();
+        Game game = Game.instance;
+        if (game.g_playersExpectedGames == null)
+        {
+            CalculateExpectedNumGames(clubId);
+        }
+        DateTime seasonStart = Association.GetSeasonStartDate(GetAssociationID(clubId), Association.GetCurrentSeasonID(GetAssociationID(clubId)));
+        int games = GetNumberOfGames(clubId, seasonStart, game.CurrentDate);
+        if (games == 0)
+        {
+            return;
+        }
+        Dictionary<int, PlayerStats> stats = GetCurrentSeasonStats(clubId, seasonStart, game.CurrentDate);
+        foreach (int playerId in players)
+        {
+            double share;
+            if (!game.g_playersExpectedGames.TryGetValue(playerId, out share) || Player.IsInjured(playerId, game.CurrentDate))
+            {
+                continue;
+            }
+            int played = stats.ContainsKey(playerId) ? stats[playerId].App : 0;
+            int shortBy = (int)Math.Floor(share * games) - played;
+            if (shortBy <= 0)
+            {
+                Player.ChangeMorale(playerId, 1, true);
+                continue;
+            }
+            Player.ChangeMorale(playerId, -1, true);
+            if (shortBy >= 2)
+            {
+                int level = Constants.CONST_MESSAGE_TYPE_PLAYERS_WANT_MORE_GAMES + Math.Min(3, shortBy / 2 - 1);
+                Messages.Add(MESSAGE_TYPE_PLAYING_TIME_COMPLAINT, playerId, level);
+            }
+        }
     }
 }

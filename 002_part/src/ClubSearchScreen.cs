@@ -189,8 +189,12 @@ public class ClubSearchScreen : MonoBehaviour {
         GameObject playersearchcreate = UI.screens[screens.PLAYERSEARCH];
         countryID = associd;
         // Country counts 2 in selectedAmount, so a country on its own is enough to allow a search.
-        // Choosing a country also enables the league button.
+        // Choosing a country also enables the league button, over the country's leagues.
         selectedAmount[3] = 2;
+        PopulateLeagues(associd);
+        leagueID = 0;
+        clubID = 0;
+        playersearchcreate.transform.Find("Container/Panel/LeagueSearch/Button/Text").GetComponent<Text>().text = Translation.GetText("any");
         playersearchcreate.transform.Find("Container/Panel/LeagueSearch/Button").GetComponent<Button>().interactable = true;
     }
     public static void SetLeagueIdToSearch(int leagueId, string leagueName)
@@ -234,8 +238,8 @@ public class ClubSearchScreen : MonoBehaviour {
         playersearchcreate.transform.Find("Container/Panel/ValueSearch/Button/Text").GetComponent<Text>().text = minA == maxA ? 
             Helpers.GetValueText(minA, true) : 
             Helpers.GetValueText(minA, true) + "-" + Helpers.GetValueText(maxA, true);
-        // 99999 is the open top of the value range, so the label gains a "+".
-        if (minA == 99999 || maxA == 99999)
+        // 99999 thousand is the open top of the value range, so the label gains a "+".
+        if (minA / 1000 == 99999 || maxA / 1000 == 99999)
         {
             playersearchcreate.transform.Find("Container/Panel/ValueSearch/Button/Text").GetComponent<Text>().text += "+";
         }
@@ -442,6 +446,20 @@ public class ClubSearchScreen : MonoBehaviour {
             // that league.
             results = results.Where(kvp => leagueID == Club.GetLeagueDataId(Player.GetClubID(kvp.Key, game.CurrentDate)))
            .ToDictionary(i => i.Key, i => i.Value);
+        }
+
+        // Club, role and rating search (rating once chosen: its default range leaves out 60)
+        if (clubID != 0)
+        {
+            results = results.Where(kvp => clubID == Player.GetClubID(kvp.Key, game.CurrentDate)).ToDictionary(i => i.Key, i => i.Value);
+        }
+        if (roleID != 0)
+        {
+            results = results.Where(kvp => (Player.GetPosition(kvp.Key) & roleID) != 0).ToDictionary(i => i.Key, i => i.Value);
+        }
+        if (selectedAmount[6] != 0)
+        {
+            results = results.Where(kvp => kvp.Value.Rating >= minRating && kvp.Value.Rating <= maxRating).ToDictionary(i => i.Key, i => i.Value);
         }
 
         // Age search

@@ -72,9 +72,9 @@ public class ContinentalComp
 
       // We need to replicate from the previous season
       int prevWinnerID = 0;
-      // Count must exceed competitionid+1 before indexing; the same test guards each season log
+      // Count must exceed competitionid before indexing; the same test guards each season log
       // lookup below.
-      if ((Game.instance.g_continental_seasonlog.Count > (comp.competitionid+1)) && (null != Game.instance.g_continental_seasonlog[comp.competitionid]))
+      if ((Game.instance.g_continental_seasonlog.Count > comp.competitionid) && (null != Game.instance.g_continental_seasonlog[comp.competitionid]))
       {
         if (Game.instance.g_continental_seasonlog[comp.competitionid].ContainsKey(seasonid))
         {
@@ -88,7 +88,7 @@ public class ContinentalComp
       // Check we have the records
       string prevSeasonID = Season.GetPreviousSeasonID(seasonid);
       bool found = false;
-      if ((Game.instance.g_continental_seasonlog.Count > (comp.competitionid+1)) && (null != Game.instance.g_continental_seasonlog[comp.competitionid]))
+      if ((Game.instance.g_continental_seasonlog.Count > comp.competitionid) && (null != Game.instance.g_continental_seasonlog[comp.competitionid]))
       {
         if (Game.instance.g_continental_seasonlog[comp.competitionid].ContainsKey(prevSeasonID))
         {
@@ -98,7 +98,7 @@ public class ContinentalComp
         {
           // When the Europa League also has a winner last season, that club is passed in as an
           // extra entrant for the Champions League.
-          if ((comp.competitionid==ContinentalCompID.UEFA_ChampionsLeague) && (null!= Game.instance.g_continental_seasonlog[ContinentalCompID.UEFA_EuropaLeague]) && (0!=Game.instance.g_continental_seasonlog[ContinentalCompID.UEFA_EuropaLeague][prevSeasonID]))
+          if ((comp.competitionid==ContinentalCompID.UEFA_ChampionsLeague) && (Game.instance.g_continental_seasonlog.Count > ContinentalCompID.UEFA_EuropaLeague) && (null!= Game.instance.g_continental_seasonlog[ContinentalCompID.UEFA_EuropaLeague]) && (0!=Game.instance.g_continental_seasonlog[ContinentalCompID.UEFA_EuropaLeague][prevSeasonID]))
           {
             int feeder_competition_winner = Game.instance.g_continental_seasonlog[ContinentalCompID.UEFA_EuropaLeague][prevSeasonID];
             ContinentalComp.PopulateClubList(comp,prevWinnerID,feeder_competition_winner);
@@ -114,7 +114,7 @@ public class ContinentalComp
       // No winner keyed by the previous season, but the log has entries: every existing value is
       // copied under the previous season key, so the retry below finds a winner. With several keys
       // the last one iterated wins.
-      if ((!found) && ((Game.instance.g_continental_seasonlog.Count > (comp.competitionid+1)) && (Game.instance.g_continental_seasonlog[comp.competitionid].Count()>0)))
+      if ((!found) && ((Game.instance.g_continental_seasonlog.Count > comp.competitionid) && (Game.instance.g_continental_seasonlog[comp.competitionid].Count()>0)))
       {
         // We didn't find the winner in the list - we most than likely have to add the current season, then add this season.
         bool foundPrev = false;

@@ -100,6 +100,23 @@ public class Cup
             turn.Fixture.Add(fixture);
             season.Schedule.AddFixture(fixture, date);
         }
+
+        int userClubID = Game.GetCurrentUserClubID();
+        int userIndex = cup.InCup.IndexOf(userClubID);
+        if (userClubID == 0 || userIndex == -1)
+        {
+            return;
+        }
+        int round = cup.Turn.Count;
+        if (userIndex < 2 * numTies)
+        {
+            Fixture fixture = turn.Fixture[userIndex / 2];
+            Messages.Add(Constants.CONST_MESSAGE_TYPE_CUP_DRAWN, fixture.clubid[0], cup.AssocID, cup.CompetitionID, round, fixture.clubid[1], cup.NumRounds);
+        }
+        else
+        {
+            Messages.Add(Constants.CONST_MESSAGE_TYPE_CUP_BYE_RECEIVED, userClubID, cup.AssocID, cup.CompetitionID, round + 1);
+        }
     }
 
     /// <summary>
@@ -127,18 +144,127 @@ public class Cup
         return previousRoundDate.AddDays(28);
     }
 
+    /// <summary>
+    /// The round after the last one is drawn (its date GetMainCupNextRoundDate of the last one's)
+    /// from the clubs still in the cup.
+    /// </summary>
     public static void DrawNextRound(int associationID, Season season, Cup cup)
     {
-        throw new NotImplementedException();
+        cup.DrawIsDue = false;
+        if (cup.InCup.Count < 2 || cup.Turn.Count >= cup.NumRounds)
+        {
+            return;
+        }
+        cup.CurrentRound++;
+        DrawRound(season, cup, GetMainCupNextRoundDate(cup.Turn[cup.Turn.Count - 1].Date));
     }
 
+    /// <summary>
+    /// A tie is won on goals, then on penalties; a tie still level (no shoot-out recorded) goes to
+    /// the user's club if it played, else to either side at random. The loser leaves the cup. When
+    /// the round's last tie is in, the next draw is due; after the final the winner goes on the
+    /// roll of honour. The user's club hears how it did; the final's result reaches the user's
+    /// association.
+    /// </summary>
     public static void PostFixture(Fixture fixture, DateTime fixtureTime, bool replay)
     {
-        throw new NotImplementedException();
+        Cup cup = Game.instance.g_season.GetCup(fixture.countryid, fixture.competitionid);
+        if (cup == null || !cup.InCup.Contains(fixture.clubid[0]) || !cup.InCup.Contains(fixture.clubid[1]))
+        {
+            return;
+        }
+
+        int userClubID = Game.GetCurrentUserClubID();
+        int winner;
+        if (fixture.score[0] != fixture.score[1])
+        {
+            winner = fixture.score[0] > fixture.score[1] ? 0 : 1;
+        }
+        else if (fixture.pen[0] != fixture.pen[1])
+        {
+            winner = fixture.pen[0] > fixture.pen[1] ? 0 : 1;
+        }
+        else if (Fixture.IsFixtureForClub(fixture, userClubID))
+        {
+            winner = fixture.clubid[0] == userClubID ? 0 : 1;
+        }
+        else
+        {
+            winner = Game.instance.Random.GetRand(0, 1);
+        }
+        int winnerID = fixture.clubid[winner];
+        int loserID = fixture.clubid[1 - winner];
+        cup.InCup.Remove(loserID);
+        bool final = cup.InCup.Count == 1;
+
+        if (userClubID != 0 && !Game.instance.g_loadingSaveGame)
+        {
+            if (winnerID == userClubID && final)
+            {
+                Messages.Add(Constants.CONST_MESSAGE_TYPE_CUP_FINAL_WON, userClubID, cup.AssocID, cup.CompetitionID, loserID, AwardPrizeMoney(userClubID, GetPrizeMoney()));
+                AwardTrophy(fixture, 1);
+            }
+            else if (winnerID == userClubID)
+            {
+                Messages.Add(Constants.CONST_MESSAGE_TYPE_CUP_PROGRESS, userClubID, cup.AssocID, cup.CompetitionID, cup.CurrentRound + 2, cup.NumRounds, loserID);
+            }
+            else if (loserID == userClubID && final)
+            {
+                Messages.Add(Constants.CONST_MESSAGE_TYPE_CUP_FINAL_LOST, userClubID, cup.AssocID, cup.CompetitionID);
+                AwardTrophy(fixture, 2);
+            }
+            else if (loserID == userClubID)
+            {
+                Messages.Add(Constants.CONST_MESSAGE_TYPE_CUP_KNOCKED_OUT, userClubID, cup.AssocID, cup.CompetitionID, winnerID);
+            }
+            else if (final && cup.AssocID == Club.GetAssociationID(userClubID))
+            {
+                Messages.Add(Constants.CONST_MESSAGE_TYPE_CUP_FINAL_RESULT, winnerID, loserID, cup.AssocID, cup.CompetitionID, fixture.stadiumid);
+            }
+        }
+
+        if (final)
+        {
+            Trophy.AddToTrophyWinList(winnerID, Season.GetEndYear(Association.GetCurrentSeasonID(cup.AssocID)), Helpers.getCompetitionName(CompetitionType.Cup, cup.CompetitionID, cup.AssocID), cup.CompetitionID);
+        }
+        else if (cup.Turn[cup.Turn.Count - 1].Fixture.TrueForAll(f => f.possession[0] != 0))
+        {
+            cup.DrawIsDue = true;
+        }
     }
 
+    /// <summary>
+    /// The user's club finished a final in place 1 (winners) or 2 (runners-up): a win is worth the
+    /// manager a trophy's points.
+    /// </summary>
     public static void AwardTrophy(Fixture fixture, int place)
     {
-        throw new NotImplementedException();
+        if (place == 1)
+        {
+            Game.instance.AddManagerPoints(Constants.CONST_MANAGER_REWARD_WON_TROPHY);
+        }
+    }
+
+    /// <summary>
+    /// The prize for winning a domestic cup: PRIZEMONEY_PERC percent of the first continental
+    /// prize.
+    /// </summary>
+    public static int GetPrizeMoney()
+    {
+        return Constants.CONST_CONTINENTAL_CUP_PRIZE_MONEY[0] / 100 * Constants.PRIZEMONEY_PERC;
+    }
+
+    /// <summary>
+    /// Pays amount into the managed club's balance as other income when clubID is the managed club.
+    /// </summary>
+    public static int AwardPrizeMoney(int clubID, int amount)
+    {
+        ManagedClub managedClub = Game.GetCurrentUserClub(Game.instance.g_currUser);
+        if (managedClub != null && managedClub.ClubID == clubID)
+        {
+            managedClub.Balance += amount;
+            managedClub.BalanceSheet[managedClub.CurrentBalanceSheet].OtherIncome += amount;
+        }
+        return amount;
     }
 }

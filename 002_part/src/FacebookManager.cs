@@ -1,9 +1,11 @@
-using System;
 using System.Collections.Generic;
 using Facebook.Unity;
+using UnityEngine;
 
 public static class FacebookManager
 {
+    private const string PREF_FACEBOOK_EMAIL = "preffacebookemail";
+
     public static bool Initialised
     {
         get { return FB.IsInitialized; }
@@ -13,7 +15,12 @@ public static class FacebookManager
     {
         FB.LogInWithReadPermissions(new List<string> { "public_profile", "email" }, delegate (ILoginResult result)
         {
-            onComplete(FB.IsLoggedIn && string.IsNullOrEmpty(result.Error) && !result.Cancelled, result);
+            bool success = FB.IsLoggedIn && string.IsNullOrEmpty(result.Error) && !result.Cancelled;
+            if (!success)
+            {
+                Debug.LogWarning("Facebook login failed: " + (result.Cancelled ? "cancelled" : result.Error));
+            }
+            onComplete(success, result);
         });
     }
 
@@ -35,11 +42,32 @@ public static class FacebookManager
 
     public static void SaveFacebookEmailAddress(string email)
     {
-        throw new NotImplementedException();
+        PlayerPrefs.SetString(PREF_FACEBOOK_EMAIL, email);
     }
 
+    /// <summary>
+    /// After a successful login: the Facebook id is kept (which hides the connect button), the
+    /// email too when Facebook gave one, and the server is synced again so it can grant the
+    /// connection's extra save slots.
+    /// </summary>
     public static void AwardFacebookLoginReward(string email, int verified)
     {
-        throw new NotImplementedException();
+        AccessToken token = AccessToken.CurrentAccessToken;
+        if (token == null)
+        {
+            return;
+        }
+        PlayerPrefs.SetString(Constants.PREF_FACEBOOK_ID, token.UserId);
+        if (verified == 1)
+        {
+            SaveFacebookEmailAddress(email);
+        }
+        if (!PlayerPrefs.HasKey(Constants.PREFS_ANALYTICS_FACEBOOK_LOGIN))
+        {
+            AppsFlyerPluginWrapper.TrackEvent("FacebookLogin", "true");
+            PlayerPrefs.SetInt(Constants.PREFS_ANALYTICS_FACEBOOK_LOGIN, 1);
+        }
+        Game.instance.StartBackendSync();
+        UI.GetInstance().DrawStartScreen();
     }
 }

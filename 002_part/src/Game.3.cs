@@ -205,10 +205,8 @@ public partial class Game : MonoBehaviour
                             ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].YouthAcademy += wages * (0.02 + multiplier);
                             ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].Administration += wages * (0.005 + multiplier) * staffBoost * uniformBonusBoost;
                             ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].Overheads += wages * (0.003 + multiplier) * staffBoost * uniformBonusBoost;
-                            // Balance is reduced by wages minus the other costs, so those costs
-                            // end up raising the balance rather than lowering it; editing this
-                            // line changes weekly cash flow.
-                            ManagedClub[g_currUser].Balance -= wages - ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].StaffWages - ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].TrainingGround - ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].YouthAcademy - ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].Administration - ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].Overheads;
+                            // Balance is reduced by wages plus the other costs.
+                            ManagedClub[g_currUser].Balance -= wages + ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].StaffWages + ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].TrainingGround + ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].YouthAcademy + ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].Administration + ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].Overheads;
                             // With no upcoming fixture the week earns season ticket, TV, sponsor
                             // and merchandise income; otherwise only reduced sponsor, merchandise
                             // and other income.
@@ -344,10 +342,9 @@ public partial class Game : MonoBehaviour
                             {
                                 Club.CalculateExpectedNumGames(ManagedClub[0].ClubID);
                             }
-                            // A player trains on the day equal to their ID modulo 28, so each
-                            // player is counted about once a month; IDs divisible by 28 give 0 and
-                            // never match a day.
-                            List<int> playersTrainedToday = Club.GetPlayers(ManagedClub[0].ClubID).Where(i => (i % 28 == CurrentDate.Day)).ToList();
+                            // A player trains on the day equal to their ID modulo 28 plus one, so
+                            // each player is counted once a month.
+                            List<int> playersTrainedToday = Club.GetPlayers(ManagedClub[0].ClubID).Where(i => (i % 28 + 1 == CurrentDate.Day)).ToList();
                             Club.ProcessClubMorale((short)ManagedClub[0].ClubID, playersTrainedToday);
                         }
                         break;

@@ -142,7 +142,7 @@ public partial class Game : MonoBehaviour
                 }
                 if (clubnum != -1 && !replay && myplayers.Contains(pid))
                 {
-                    if ((instance.CurrentDate - fixturetime).Minutes < 180)
+                    if ((instance.CurrentDate - fixturetime).TotalMinutes < 180)
                     {
                         Messages.Add(105, pid, fixture.clubid[otherclub], fixture.injury[q].length, end, t);
                         if (fixture.injury[q].length > 60)
@@ -210,7 +210,7 @@ public partial class Game : MonoBehaviour
                 }
                 if (clubnum != -1 && myplayers.IndexOf(pid) != -1 && !replay)
                 {
-                    if ((instance.CurrentDate - fixturetime).Minutes < 180)
+                    if ((instance.CurrentDate - fixturetime).TotalMinutes < 180)
                     {
                         int compt = fixture.competitiontype;
                         Messages.Add(106, pid, fixture.clubid[otherclub], ban, compt);
@@ -222,7 +222,7 @@ public partial class Game : MonoBehaviour
 
         if (clubnum != -1 && !replay)
         {
-            if ((instance.CurrentDate - fixturetime).Minutes < 180)
+            if ((instance.CurrentDate - fixturetime).TotalMinutes < 180)
             {
                 double gate, sponsormoney, merch, tv, other, gms;
                 if (fixture.clubid[0] == cid)
@@ -959,7 +959,7 @@ public partial class Game : MonoBehaviour
         }
         g_TeamOfTheMonth[index] = bestTeamDictionary;
 
-        if (CurrentDate >= awardMaxDate)
+        if (CurrentDate >= awardMaxDate && CurrentDate.AddMonths(-1) < awardMaxDate)
             Messages.Add(1004, bestTeamDictionary);
     }
 }

@@ -803,7 +803,8 @@ public partial class Game : MonoBehaviour {
         // never get an offer.
         if (PlayerPrefs.GetString("prefofferdate") != "0000-00-00 00:00:00" && !instance.IsChinaBuild && PlayerPrefs.GetInt("showtutorial") != 1)
         {
-            DateTime matchTransferOfferDate = DateTime.Parse(PlayerPrefs.GetString("prefofferdate"));
+            DateTime matchTransferOfferDate;
+            DateTime.TryParse(PlayerPrefs.GetString("prefofferdate"), out matchTransferOfferDate);
             DateTime offerDate = matchTransferOfferDate;
             offerDate = matchTransferOfferDate;
             // An offer stays valid for one day after its stored date, compared against UTC now.
@@ -823,7 +824,7 @@ public partial class Game : MonoBehaviour {
         DateTime matchTransferOfferDate = DateTime.MinValue;
         if (PlayerPrefs.GetString("prefofferdate") != "0000-00-00 00:00:00")
         {
-            matchTransferOfferDate = DateTime.Parse(PlayerPrefs.GetString("prefofferdate"));
+            DateTime.TryParse(PlayerPrefs.GetString("prefofferdate"), out matchTransferOfferDate);
         }
 
         // With no stored date, MinValue plus one day is in the past, so MinValue is returned.

@@ -247,14 +247,94 @@ public partial class Game : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The 6:00 look at the manager's job: the season's games so far are counted into his season
+    /// history, and once more than 8 are played with the results confidence run out, the chairman
+    /// sacks him (message 5) and the job offers are shown. True when he was sacked.
+    /// </summary>
     public bool checkedManagerSackng()
     {
-        throw new NotImplementedException();
+        ManagedClub managedClub = ManagedClub[g_currUser];
+        CareerEntry career;
+        if (managedClub.sacked || managedClub.ClubID == 0 || !ManagedProfile.CareerHistory.TryGetValue(managedClub.ClubID, out career))
+        {
+            return false;
+        }
+        string seasonId = g_season.SeasonID;
+        if (!career.seasonHistory.ContainsKey(seasonId))
+        {
+            career.seasonHistory.Add(seasonId, new SeasonHistory());
+        }
+        DateTime seasonStart = Association.GetSeasonStartDate(managedClub.AssociationID, Association.GetCurrentSeasonID(managedClub.AssociationID));
+        int gamesPlayed = Club.GetNumberOfGames(managedClub.ClubID, seasonStart > career.StartDate ? seasonStart : career.StartDate, CurrentDate);
+        career.seasonHistory[seasonId].gamesPlayed = gamesPlayed;
+        if (gamesPlayed <= 8 || ManagedProfile.resultsConfidence > ManagerProfile.MIN_CONFIDENCE)
+        {
+            return false;
+        }
+        managedClub.sacked = true;
+        Messages.Add(Constants.CONST_MESSAGE_TYPE_MANAGER_SACKED, managedClub.ClubID, 0, 1, null);
+        ModalController.Instance().showSackedJobOffersModal();
+        return true;
     }
 
+    /// <summary>
+    /// Readies a fixture for its match: the RNG seeded from the fixture, both sides loaded into
+    /// g_tm (kept on a replay), one match taken off the bans of both squads in the fixture's
+    /// competition, and the crowd.
+    /// </summary>
     public static void PreFixture(Fixture fixture, DateTime fixturetime, bool replay)
     {
-        throw new NotImplementedException();
+        int seed = ((instance.Seed + fixturetime.GetEpochSeconds() + fixture.clubid[0] + fixture.clubid[1]) * 1234) % 32768;
+        instance.Random.SetSeed(seed);
+
+        if (!replay)
+        {
+            bool neverSeenVideoAd = !Fixture.IsFixtureForClub(fixture, GetCurrentUserClubID());
+            Team.LoadTeam(instance.g_tm[0], (short)0, fixture.clubid[0], fixturetime, neverSeenVideoAd, 0, 1, fixture.competitiontype, fixture.competitionid);
+            Team.LoadTeam(instance.g_tm[1], (short)1, fixture.clubid[1], fixturetime, neverSeenVideoAd, 0, 1, fixture.competitiontype, fixture.competitionid);
+        }
+
+        System.Collections.Generic.Dictionary<int, int> bans = null;
+        if (fixture.competitiontype == CompetitionType.Continental)
+        {
+            bans = instance.g_continentalCompetitions[fixture.competitionid].matchban;
+        }
+        else if (fixture.competitiontype != Constants.CONST_COMPETITION_TYPE_FRIENDLY && instance.g_association.ContainsKey(fixture.countryid))
+        {
+            bans = instance.g_association[fixture.countryid].MatchBan;
+        }
+        for (int j = 0; j < 2 && bans != null; j++)
+        {
+            foreach (int playerid in ClubPlayer.GetPlayers(fixture.clubid[j]))
+            {
+                if (bans.ContainsKey(playerid))
+                {
+                    if (bans[playerid] > 0)
+                        bans[playerid]--;
+
+                    if (bans[playerid] == 0)
+                        bans.Remove(playerid);
+                }
+            }
+        }
+
+        fixture.attendance = (int)(Club.GetAttendance(fixture.clubid[0], fixturetime) * 1.4);
+        int iStadiumSize = StadiumData.GetSize(fixture.stadiumid);
+        int awayAttendance = Club.GetAttendance(fixture.clubid[1], fixturetime);
+        if (awayAttendance > fixture.attendance)
+        {
+            fixture.attendance += awayAttendance / 4;
+        }
+        fixture.attendance = fixture.attendance + 750 - instance.Random.GetRand() % 1501;
+        if (fixture.attendance >= iStadiumSize)
+        {
+            fixture.attendance = iStadiumSize - instance.Random.GetRand() % 51;
+        }
+        if (fixture.attendance < 500)
+        {
+            fixture.attendance = instance.Random.GetRand(500, 600);
+        }
     }
 
     public static void SaveFixtureFromSE(ref Fixture fixture, cMatchStats matchStats, cMatchSetup matchSetup)

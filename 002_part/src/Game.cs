@@ -490,6 +490,7 @@ public partial class Game : MonoBehaviour{
 		}
 		else
 		{
+			UI.GetInstance().HideGenericLoading();
 			Debug.LogError("Facebook Gameroom was not initialised");
 		}
 	}

@@ -30,7 +30,8 @@ public static class Helpers
         Web,
         Club,
         Player,
-        ContinentalComp
+        ContinentalComp,
+        ScoutReport
     }
 
     private static readonly string[] positionNames =

@@ -462,8 +462,8 @@ public class League
         List<int> theWinners = new List<int>();
         foreach (int clubID in clubIDs)
         {
-            // Picks the clubs currently one division above this league's division.
-            if (Club.GetDivision((short)clubID, Game.instance.CurrentDate) == Game.instance.g_LeagueData[leagueID].Division - 1)
+            // Picks the clubs currently in this league's division.
+            if (Club.GetDivision((short)clubID, Game.instance.CurrentDate) == Game.instance.g_LeagueData[leagueID].Division)
             {
                 theWinners.Add(clubID);
             }

@@ -1,3 +1,6 @@
+using System;
+
 public class MatchdayResultsFixturesScreenStackOpts : ScreenStackOpts
 {
+    public DateTime date;
 }

@@ -2828,6 +2828,12 @@ public partial class Messages {
                     message.Important = true;
                     break;
 
+                case 6:
+                    // Params: 0 the club the manager left, 1 the fans' reaction 0 to 2.
+                    message.Text = Translation.GetText("string-msg-fan-reaction-title");
+                    message.FullText = Translation.TemplateReplace(Translation.GetText("string-msg-fan-reaction-" + (int)message.Params[1]), new Dictionary<string, string> { { "Club Name", Club.GetLink((int)message.Params[0]) } });
+                    break;
+
                 case 3:
                     if (message.SubType == -1) {
                         message.SubType = 0;

@@ -35,7 +35,8 @@ public partial class Messages
                 else break;
             }
 
-            if (removeUpTo != -1 && removeUpTo != (n - 1))
+            // The inbox is never emptied: when every message is old, all of them stay.
+            if (removeUpTo != -1 && removeUpTo != n)
             {
                 club.messages.RemoveRange(0, removeUpTo);
             }

@@ -48,10 +48,10 @@ public class RateAppManager : MonoBehaviour {
       });
     }
 
-    // First run stores 0; otherwise the stored value is a zero-based star index, which
-    // ChangeRating below turns back into a count.
+    // First run has no star: -1 lights none and leaves currentRating 0; otherwise the stored
+    // value is a zero-based star index, which ChangeRating below turns back into a count.
     if (!PlayerPrefs.HasKey("App-Rating")) {
-      PlayerPrefs.SetInt("App-Rating", currentRating);
+      currentRating = -1;
     } else {
       currentRating = PlayerPrefs.GetInt("App-Rating");
     }

@@ -227,7 +227,7 @@ public class Save : MonoBehaviour {
 
       byte[] response = www.bytes;
 
-      ES2.SaveRaw(response, "SM2018_save_" + localSlotNum + "_" + cid);
+      ES2.SaveRaw(response, "SM2018_save_" + localSlotNum);
       SaveLoadScreen.instance.drawSaveSlots();
     } else {
       Game.instance.upload.DownloadForWeb(cloudSlotNum);
@@ -291,7 +291,7 @@ public class Save : MonoBehaviour {
 
     Dictionary<string, string> dict = new Dictionary<string, string>();
     dict.Add("action", "getcloudmeta");
-    dict.Add("custid", "1");
+    dict.Add("custid", PlayerPrefs.GetString("prefservercid"));
 
     ar.Post(dict, CloudMetaDataCallback);
   }
@@ -340,7 +340,7 @@ public class Save : MonoBehaviour {
     SaveLoadScreen.disableCloudSlotButtons();
 
     string cid = PlayerPrefs.GetString("prefservercid");
-    string filename = "SM2018_save_" + LocalSlotNumber + "_" + cid;
+    string filename = "SM2018_save_" + LocalSlotNumber;
 
     if (ES2.Exists(filename)) {
       Game.instance.upload.StartUpload(filename, cloudSlotNumber, LocalSlotNumber);
@@ -358,7 +358,7 @@ public class Save : MonoBehaviour {
 
     Dictionary<string, string> dict = new Dictionary<string, string>();
     dict.Add("action", "deleteCloudSlot");
-    dict.Add("custid", 1.ToString());
+    dict.Add("custid", cid);
     dict.Add("slotnum", slotNumber.ToString());
     dict.Add("filename", "SM2018_save_" + slotNumber + "_" + cid);
 
@@ -504,6 +504,8 @@ public class Save : MonoBehaviour {
 
       yield return CielaSpike.Ninja.JumpBack;
       Constants.isGameLoading = false;
+    } else {
+      LoadGameFailure = true;
     }
   }
 
@@ -551,6 +553,7 @@ public class Save : MonoBehaviour {
     FormationData.MakeGridPos();
 
     g.PopulateManagerDataAfterLoad();
+    g.tutorial = UI.GetInstance().getTutorialObject();
 
     // In-game loads also rebuild the top bar and tactics screen, which the start screen never
     // showed.

@@ -18,7 +18,7 @@ public class SaveFileUpload {
     // GameDate is sent as whole Unix seconds, e.g. 2 Jan 1970 00:00 gives 86400.
     int timestamp = (int)data.GameDate.Subtract(new DateTime(1970, 1, 1)).TotalSeconds;
 
-    string metaUrl = "&custid=" + 1;
+    string metaUrl = "&custid=" + PlayerPrefs.GetString("prefservercid");
     metaUrl += "&slotnum=" + CloudSlotNum;
     metaUrl += "&clubid=" + data.clubId;
     metaUrl += "&gamedate=" + timestamp;

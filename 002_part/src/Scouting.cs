@@ -269,6 +269,8 @@ public class Scouting
         }
     }
 
+    private static string pendingReportId;
+
     public static int GetInstantReportCost()
     {
         return 100;
@@ -309,6 +311,7 @@ public class Scouting
                     form.Add( "showplayermodal", showPlayerModal.ToString() );
                     form.Add( "clubdataid", Club.GetClubDataID( Game.instance.ManagedClub[ 0 ].ClubID ).ToString() );
 
+                    pendingReportId = reportId;
                     request.Post( form, BuyFinishReportCallback );
                 }
                 else
@@ -325,13 +328,23 @@ public class Scouting
     }
 
     /// <summary>
-    /// Clears the results of a report whose purchase failed, so the forced completion yields no
-    /// players.
+    /// Undoes the forced completion of a report whose purchase failed: its players are no longer
+    /// scouted by it, its completion message goes, and it runs on with its scout.
     /// </summary>
     public static void HandleBuyFinishReportError( string reportId )
     {
         ScoutSearch ss = GetScoutSearchById( reportId );
+        foreach( ScoutSearchPlayer ssp in ss.results )
+        {
+            if( Game.instance.g_PlayersScouted.ContainsKey( ssp.playerid ) && Game.instance.g_PlayersScouted[ ssp.playerid ].date == ss.dateend )
+                Game.instance.g_PlayersScouted.Remove( ssp.playerid );
+        }
+        Game.instance.ManagedClub[ Game.instance.g_currUser ].messages.RemoveAll( m => m.Type == Constants.CONST_MESSAGE_TYPE_SCOUT_SEARCH_COMPLETED && ( string )m.Params[ 1 ] == reportId );
         ss.results = new List<ScoutSearchPlayer>();
+        ss.dateend = DateTime.MaxValue;
+        UI.GetInstance().CheckForAndCreateScreenIfNeeded( 20 );
+        UI.GetInstance().scoutScreen.SetScoutOnAssignment( ss.staffid, Scout.FindScoutReportById( reportId ) );
+        UI.GetInstance().scoutScreen.CompleteScoutReport( reportId, ( ScoutAssignmentTypes )ss.type );
     }
 
     /// <summary>
@@ -343,6 +356,14 @@ public class Scouting
         UI.GetInstance().HideGenericLoading();
 
         SimpleJSON.JSONNode json = SimpleJSON.JSON.Parse( response.text );
+
+        // No readable reply (offline, server error): the purchase did not happen.
+        if( json == null )
+        {
+            HandleBuyFinishReportError( pendingReportId );
+            Helpers.ShowToast( Translation.GetText( "dialog-error" ) );
+            return;
+        }
 
         bool success = json[ "success" ].AsBool;
 
@@ -398,8 +419,8 @@ public class Scouting
     }
 
     /// <summary>
-    /// Searches from the newest report back, so the last match found belongs to the oldest report
-    /// holding this player; returns null when none does.
+    /// Searches from the newest report back and returns the first match, the newest report holding
+    /// this player; returns null when none does.
     /// </summary>
     public static ScoutSearchPlayer FindPlayerReportWithinScoutReports( int playerId )
     {
@@ -412,8 +433,7 @@ public class Scouting
             {
                 if( ss.results[ j ].playerid == playerId )
                 {
-                    ssp = ss.results[ j ];
-                    break;
+                    return ss.results[ j ];
                 }
             }
         }

@@ -62,6 +62,14 @@ public class Season
         return int.Parse(Regex.Match(seasonID, "[0-9]{4}").Value);
     }
 
+    /// <summary>
+    /// The year the season ends in: its last four-digit number.
+    /// </summary>
+    public static int GetEndYear(string seasonID)
+    {
+        return int.Parse(seasonID.Substring(seasonID.Length - 4));
+    }
+
     private static string ShiftSeasonYears(string seasonID, int years)
     {
         return Regex.Replace(seasonID, "[0-9]{4}", m => (int.Parse(m.Value) + years).ToString());
@@ -139,23 +147,179 @@ public class Season
         return string.Join(Environment.NewLine, lines.ToArray());
     }
 
+    /// <summary>
+    /// Ends the association's season once it has no league or cup fixture left to play and every
+    /// cup has its winner (posting a fixture calls this; it does nothing before then, or once the
+    /// association is between seasons): the season log keeps each league's final table and the
+    /// main cup's winner, each champion goes on the league's honours and roll of honour, and the
+    /// association waits between seasons for BringSeasonsUpToDate. The user hears the final
+    /// placing and is paid its prize money.
+    /// </summary>
     public static void ProcessEndOfSeason(int associationID)
     {
-        throw new NotImplementedException();
+        Season season = Game.instance.g_season;
+        if (season.CountriesBetweenSeasons.Contains(associationID) || !IsSeasonOver(season, associationID))
+        {
+            return;
+        }
+
+        string seasonID = Association.GetCurrentSeasonID(associationID);
+        short endYear = (short)GetEndYear(seasonID);
+        SeasonLog seasonLog = CreateOrGetSeasonLog(associationID, seasonID);
+        seasonLog.Leagues = new List<PromotionLog>();
+        foreach (League league in GetLeagues(season, associationID))
+        {
+            PromotionLog promotionLog = new PromotionLog();
+            for (int position = 0; position < league.NumClubs; position++)
+            {
+                promotionLog.PromotedClubs[position] = league.ClubID[league.ClubIX[position]];
+            }
+            seasonLog.Leagues.Add(promotionLog);
+
+            LeagueData leagueData = Game.instance.g_LeagueData[league.LeagueDataID];
+            leagueData.Honours[endYear] = promotionLog.PromotedClubs[0];
+            Trophy.AddToTrophyWinList(promotionLog.PromotedClubs[0], endYear, leagueData.Name, league.LeagueDataID);
+        }
+        Cup mainCup = season.GetCup(associationID, 0);
+        seasonLog.CupWinners = mainCup != null && mainCup.InCup.Count == 1 ? mainCup.InCup[0] : -1;
+        season.CountriesBetweenSeasons.Add(associationID);
+
+        int userClubID = Game.GetCurrentUserClubID();
+        if (userClubID == 0 || Club.GetAssociationID(userClubID) != associationID)
+        {
+            return;
+        }
+        League topDivision = GetLeagues(season, associationID)[0];
+        Messages.Add(Constants.CONST_MESSAGE_TYPE_COMPS_WON_LEAGUE, seasonLog.Leagues[0].PromotedClubs[0], (int)topDivision.LeagueDataID);
+        League userLeague = Helpers.GetLeagueFromSeason(Club.GetLeagueDataId(userClubID));
+        int userPosition = Club.GetLeaguePosition(userClubID);
+        if (userPosition == 1)
+        {
+            Game.instance.AddManagerPoints(Constants.CONST_MANAGER_REWARD_WON_TROPHY);
+        }
+        int prize = Cup.GetPrizeMoney() / userLeague.Division * (userLeague.NumClubs + 1 - userPosition) / userLeague.NumClubs;
+        Messages.Add(Constants.CONST_MESSAGE_TYPE_SEASON_FINISHED, seasonID, userClubID, userPosition, Cup.AwardPrizeMoney(userClubID, prize),
+            Association.GetSeasonStartDate(associationID, GetNextSeasonID(seasonID)));
+    }
+
+    /// <summary>
+    /// True when the association has played its league and cup fixtures and each of its cups is
+    /// down to its winner.
+    /// </summary>
+    private static bool IsSeasonOver(Season season, int associationID)
+    {
+        bool played = false;
+        foreach (FixtureSet set in season.Schedule.schedule.Sets)
+        {
+            foreach (Fixture fixture in set.Fixtures)
+            {
+                if (fixture.countryid == associationID && (fixture.competitiontype == CompetitionType.League || fixture.competitiontype == CompetitionType.Cup))
+                {
+                    if (fixture.possession[0] == 0)
+                    {
+                        return false;
+                    }
+                    played = true;
+                }
+            }
+        }
+        return played && season.Cups.TrueForAll(c => c.AssocID != associationID || c.InCup.Count <= 1);
+    }
+
+    /// <summary>
+    /// The association's leagues in the season, top division first.
+    /// </summary>
+    private static List<League> GetLeagues(Season season, int associationID)
+    {
+        List<League> leagues = season.Leagues.FindAll(l => l.AssocID == associationID);
+        leagues.Sort((a, b) => a.Division.CompareTo(b.Division));
+        return leagues;
     }
 
     public static bool SeasonLogExists(int associationID, string seasonID)
     {
-        throw new NotImplementedException();
+        return FindSeasonLog(associationID, seasonID) != null;
     }
 
+    private static SeasonLog FindSeasonLog(int associationID, string seasonID)
+    {
+        AssociationSeasonLogList seasonLogs;
+        if (Game.instance.g_association_seasonlog.TryGetValue(associationID, out seasonLogs))
+        {
+            return seasonLogs.SeasonLogs.Find(l => l.SeasonID == seasonID);
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The association's log of the season, a new empty one (the latest) when there is none.
+    /// </summary>
     public static SeasonLog CreateOrGetSeasonLog(int associationID, string seasonID)
     {
-        throw new NotImplementedException();
+        SeasonLog seasonLog = FindSeasonLog(associationID, seasonID);
+        if (seasonLog == null)
+        {
+            AssociationSeasonLogList seasonLogs;
+            if (!Game.instance.g_association_seasonlog.TryGetValue(associationID, out seasonLogs))
+            {
+                seasonLogs = new AssociationSeasonLogList();
+                Game.instance.g_association_seasonlog.Add(associationID, seasonLogs);
+            }
+            seasonLog = new SeasonLog();
+            seasonLog.SeasonID = seasonID;
+            seasonLogs.SeasonLogs.Add(seasonLog);
+        }
+        return seasonLog;
     }
 
+    /// <summary>
+    /// Promotion and relegation from the finished season's log, before the next season is set up:
+    /// between each division and the one below, the bottom clubs of the upper table and the top
+    /// clubs of the lower one change leagues (a quarter of the division, at most
+    /// CONST_MAX_TEAMS_RELEGATED_PER_LEAGUE). The user hears of his club going up or down.
+    /// </summary>
     public static void ProcessSeasonLog(int associationID, SeasonLog seasonLog)
     {
-        throw new NotImplementedException();
+        List<League> leagues = GetLeagues(Game.instance.g_season, associationID);
+        int userClubID = Game.GetCurrentUserClubID();
+        for (int d = 0; d + 1 < leagues.Count && d + 1 < seasonLog.Leagues.Count; d++)
+        {
+            League upper = leagues[d];
+            League lower = leagues[d + 1];
+            int numMoving = Math.Min(Constants.CONST_MAX_TEAMS_RELEGATED_PER_LEAGUE, Math.Min(upper.NumClubs, lower.NumClubs) / 4);
+            for (int k = 0; k < numMoving; k++)
+            {
+                int relegated = seasonLog.Leagues[d].PromotedClubs[upper.NumClubs - 1 - k];
+                int promoted = seasonLog.Leagues[d + 1].PromotedClubs[k];
+                MoveClub(upper, relegated, promoted);
+                MoveClub(lower, promoted, relegated);
+                if (promoted == userClubID)
+                {
+                    Messages.Add(Constants.CONST_MESSAGE_TYPE_COMPS_PROMOTED, promoted);
+                }
+                else if (relegated == userClubID)
+                {
+                    Messages.Add(Constants.CONST_MESSAGE_TYPE_COMPS_RELEGATED, relegated);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// clubIn takes clubOut's place in the league, and in its league data's club list.
+    /// </summary>
+    private static void MoveClub(League league, int clubOut, int clubIn)
+    {
+        int ix = Array.IndexOf(league.ClubID, (short)clubOut, 0, league.NumClubs);
+        if (ix != -1)
+        {
+            league.ClubID[ix] = (short)clubIn;
+        }
+        List<short> clubIDs = Game.instance.g_LeagueData[league.LeagueDataID].ClubIDs;
+        ix = clubIDs.IndexOf((short)clubOut);
+        if (ix != -1)
+        {
+            clubIDs[ix] = (short)clubIn;
+        }
     }
 }

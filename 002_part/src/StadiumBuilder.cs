@@ -1,10 +1,14 @@
-using System;
 using UnityEngine;
 
+/// <summary>
+/// The stadium building view over its model: edit mode shows the edit panel.
+/// </summary>
 public class StadiumBuilder : MonoBehaviour
 {
     public void ToggleEditScreen()
     {
-        throw new NotImplementedException();
+        StadiumBuilderModel model = GetComponentInChildren<StadiumBuilderModel>(true);
+        model.inEditMode = !model.inEditMode;
+        transform.Find("EditPanel").gameObject.SetActive(model.inEditMode);
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class StadiumBuilderModel : MonoBehaviour
@@ -7,6 +6,6 @@ public class StadiumBuilderModel : MonoBehaviour
 
     public void HideStadiumPartPickerModal()
     {
-        throw new NotImplementedException();
+        transform.Find("PartPickerModal").gameObject.SetActive(false);
     }
 }

@@ -136,8 +136,71 @@ public class Staff
         return (staff.forename + " " + staff.surname).Trim();
     }
 
+    /// <summary>
+    /// The day's staff business: bids made a day or more ago are settled (a member of staff joins
+    /// a club whose level is no more than five below his own when the balance covers the fee; the
+    /// free pool gets a new member of his type in his place), and the queued free staff are made.
+    /// True when a bid was settled.
+    /// </summary>
     public static bool ProcessTransfers()
     {
-        throw new NotImplementedException();
+        Game game = Game.instance;
+        bool settled = false;
+        ManagedClub managedClub = game.ManagedClub[game.g_currUser];
+        if (game.staffcreationqueue == null)
+        {
+            game.staffcreationqueue = new List<int>();
+        }
+        foreach (TransferBid bid in new List<TransferBid>(game.g_stafftransferbids))
+        {
+            Staff staff;
+            if (bid.status != Constants.CONST_STAFFTRANSFER_UNPROCESSED || bid.date > game.CurrentDate.AddDays(-1))
+            {
+                continue;
+            }
+            if (!game.g_staffdata.TryGetValue(bid.id, out staff) || staff.hired)
+            {
+                bid.status = Constants.CONST_STAFFTRANSFER_PROCESSED_BID_CANCELLED;
+            }
+            else if (managedClub.Balance < bid.amount)
+            {
+                bid.status = Constants.CONST_STAFFTRANSFER_PROCESSED_INSUFFICIENT_FUNDS;
+            }
+            else if (GetLevel(staff.id) > GetClubStaffLevel() + 5)
+            {
+                bid.status = Constants.CONST_STAFFTRANSFER_PROCESSED_REJECTED_CLUB_RATING;
+            }
+            else
+            {
+                staff.hired = true;
+                managedClub.Balance -= bid.amount;
+                managedClub.BalanceSheet[managedClub.CurrentBalanceSheet].StaffWages += bid.amount;
+                game.staffcreationqueue.Add(staff.type);
+                bid.status = Constants.CONST_STAFFTRANSFER_PROCESSED_FINALISED;
+            }
+            game.g_stafftransferbids.Remove(bid);
+            settled = true;
+        }
+        foreach (int type in game.staffcreationqueue)
+        {
+            CreateStaff(type, game.Random.GetRand(MIN_ATTRIBUTE + 2, MAX_ATTRIBUTE - 2), false);
+        }
+        game.staffcreationqueue.Clear();
+        return settled;
+    }
+
+    /// <summary>
+    /// A member of staff's level: the average of the attributes of his type.
+    /// </summary>
+    public static int GetLevel(int staffId)
+    {
+        int offset, count;
+        GetAttributeRange(Game.instance.g_staffdata[staffId].type, out offset, out count);
+        int total = 0;
+        for (int i = offset; i < offset + count; i++)
+        {
+            total += Game.instance.g_staffdata_attributes[staffId][i];
+        }
+        return total / count;
     }
 }

@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class TabsBlue : MonoBehaviour
 {
-    public GameObject selectedTab;
-
     public void TabSelectedIndex(int index)
     {
         if (index < 0 || index >= transform.childCount)
@@ -19,7 +17,6 @@ public class TabsBlue : MonoBehaviour
 
     public void TabSelected(GameObject tab)
     {
-        selectedTab = tab;
         foreach (Transform child in transform)
         {
             child.Find("Selected").gameObject.SetActive(child.gameObject == tab);

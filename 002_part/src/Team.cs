@@ -97,8 +97,50 @@ public class Team
         return Player.GetRatingQuick(playerID, date) - distance;
     }
 
+    /// <summary>
+    /// The side a club fields: the user's club plays the manager's formation and line-up while
+    /// every starter in it is still at the club and available, otherwise the team is picked; other
+    /// clubs are picked in the default formation.
+    /// </summary>
     public static void LoadTeam(Team team, short side, int clubID, DateTime date, bool neverSeenVideoAd, int homeFactor, int regain, int competitionType, int competitionID)
     {
-        throw new NotImplementedException();
+        team.clubid = clubID;
+        ManagedClub managedClub = Game.instance.ManagedClub[Game.instance.g_currUser];
+        if (clubID != managedClub.ClubID)
+        {
+            PickTeam(team, GetDefaultFormationID(), date, side, competitionType, competitionID, false);
+            return;
+        }
+
+        List<int> players = ClubPlayer.GetPlayers(clubID);
+        int associationID = Club.GetAssociationID(clubID);
+        int[] lineup = new int[NUM_LINEUP_SLOTS];
+        for (int slot = 0; slot < NUM_LINEUP_SLOTS && slot < managedClub.Lineup.Length; slot++)
+        {
+            int playerID = managedClub.Lineup[slot];
+            if (playerID != 0 && players.Contains(playerID) && !Player.IsInjured(playerID, date) && !Player.IsSuspended(playerID, associationID, competitionType, competitionID))
+            {
+                lineup[slot] = playerID;
+            }
+            else if (slot < NUM_STARTERS)
+            {
+                PickTeam(team, managedClub.FormationID, date, side, competitionType, competitionID, true);
+                return;
+            }
+        }
+        team.formationid = managedClub.FormationID;
+        team.lineup = lineup;
+    }
+
+    private static int GetDefaultFormationID()
+    {
+        for (int i = 0; FormationData.GetName(i) != string.Empty; i++)
+        {
+            if (FormationData.GetName(i) == Constants.CONST_DEFAULT_FORMATION)
+            {
+                return i;
+            }
+        }
+        return 0;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// The transfer market. Its state lives in the single instance, which the save keeps in
@@ -51,20 +52,211 @@ public class Transfers
     }
 
     /// <summary>
-    /// The day's transfer business: the managed club's association's window messages, once a
-    /// day. True when the user got a message.
+    /// The day's transfer business: loans that have run their time end; in every chosen
+    /// association whose window is open the clubs buy and borrow (the managed club excepted); and
+    /// the managed club's association's window messages go out once a day. True when the user got
+    /// a message.
     /// </summary>
     public static bool Process()
     {
         Transfers transfers = GetInstance();
-        DateTime today = Game.instance.CurrentDate.Date;
-        bool messageSent = false;
+        Game game = Game.instance;
+        DateTime today = game.CurrentDate.Date;
+        bool messageSent = ReturnLoans(today);
+        foreach (int associationID in game.ChosenCountries)
+        {
+            DateTime open, close;
+            GetTransferWindow(associationID, today, out open, out close);
+            if (open <= today && today <= close)
+            {
+                ProcessMarket(associationID, open, close);
+            }
+        }
         if (transfers.lastWindowMessageDate != today)
         {
             transfers.lastWindowMessageDate = today;
-            messageSent = SendTransferWindowMessages(Game.instance.ManagedClub[Game.instance.g_currUser].AssociationID, today);
+            messageSent |= SendTransferWindowMessages(game.ManagedClub[game.g_currUser].AssociationID, today);
         }
         return messageSent;
+    }
+
+    /// <summary>
+    /// Loans whose end date has come (the player's latest move): he goes back to the club that lent
+    /// him. The managed
+    /// club hears of its own players coming back. True when it did.
+    /// </summary>
+    private static bool ReturnLoans(DateTime today)
+    {
+        Game game = Game.instance;
+        int managedClubID = Game.GetCurrentUserClubID();
+        bool messageSent = false;
+        foreach (Transfer loan in game.g_transferhistory.FindAll(t => t.Amount == Constants.CONST_TRANSFER_LOAN_AMOUNT && t.LoanEndDate <= today))
+        {
+            int playerID = loan.PlayersIn[0];
+            if (!PlayerData.PlayerExists(playerID) || !PlayerData.GetOnLoan(playerID) || game.g_transferhistory.FindLast(t => t.PlayersIn.Contains(playerID)) != loan)
+            {
+                continue;
+            }
+            MovePlayer(playerID, loan.ClubIDNew, loan.ClubIDOld, today, Constants.CONST_TRANSFER_LOAN_RETURN_AMOUNT);
+            Player.GetStatus(playerID).onLoan = false;
+            if (loan.ClubIDOld == managedClubID)
+            {
+                messageSent |= Messages.Add(Constants.CONST_MESSAGE_TYPE_PLAYER_RECALLED_FROM_LOAN, playerID, loan.ClubIDOld) != null;
+            }
+        }
+        return messageSent;
+    }
+
+    /// <summary>
+    /// One day of an association's open window. Up to two clubs that have not yet bought in this
+    /// window (at most CONST_TRANSFERS_MAX_DOMESTIC_PER_ASSOC buys in all) buy a player for the
+    /// position group they are shortest of, from another of the association's clubs: transfer-listed
+    /// players first, then the best whose rating is within three of the buyer's top fifteen and
+    /// whose club can spare him and who has not moved in CONST_TRANSFERS_PLAYER_TRANSFER_BAN_DAYS, for
+    /// his value. Now and then a lower-division club borrows a young
+    /// player from a higher division who is not among his club's best sixteen, until the next
+    /// window opens.
+    /// </summary>
+    private static void ProcessMarket(int associationID, DateTime open, DateTime close)
+    {
+        Game game = Game.instance;
+        int managedClubID = Game.GetCurrentUserClubID();
+        List<int> clubs = Association.GetClubList(associationID).FindAll(c => c != managedClubID);
+        if (clubs.Count < 2)
+        {
+            return;
+        }
+        List<Transfer> windowBuys = game.g_transferhistory.FindAll(t => t.Amount >= 0 && t.Date >= open && clubs.Contains(t.ClubIDNew) && clubs.Contains(t.ClubIDOld));
+        DateTime banSince = game.CurrentDate.AddDays(-Constants.CONST_TRANSFERS_PLAYER_TRANSFER_BAN_DAYS);
+        HashSet<int> recentlyMoved = new HashSet<int>(game.g_transferhistory.FindAll(t => t.Amount >= 0 && t.Date > banSince).Select(t => t.PlayersIn[0]));
+        int deals = game.Random.GetRand(2);
+        for (int d = 0; d < deals && windowBuys.Count < Constants.CONST_TRANSFERS_MAX_DOMESTIC_PER_ASSOC; d++)
+        {
+            List<int> buyers = clubs.FindAll(c => windowBuys.FindAll(t => t.ClubIDNew == c).Count < Constants.CONST_TRANSFERS_MAX_DOMESTIC_PER_CLUB);
+            if (buyers.Count == 0)
+            {
+                break;
+            }
+            int buyer = buyers[game.Random.GetRand(buyers.Count - 1)];
+            int group = GetNeediestPositionGroup(buyer);
+            int rating = Club.GetTopFifteenTeamRating(buyer);
+            int best = 0;
+            bool bestListed = false;
+            foreach (int seller in clubs)
+            {
+                if (seller == buyer || ClubPlayer.GetPlayers(seller).Count <= Constants.CONST_MIN_NUM_FIRST_TEAM_PLAYERS - 4 || CountInGroup(seller, group) <= POSITION_GROUP_MINIMUMS[group])
+                {
+                    continue;
+                }
+                foreach (int playerID in ClubPlayer.GetPlayers(seller))
+                {
+                    int playerRating = Player.GetRatingQuick(playerID, game.CurrentDate);
+                    bool listed = IsPlayerOnTransferList(playerID, false);
+                    if (PlayerData.GetOnLoan(playerID) || (Player.GetPosition(playerID) & POSITION_GROUP_MASKS[group]) == 0 || Math.Abs(playerRating - rating) > 3 || recentlyMoved.Contains(playerID))
+                    {
+                        continue;
+                    }
+                    if (best == 0 || (listed && !bestListed) || (listed == bestListed && playerRating > Player.GetRatingQuick(best, game.CurrentDate)))
+                    {
+                        best = playerID;
+                        bestListed = listed;
+                    }
+                }
+            }
+            if (best != 0)
+            {
+                windowBuys.Add(MovePlayer(best, Player.GetClubID(best), buyer, game.CurrentDate, Player.GetValue(best)));
+                recentlyMoved.Add(best);
+            }
+        }
+
+        if (game.Random.GetRand(3) == 0)
+        {
+            List<int> borrowers = clubs.FindAll(c => Club.GetDivision(c) > 1 && ClubPlayer.GetPlayers(c).FindAll(PlayerData.GetOnLoan).Count < Constants.CONST_MAX_NUM_LOANED_IN_PLAYERS);
+            if (borrowers.Count == 0)
+            {
+                return;
+            }
+            int borrower = borrowers[game.Random.GetRand(borrowers.Count - 1)];
+            List<int> candidates = new List<int>();
+            foreach (int lender in clubs.FindAll(c => Club.GetDivision(c) < Club.GetDivision(borrower)))
+            {
+                List<int> squad = ClubPlayer.GetPlayers(lender);
+                squad.Sort(CustomSort.SortByRatingDesc);
+                for (int i = 16; i < squad.Count; i++)
+                {
+                    if (!PlayerData.GetOnLoan(squad[i]) && Player.GetAge(squad[i]) < Constants.CONST_TRANSFERS_BANDINGS_PLAYER_YOUNG_AGE)
+                    {
+                        candidates.Add(squad[i]);
+                    }
+                }
+            }
+            if (candidates.Count > 0)
+            {
+                int playerID = candidates[game.Random.GetRand(candidates.Count - 1)];
+                DateTime nextOpen, nextClose;
+                GetTransferWindow(associationID, close.AddDays(1), out nextOpen, out nextClose);
+                LoanPlayer(playerID, Player.GetClubID(playerID), borrower, game.CurrentDate, nextOpen == DateTime.MaxValue ? close.AddMonths(6) : nextOpen);
+            }
+        }
+    }
+
+    private static readonly int[] POSITION_GROUP_MASKS = { 1, 14, 8176, 57344 };
+    private static readonly int[] POSITION_GROUP_MINIMUMS =
+    {
+        Constants.CONST_TRANSFERS_MIN_NUM_GOALKEEPERS,
+        Constants.CONST_TRANSFERS_MIN_NUM_DEFENDERS,
+        Constants.CONST_TRANSFERS_MIN_NUM_MIDFIELDERS,
+        Constants.CONST_TRANSFERS_MIN_NUM_FORWARDS
+    };
+
+    private static int CountInGroup(int clubID, int group)
+    {
+        return ClubPlayer.GetPlayers(clubID).FindAll(p => (Player.GetPosition(p) & POSITION_GROUP_MASKS[group]) != 0).Count;
+    }
+
+    /// <summary>
+    /// The position group (goalkeepers, defenders, midfielders, forwards) with the fewest players
+    /// over its CONST_TRANSFERS_MIN_NUM_* minimum.
+    /// </summary>
+    private static int GetNeediestPositionGroup(int clubID)
+    {
+        int neediest = 0;
+        for (int group = 1; group < POSITION_GROUP_MASKS.Length; group++)
+        {
+            if (CountInGroup(clubID, group) - POSITION_GROUP_MINIMUMS[group] < CountInGroup(clubID, neediest) - POSITION_GROUP_MINIMUMS[neediest])
+            {
+                neediest = group;
+            }
+        }
+        return neediest;
+    }
+
+    /// <summary>
+    /// Moves a player between squads (out of the first team and off the transfer list) and records
+    /// the move with amount (a fee or a CONST_TRANSFER_*_AMOUNT marker).
+    /// </summary>
+    private static Transfer MovePlayer(int playerID, int fromClubID, int toClubID, DateTime date, long amount)
+    {
+        Game game = Game.instance;
+        ClubPlayer.RemovePlayer(fromClubID, playerID);
+        if (!game.g_ClubPlayer.ContainsKey(toClubID))
+        {
+            game.g_ClubPlayer[toClubID] = new ClubPlayer();
+        }
+        game.g_ClubPlayer[toClubID].AddPlayerNonStatic(toClubID, playerID, date);
+        game.g_playerclub[playerID] = toClubID;
+        Player.GetStatus(playerID).firstTeam = false;
+        RemoveFromTransferList(playerID);
+
+        Transfer transfer = new Transfer();
+        transfer.ClubIDOld = fromClubID;
+        transfer.ClubIDNew = toClubID;
+        transfer.PlayersIn.Add(playerID);
+        transfer.Date = date;
+        transfer.Amount = amount;
+        game.g_transferhistory.Add(transfer);
+        return transfer;
     }
 
     /// <summary>
@@ -298,23 +490,85 @@ public class Transfers
         GetInstance().loanList.Remove(playerID);
     }
 
+    /// <summary>
+    /// Drops the open interest (the bids not yet processed) in the player: that of clubID, or of
+    /// every club for 0.
+    /// </summary>
     public static void removeUnprocessedTransferBids(int playerID, int clubID)
     {
-        throw new NotImplementedException();
+        ListInt clubs;
+        if (!Game.instance.g_playerdata_clubsinterested.TryGetValue(playerID, out clubs))
+        {
+            return;
+        }
+        if (clubID == 0)
+        {
+            Game.instance.g_playerdata_clubsinterested.Remove(playerID);
+        }
+        else
+        {
+            clubs.List.Remove(clubID);
+        }
     }
 
+    /// <summary>
+    /// Drops the club's open business: its interest in players and its unprocessed staff bids;
+    /// for the managed club also its shortlist.
+    /// </summary>
     public static void RemovePendingTransfersForClub(int clubID, bool managedClub)
     {
-        throw new NotImplementedException();
+        foreach (ListInt clubs in Game.instance.g_playerdata_clubsinterested.Values)
+        {
+            clubs.List.Remove(clubID);
+        }
+        Game.instance.g_stafftransferbids.RemoveAll(b => b.clubID == clubID && b.status == Constants.CONST_STAFFTRANSFER_UNPROCESSED);
+        if (managedClub)
+        {
+            Game.instance.ManagedClub[Game.instance.g_currUser].PlayerShortlist.Clear();
+        }
     }
 
+    /// <summary>
+    /// A new player for the managed club in the position, a squad player: five below its average
+    /// rating. Returns his id.
+    /// </summary>
     public static int giveRespawnToManagedClub(int clubID, int positionMask)
     {
-        throw new NotImplementedException();
+        return giveRespawnToClub(clubID, positionMask, Club.GetAverageRating(clubID) - 5);
     }
 
+    /// <summary>
+    /// A new CONST_TRANSFERS_INSTANT_RESPAWN_AGE-year-old for the club, made from a player of the
+    /// position (of the club's country where there is one) and given the rating. Returns his id.
+    /// </summary>
     public static int giveRespawnToClub(int clubID, int positionMask, int rating)
     {
-        throw new NotImplementedException();
+        Game game = Game.instance;
+        int country = Club.GetCountryDataID(clubID);
+        List<int> templates = new List<int>();
+        List<int> foreign = new List<int>();
+        foreach (PlayerData player in game.g_PlayerData.Values)
+        {
+            if ((player.Position & positionMask) != 0 && player.CountryDataID > 0)
+            {
+                (player.CountryDataID == country ? templates : foreign).Add(player.PlayerDataID);
+            }
+        }
+        if (templates.Count == 0)
+        {
+            templates = foreign;
+        }
+        if (templates.Count == 0)
+        {
+            return 0;
+        }
+        int playerID = Player.CreateRespawn(templates[game.Random.GetRand(templates.Count - 1)], Constants.CONST_TRANSFERS_INSTANT_RESPAWN_AGE, clubID);
+        if (playerID != 0)
+        {
+            PlayerData player = game.g_PlayerData[playerID];
+            player.Rating = Math.Max(Constants.CONST_PLAYER_MIN_RATING, Math.Min(Constants.CONST_PLAYER_MAX_RATING, rating));
+            player.GeneratedPotential = Math.Max(player.Rating, player.GeneratedPotential);
+        }
+        return playerID;
     }
 }

@@ -98,6 +98,7 @@ public partial class UI : MonoBehaviour
 
         screens[screenID] = screen;
         screenStartPos[screenID] = screen.transform.localPosition;
+        AddPrefabContent(screenID, screen);
 
         switch (screenID)
         {
@@ -136,6 +137,7 @@ public partial class UI : MonoBehaviour
                 break;
             case Constants.TACTICS_SCREEN:
                 tacticsScreen = screen.GetComponent<TacticsScreen>();
+                tacticsScreen.InitTacticsScreen();
                 break;
             case Constants.MANAGER_SCREEN:
                 managerScreen = screen.GetComponent<ManagerScreen>();
@@ -216,11 +218,58 @@ public partial class UI : MonoBehaviour
     }
 
     /// <summary>
+    /// What the screens' prefabs hold beyond what their code finds by path: the hidden row
+    /// templates of the search results (the template first, then the no-results row) and the
+    /// stadium builder with its model.
+    /// </summary>
+    private static void AddPrefabContent(int screenID, GameObject screen)
+    {
+        switch (screenID)
+        {
+            case Constants.SEARCH_SCREEN:
+                AddHiddenRows(screen.transform.Find("SearchResults/ResultsContainer/ScrollView/Panel"), "PlayerRow", "NoPlayersRow");
+                screen.transform.Find("SearchBtn/LoadSpin").gameObject.SetActive(false);
+                break;
+            case Constants.CLUB_SEARCH_SCREEN:
+                AddHiddenRows(screen.transform.Find("SearchResults/ResultsContainer/ScrollView/Panel"), "ClubRow", "NoClubRow");
+                screen.transform.Find("SearchBtn/LoadSpin").gameObject.SetActive(false);
+                break;
+            case Constants.STADIUM_SCREEN:
+            case Constants.UNMANAGED_STADIUM_SCREEN:
+                Transform builder = screen.transform.Find("StadiumBuilder");
+                builder.GetComponent<StadiumBuilder>();
+                builder.Find("Model").GetComponent<StadiumBuilderModel>();
+                builder.Find("EditPanel").gameObject.SetActive(false);
+                break;
+        }
+    }
+
+    private static void AddHiddenRows(Transform panel, params string[] rows)
+    {
+        panel.Find(rows[0]).GetComponent<Button>();
+        foreach (string row in rows)
+        {
+            panel.Find(row).gameObject.SetActive(false);
+        }
+    }
+
+    /// <summary>
     /// The two search screens are looked up under gameCanvas by their field names; the others are
-    /// named after their prefab without the Mobile suffix.
+    /// named after their prefab without the Mobile suffix, the other club's copies of the club
+    /// screens with an Opp prefix.
     /// </summary>
     private static string GetScreenObjectName(int screenID)
     {
+        switch (screenID)
+        {
+            case Constants.UNMANAGED_SQUAD_SCREEN:
+            case Constants.UNMANAGED_SCHEDULE_SCREEN:
+            case Constants.UNMANAGED_TRANSFERS_SCREEN:
+            case Constants.UNMANAGED_STADIUM_SCREEN:
+                return "Opp" + GetScreenObjectName(screenID == Constants.UNMANAGED_SQUAD_SCREEN ? Constants.SQUAD_SCREEN
+                    : screenID == Constants.UNMANAGED_SCHEDULE_SCREEN ? Constants.SCHEDULE_SCREEN
+                    : screenID == Constants.UNMANAGED_TRANSFERS_SCREEN ? Constants.CLUB_TRANSFERS_SCREEN : Constants.STADIUM_SCREEN);
+        }
         if (screenID == Constants.SEARCH_SCREEN)
         {
             return "searchScreen";
@@ -252,6 +301,8 @@ public partial class UI : MonoBehaviour
     /// </summary>
     public void ChangeScreen(int screenID, object opts)
     {
+        SetupSecondSideBars();
+
         if (!backBtnPressed)
         {
             AddToStack(screenID, opts);
@@ -315,6 +366,89 @@ public partial class UI : MonoBehaviour
         button.transform.Find("Text").GetComponent<Text>().text = Translation.GetText(textKey);
         button.onClick.RemoveAllListeners();
         button.onClick.AddListener(onClick);
+    }
+
+    /// <summary>
+    /// The tabs of each second side bar, in the order of the indexes ScreenSpecifics selects
+    /// (TabsBlue.TabSelectedIndex), with their labels. An empty label marks a slot without a tab
+    /// of its own: it stays hidden.
+    /// </summary>
+    private static readonly Dictionary<SecondSideBars, string[][]> secondSideBarTabs = new Dictionary<SecondSideBars, string[][]>
+    {
+        { SecondSideBars.ClubTabs, new[] {
+            new[] { "SquadTab", "squad" }, new[] { "TacticsTab", "tactics" }, new[] { "ScheduleTab", "schedule" },
+            new[] { "ClubTransfersTab", "transfers" }, new[] { "PlayerCompareTab", "" }, new[] { "FinanceTab", "finance" },
+            new[] { "ManagerTab", "manager" } } },
+        { SecondSideBars.FacilitiesTabs, new[] {
+            new[] { "Overview", "overview" }, new[] { "Training", "training" }, new[] { "Scouting", "scouting" },
+            new[] { "Stadium", "stadium" }, new[] { "Youth", "youth-academy" } } },
+        { SecondSideBars.CompTabs, new[] {
+            new[] { "LeagueTab", "league" }, new[] { "CupTab", "cup" }, new[] { "CupTab2", "cup" },
+            new[] { "ShieldTab", "cup" }, new[] { "SuperCupTab", "cup" } } },
+        { SecondSideBars.TransferTabs, new[] {
+            new[] { "AllTransfers", "transfers" }, new[] { "TransferList", "transfer-list" }, new[] { "LoanList", "loan-list" },
+            new[] { "ShortList", "shortlist" }, new[] { "FreeTransfer", "free-agent" } } },
+        { SecondSideBars.ShopTabs, new[] {
+            new[] { "Bundles", "bundles" }, new[] { "Cash", "cash" }, new[] { "Points", "points" },
+            new[] { "Credits", "credits" }, new[] { "Spotlight", "spotlight" } } },
+        { SecondSideBars.SettingsTab, new string[0][] },
+        { SecondSideBars.SearchTabs, new[] {
+            new[] { "SearchPlayer", "player-search" }, new[] { "SearchWorld", "world" }, new[] { "SearchClub", "club" } } },
+        { SecondSideBars.OppClubTabs, new[] {
+            new[] { "SquadTab", "squad" }, new[] { "ScheduleTab", "schedule" }, new[] { "ClubTransfersTab", "transfers" },
+            new[] { "OverviewTab", "" }, new[] { "StadiumTab", "stadium" } } },
+        { SecondSideBars.CommunityTabs, new string[0][] }
+    };
+
+    private static readonly string[][] mainMenuButtons =
+    {
+        new[] { "Panel/Club", "club" }, new[] { "Panel/Facilities", "facilities" }, new[] { "Panel/Competitions", "competitions" },
+        new[] { "Panel/Transfers", "transfers" }, new[] { "Panel/Shop", "shop" }, new[] { "Panel/Search", "search" },
+        new[] { "Settings", "settings" }, new[] { "Close", "close" }
+    };
+
+    private GameObject secondSideBarsBuiltFor;
+
+    /// <summary>
+    /// Gives each second side bar of the current side bar its TabsBlue and its tabs in index order
+    /// (tabs made earlier by a lookup are moved into place), and labels the menu buttons. Runs once
+    /// per side bar object.
+    /// </summary>
+    private void SetupSecondSideBars()
+    {
+        if (sideBar == null || secondSideBarsBuiltFor == sideBar || !secondSideBars.ContainsKey(SecondSideBars.ClubTabs))
+        {
+            return;
+        }
+        secondSideBarsBuiltFor = sideBar;
+
+        foreach (KeyValuePair<SecondSideBars, string[][]> bar in secondSideBarTabs)
+        {
+            GameObject barObject = secondSideBars[bar.Key];
+            barObject.GetComponent<TabsBlue>();
+            for (int i = 0; i < bar.Value.Length; i++)
+            {
+                Transform tab = barObject.transform.Find(bar.Value[i][0]);
+                tab.SetSiblingIndex(i);
+                tab.GetComponent<Button>();
+                tab.Find("Selected").gameObject.SetActive(false);
+                if (bar.Value[i][1] == string.Empty)
+                {
+                    tab.gameObject.SetActive(false);
+                }
+                else
+                {
+                    tab.Find("Text").GetComponent<Text>().text = Translation.GetText(bar.Value[i][1]);
+                }
+            }
+        }
+
+        Transform menu = sideBar.transform.Find("Menu");
+        foreach (string[] button in mainMenuButtons)
+        {
+            menu.Find(button[0] + "/Text").GetComponent<Text>().text = Translation.GetText(button[1]);
+        }
+        sideBar.transform.Find("BackBtn/Text").GetComponent<Text>().text = Translation.GetText("back");
     }
 
     public void SetupNavBarDesktop()

@@ -322,7 +322,7 @@ public class cMatch
         foreach (cTeam t in teams.Values)
         {
             cInstructions inst = t.tactics.inst;
-            float rate = 0.3f * (1f + 0.15f * (orDefault(inst.pressingid, 2) - 2) + 0.1f * (orDefault(inst.tempoid, 2) - 2));
+            float rate = 0.25f * (1f + 0.15f * (orDefault(inst.pressingid, 2) - 2) + 0.1f * (orDefault(inst.tempoid, 2) - 2));
             foreach (cPlayer p in t.players.Values)
             {
                 float r = t.slotOf(p.playerNum) == 1 ? rate * 0.35f : rate;
@@ -579,52 +579,52 @@ public class cMatch
         while (true)
         {
             bool finalThird = fx > 20f;
-            if (finalThird || passes >= 8)
+            if (finalThird && chance(pShot(A)))
             {
-                if (finalThird && chance(pShot(A)))
+                int shooter = carrier;
+                int assist = passer;
+                if (chance(0.55f))
                 {
-                    int shooter = carrier;
-                    int assist = passer;
-                    if (chance(0.55f))
+                    int s2 = pickShooter(ta, carrier);
+                    if (s2 != 0)
                     {
-                        int s2 = pickShooter(ta, carrier);
-                        if (s2 != 0)
-                        {
-                            float sfx = rnd(30f, 44f);
-                            float sfy = rnd(-12f, 12f);
-                            addPass(A, carrier, s2, fx, fy, sfx, sfy);
-                            assist = carrier;
-                            shooter = s2;
-                            fx = sfx;
-                            fy = sfy;
-                        }
+                        float sfx = rnd(30f, 44f);
+                        float sfy = rnd(-12f, 12f);
+                        addPass(A, carrier, s2, fx, fy, sfx, sfy);
+                        assist = carrier;
+                        shooter = s2;
+                        fx = sfx;
+                        fy = sfy;
                     }
-                    planShot(A, shooter, assist, fx, fy, seqStart);
-                    return;
                 }
-                if (finalThird && chance(0.045f))
-                {
-                    float side = chance(0.5f) ? 1f : -1f;
-                    ph = add(1, 2.5f, PLAY, A, carrier, 0, world(A, 53.5f, side * rnd(6f, 25f)));
-                    ph.kick = true;
-                    ph.lift = 1f;
-                    line(ph, "comm-out", D, nearest(td, -fx, -fy, false, 0), 0, cCommentary.TONE_TEAM, false);
-                    after(ph, A, CORNER, world(A, 52f, side * 38f), 0);
-                    ph = add(100, 5f, STILL, null, 0, 0, null);
-                    after(ph, A, CORNER, world(A, 52f, side * 38f), 0);
-                    return;
-                }
-                if (finalThird && chance(0.1f))
-                {
-                    ph = add(1, 2.5f, PLAY, A, carrier, 0, world(A, 53.5f, rnd(-20f, 20f)));
-                    ph.kick = true;
-                    ph.lift = 2f;
-                    line(ph, "comm-out", A, carrier, 0, cCommentary.TONE_TEAM, false);
-                    after(ph, D, GOALKICK, ph.ball, 0);
-                    ph = add(100, 5f, STILL, null, 0, 0, null);
-                    after(ph, D, GOALKICK, ph.ball, 0);
-                    return;
-                }
+                planShot(A, shooter, assist, fx, fy, seqStart);
+                return;
+            }
+            if (finalThird && chance(0.025f))
+            {
+                float side = chance(0.5f) ? 1f : -1f;
+                ph = add(1, 2.5f, PLAY, A, carrier, 0, world(A, 53.5f, side * rnd(6f, 25f)));
+                ph.kick = true;
+                ph.lift = 1f;
+                line(ph, "comm-out", D, nearest(td, -fx, -fy, false, 0), 0, cCommentary.TONE_TEAM, false);
+                after(ph, A, CORNER, world(A, 52f, side * 38f), 0);
+                ph = add(100, 5f, STILL, null, 0, 0, null);
+                after(ph, A, CORNER, world(A, 52f, side * 38f), 0);
+                return;
+            }
+            if (finalThird && chance(0.05f))
+            {
+                ph = add(1, 2.5f, PLAY, A, carrier, 0, world(A, 53.5f, rnd(-20f, 20f)));
+                ph.kick = true;
+                ph.lift = 2f;
+                line(ph, "comm-out", A, carrier, 0, cCommentary.TONE_TEAM, false);
+                after(ph, D, GOALKICK, ph.ball, 0);
+                ph = add(100, 5f, STILL, null, 0, 0, null);
+                after(ph, D, GOALKICK, ph.ball, 0);
+                return;
+            }
+            if (passes >= 14)
+            {
                 int tackler = nearest(td, -fx, -fy, false, 0);
                 ph = add(1, 2.5f, PLAY, A, carrier, tackler, world(A, fx + 1.5f, fy));
                 ph.receiverTeam = D;
@@ -635,9 +635,10 @@ public class cMatch
 
             float mid = ta.lineStrength(2) / td.lineStrength(2);
             float keepBall = Mathf.Clamp((0.65f - 0.15f * orDefault(ta.tactics.inst.passingstyleid, 2)) * mid * mid, 0.1f, 0.7f);
-            float nfx = chance(keepBall)
-                ? Mathf.Clamp(fx + rnd(-8f, 5f), -40f, 46f)
-                : Mathf.Clamp(fx + rnd(3f, 18f) * (0.7f + 0.15f * orDefault(ta.tactics.inst.tempoid, 2)), -40f, 46f);
+            bool forward = !chance(keepBall);
+            float nfx = forward
+                ? Mathf.Clamp(fx + rnd(3f, 18f) * (0.7f + 0.15f * orDefault(ta.tactics.inst.tempoid, 2)), -40f, 46f)
+                : Mathf.Clamp(fx + rnd(-8f, 5f), -40f, 46f);
             float nfy = Mathf.Clamp(nextY(ta, fy), -36f, 36f);
             int receiver = nearest(ta, nfx, nfy, true, carrier);
 
@@ -653,13 +654,13 @@ public class cMatch
                 after(ph, D, THROW, ph.ball, 0);
                 return;
             }
-            if (chance(pFoul(D)))
+            if (chance(pFoul(D) * (nfx > 35.5f && Mathf.Abs(nfy) < 20f ? 0.06f : 1f)))
             {
                 addPass(A, carrier, receiver, fx, fy, nfx, nfy);
                 planFoul(A, receiver, nfx, nfy);
                 return;
             }
-            if (chance(pIntercept(A)))
+            if (chance(pIntercept(A, finalThird) * (forward ? 1f : 0.4f)))
             {
                 float ix = (fx + nfx) / 2f;
                 float iy = (fy + nfy) / 2f;
@@ -676,7 +677,7 @@ public class cMatch
             carrier = receiver;
             fx = nfx;
             fy = nfy;
-            passes++;
+            passes += forward ? 2 : 1;
         }
     }
 
@@ -729,7 +730,7 @@ public class cMatch
         float gk = td.keeperEff() * defenceMod(D);
         float dist = Mathf.Sqrt((52f - fx) * (52f - fx) + fy * fy);
         float pOn = Mathf.Clamp(0.5f + 0.15f * (sh / gk - 1f) - dist / 120f, 0.15f, 0.8f);
-        float pGoal = Mathf.Clamp(0.42f + 0.2f * (sh / gk - 1f) - dist / 140f, 0.06f, 0.65f);
+        float pGoal = Mathf.Clamp(0.45f + 0.3f * (sh / gk - 1f) - dist / 100f, 0.05f, 0.7f);
         float dur = dist / 24f + 0.4f;
         float side = chance(0.5f) ? 1f : -1f;
         int keeper = td.keeperNum();
@@ -834,7 +835,7 @@ public class cMatch
         bool inBox = fx > 35.5f && Mathf.Abs(fy) < 20f;
         v3d spot = world(A, fx, fy);
         int restart = inBox ? PENALTY : FREEKICK;
-        int level = inBox ? 1 : 3;
+        int level = inBox ? 1 : 4;
         float foulStart = planEnd();
 
         cPhase ph = add(205, 4f, STILL, A, victim, 0, spot);
@@ -876,7 +877,7 @@ public class cMatch
                 level = 1;
             }
         }
-        if (chance(0.02f))
+        if (chance(0.015f))
         {
             planInjury(A, victim, spot, restart);
             level = Math.Min(level, 3);
@@ -1280,12 +1281,12 @@ public class cMatch
 
     private float attackMod(string side)
     {
-        return (1f + 0.05f * (orDefault(teams[side].tactics.inst.mentality, 3) - 3)) * (side == "home" ? 1.05f : 1f);
+        return (1f + 0.05f * (orDefault(teams[side].tactics.inst.mentality, 3) - 3)) * (side == "home" ? 1.02f : 1f);
     }
 
     private float defenceMod(string side)
     {
-        return (1f - 0.04f * (orDefault(teams[side].tactics.inst.mentality, 3) - 3)) * (side == "home" ? 1.05f : 1f);
+        return (1f - 0.04f * (orDefault(teams[side].tactics.inst.mentality, 3) - 3)) * (side == "home" ? 1.02f : 1f);
     }
 
     private float pressMod(string side)
@@ -1297,13 +1298,15 @@ public class cMatch
     {
         string D = other(A);
         float r = teams[A].lineStrength(3) * attackMod(A) / (teams[D].lineStrength(1) * defenceMod(D));
-        return Mathf.Clamp(0.12f * Mathf.Pow(r, 0.8f), 0.03f, 0.3f);
+        return Mathf.Clamp(0.04f * r, 0.012f, 0.2f);
     }
 
-    private float pIntercept(string A)
+    private float pIntercept(string A, bool finalThird)
     {
         string D = other(A);
-        float r = teams[D].lineStrength(2) * defenceMod(D) / (teams[A].lineStrength(2) * attackMod(A));
+        float r = finalThird
+            ? teams[D].lineStrength(1) * defenceMod(D) / (teams[A].lineStrength(3) * attackMod(A))
+            : teams[D].lineStrength(2) * defenceMod(D) / (teams[A].lineStrength(2) * attackMod(A));
         return Mathf.Clamp(0.13f * r * r * pressMod(D), 0.04f, 0.4f);
     }
 
@@ -1367,7 +1370,7 @@ public class cMatch
 
     /// <summary>
     /// Sets the next highlight window; level 1 is shown in every mode, 2 in extended and full,
-    /// 3 only when the whole match is shown.
+    /// 3 only when the whole match is shown, 4 never.
     /// </summary>
     private void highlight(float start, float end, int level)
     {

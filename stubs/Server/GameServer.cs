@@ -151,6 +151,17 @@ namespace ServerStandIn
                 Reply(context, 200, "text/plain", Encoding.UTF8.GetBytes(pack.Substring(pack.IndexOf('\n') + 1)));
                 return;
             }
+            if (path.Contains("/sm18saves/"))
+            {
+                // A cloud slot's file, named SM2018_save_<slot>_<customer id>.
+                string[] parts = path.Substring(path.LastIndexOf('/') + 1).Split('_');
+                CloudSlot slot = null;
+                lock (gate)
+                    if (parts.Length == 4) cloud.TryGetValue(parts[3] + "/" + parts[2], out slot);
+                if (slot == null) { Reply(context, 404, "text/plain", new byte[0]); return; }
+                Reply(context, 200, "application/octet-stream", slot.Data);
+                return;
+            }
             if (query["filename"] != null)
             {
                 HandleFile(context, request.HttpMethod, query, body);

@@ -23,6 +23,10 @@ public class Adunion4Unity
     {
     }
 
+    public void DoVideoAd()
+    {
+    }
+
     public void ShowExit()
     {
     }

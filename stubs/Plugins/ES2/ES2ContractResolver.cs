@@ -77,6 +77,14 @@ internal class ES2ContractResolver : DefaultContractResolver
         property.Writable = true;
 
         Type declared = property.PropertyType;
+        if (declared == typeof(object))
+        {
+            property.Converter = ES2ValueTypeConverter.Instance;
+        }
+        else if (HoldsObjects(declared))
+        {
+            property.ItemConverter = ES2ValueTypeConverter.Instance;
+        }
         if (declared == typeof(object) || declared.IsInterface || declared.IsAbstract)
         {
             IValueProvider provider = property.ValueProvider;
@@ -100,6 +108,21 @@ internal class ES2ContractResolver : DefaultContractResolver
             contract.DefaultCreatorNonPublic = false;
         }
         return contract;
+    }
+
+    // object[], List<object>, a dictionary with object values: their items keep their types.
+    private static bool HoldsObjects(Type t)
+    {
+        if (t.IsArray)
+        {
+            return t.GetElementType() == typeof(object);
+        }
+        if (t.IsGenericType && typeof(IEnumerable).IsAssignableFrom(t))
+        {
+            Type[] arguments = t.GetGenericArguments();
+            return arguments[arguments.Length - 1] == typeof(object);
+        }
+        return false;
     }
 
     private static bool IsEngineBaseClass(Type t)

@@ -102,7 +102,11 @@ internal static class ES2Data
 
     internal static Type StoredType(JObject entry)
     {
-        string name = (string)entry["type"];
+        return FindType((string)entry["type"]);
+    }
+
+    internal static Type FindType(string name)
+    {
         Type type = Type.GetType(name, false);
         if (type != null)
         {
