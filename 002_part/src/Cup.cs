@@ -77,7 +77,7 @@ public class Cup
     /// <summary>
     /// Draws the cup's next turn on date from the clubs still in it, in random order: as many
     /// clubs play as brings the number left down to a power of two, the others have a bye. Each
-    /// tie is played at the first club drawn.
+    /// tie is played at the first club drawn. The user's club hears of its tie or its bye.
     /// </summary>
     private static void DrawRound(Season season, Cup cup, DateTime date)
     {

@@ -152,8 +152,9 @@ public class Season
     /// cup has its winner (posting a fixture calls this; it does nothing before then, or once the
     /// association is between seasons): the season log keeps each league's final table and the
     /// main cup's winner, each champion goes on the league's honours and roll of honour, and the
-    /// association waits between seasons for BringSeasonsUpToDate. The user hears the final
-    /// placing and is paid its prize money.
+    /// association waits between seasons for BringSeasonsUpToDate. The user hears the champions
+    /// and his club's placing, and is paid its prize money: the cup prize divided by the division,
+    /// a share less for each place below first.
     /// </summary>
     public static void ProcessEndOfSeason(int associationID)
     {

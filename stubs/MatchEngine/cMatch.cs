@@ -1103,9 +1103,11 @@ public class cMatch
 
     private void planShootout()
     {
+        float shootoutStart = planEnd();
         Dictionary<string, List<int>> takers = new Dictionary<string, List<int>>();
         int[] scored = new int[2];
         int[] taken = new int[2];
+        bool done = false;
         foreach (string side in new[] { "home", "away" })
         {
             cTeam t = teams[side];
@@ -1138,11 +1140,14 @@ public class cMatch
                 if (goal)
                     scored[s]++;
                 if (round < 5 && (scored[0] > scored[1] + 5 - taken[1] || scored[1] > scored[0] + 5 - taken[0]))
-                    return;
+                    done = true;
+                if (done)
+                    break;
             }
-            if (round >= 4 && scored[0] != scored[1])
-                return;
+            if (done || (round >= 4 && scored[0] != scored[1]))
+                break;
         }
+        highlight(shootoutStart, planEnd() + 3f, 1);
     }
 
     // ---- tactics and substitutions ----
