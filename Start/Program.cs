@@ -1,9 +1,11 @@
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 // The start: starts the server stand-in, registers the scenes' root objects and hands them to the
 // engine stand-in's player loop, driven by typed commands on standard input.
 // `--offline` starts without the server, so every web request fails as it does with no network.
+// `--international` also loads the international tournament's scene beside the first one.
 public static class Program
 {
 	public static void Main(string[] args)
@@ -15,6 +17,10 @@ public static class Program
 		}
 		Boot.Register();
 		EngineHost.LoadScene(Boot.FIRST_SCENE);
+		if (Array.IndexOf(args, "--international") >= 0)
+		{
+			SceneManager.LoadScene(Boot.INTERNATIONAL_SCENE, LoadSceneMode.Additive);
+		}
 		EngineHost.RunCommandLoop(Console.In, Console.Out);
 		if (server != null)
 		{
@@ -27,6 +33,7 @@ public static class Boot
 {
 	public const string FIRST_SCENE = "SP_Generated_Scene";
 	public const string MATCH_SCENE = "Match";
+	public const string INTERNATIONAL_SCENE = "International";
 
 	public static ServerStandIn.GameServer StartServer()
 	{
@@ -50,6 +57,10 @@ public static class Boot
 		EngineHost.RegisterScene(MATCH_SCENE, delegate
 		{
 			new GameObject("SeController").AddComponent<SeController>();
+		});
+		EngineHost.RegisterScene(INTERNATIONAL_SCENE, delegate
+		{
+			new GameObject("InternationalGame").AddComponent<InternationalGame>();
 		});
 	}
 }

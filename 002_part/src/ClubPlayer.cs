@@ -30,10 +30,14 @@ public class ClubPlayer
         return list;
     }
 
+    /// <summary>
+    /// The club's players; while the international tournament runs, the national team's.
+    /// </summary>
     public static List<int> GetPlayers(int clubId)
     {
         ClubPlayer clubPlayer;
-        if (Game.instance.g_ClubPlayer.TryGetValue(clubId, out clubPlayer))
+        Dictionary<int, ClubPlayer> squads = InternationalGame.Instance != null ? InternationalGame.Instance.g_ClubPlayer : Game.instance.g_ClubPlayer;
+        if (squads.TryGetValue(clubId, out clubPlayer))
         {
             return clubPlayer.GetPlayersNonStatic();
         }

@@ -106,7 +106,8 @@ public class EngineQuick_TmStats
     }
 
     /// <summary>
-    /// Plays the fixture between Game.g_tm[0] (home) and g_tm[1]: possession from the midfields,
+    /// Plays the fixture between Game.g_tm[0] (home) and g_tm[1] (InternationalGame's sides and RNG
+    /// while the international tournament runs): possession from the midfields,
     /// chances from possession and goals from attack against defence and keeper, with bookings,
     /// sendings-off, injuries (InjuriesData) and substitutions along the way; a shoot-out when a
     /// knockout tie is level; then a performance for every player who played.
@@ -114,11 +115,13 @@ public class EngineQuick_TmStats
     public static void Play(Fixture fixture)
     {
         Game game = Game.instance;
-        RNG rng = game.Random;
+        InternationalGame international = InternationalGame.Instance;
+        RNG rng = international != null ? international.Random : game.Random;
+        Team[] teams = international != null ? international.g_tm : game.g_tm;
         EngineQuick_TmStats[] side = new EngineQuick_TmStats[] { game.g_eq_tmstats[0], game.g_eq_tmstats[1] };
         for (int s = 0; s < 2; s++)
         {
-            Load(side[s], game.g_tm[s], fixture.Time);
+            Load(side[s], teams[s], fixture.Time);
         }
 
         fixture.score = new int[2];

@@ -6,7 +6,7 @@ public static class Extensions
     {
         for (int i = list.Count - 1; i > 0; i--)
         {
-            int j = Game.instance.Random.GetRand(i);
+            int j = (InternationalGame.Instance != null ? InternationalGame.Instance.Random : Game.instance.Random).GetRand(i);
             T swap = list[i];
             list[i] = list[j];
             list[j] = swap;

@@ -123,6 +123,11 @@ public partial class Game : MonoBehaviour
         }
 
         g_InternationalTeamData = new System.Collections.Generic.Dictionary<int, InternationalTeam>();
+        foreach (string[] row in DataFile.ReadTable("InternationalTeams"))
+        {
+            InternationalTeam team = new InternationalTeam(row);
+            g_InternationalTeamData[team.InternationalTeamID] = team;
+        }
     }
 
     /// <summary>

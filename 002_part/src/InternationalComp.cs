@@ -104,9 +104,8 @@ internal class InternationalComp
             list.Add(interCupGroup.clubid[interCupGroup.clubix[0]]);
             list2.Add(interCupGroup.clubid[interCupGroup.clubix[1]]);
         }
-        // First knockout date: the day before the second Wednesday of March in the year after the
-        // group stage began, at 20:00.
-        DateTime dateTime = Helpers.GetNthDayOfMonth(2, DayOfWeek.Wednesday, 3, this.groups[0].turn[0].Date.AddYears(1).Year).AddHours(20.0).AddDays(-1.0);
+        // First knockout date: a week after the last group turn, at its hour (20:00).
+        DateTime dateTime = this.groups[0].turn[this.groups[0].numturns - 1].Date.AddDays(7.0);
         this.cup = new InternationalCup();
         List<int> list3 = new List<int>();
         list3.AddRange(list);
@@ -122,64 +121,65 @@ internal class InternationalComp
             list4.Add(j);
         }
         this.cup.Turn = new List<Turn>();
-        int num2 = 0;
-        this.cup.Turn.Add(new Turn());
-        this.cup.Turn[num2].Date = dateTime;
-        List<Fixture> fixture = this.cup.Turn[num2].Fixture;
-        int k = 0;
-        int num3 = 0;
-        while (k < num)
+        for (int num2 = 0; num2 < this.cup.NumRounds; num2++)
         {
-            fixture.Add(new Fixture());
-            Fixture fixture2 = fixture[k];
-            // Runner-up of each group meets the winner of its paired neighbour: groups 0 and 1
-            // cross, 2 and 3 cross, and so on. With 8 groups this gives 8 ties, and numgroups must
-            // be even or list[num3 + 1] runs past the end.
-            if (num2 == 0)
+            this.cup.Turn.Add(new Turn());
+            this.cup.Turn[num2].Date = dateTime;
+            List<Fixture> fixture = this.cup.Turn[num2].Fixture;
+            int k = 0;
+            int num3 = 0;
+            while (k < num)
             {
-                int num4;
-                int num5;
-                if (num3 % 2 == 0)
+                fixture.Add(new Fixture());
+                Fixture fixture2 = fixture[k];
+                // Runner-up of each group meets the winner of its paired neighbour: groups 0 and 1
+                // cross, 2 and 3 cross, and so on. With 8 groups this gives 8 ties, and numgroups must
+                // be even or list[num3 + 1] runs past the end.
+                if (num2 == 0)
                 {
-                    num4 = list2[num3];
-                    num5 = list[num3 + 1];
+                    int num4;
+                    int num5;
+                    if (num3 % 2 == 0)
+                    {
+                        num4 = list2[num3];
+                        num5 = list[num3 + 1];
+                    }
+                    else
+                    {
+                        num4 = list2[num3];
+                        num5 = list[num3 - 1];
+                    }
+                    int associationID = Club.GetAssociationID(num4);
+                    int associationID2 = Club.GetAssociationID(num5);
+                    int num6 = clubids2.IndexOf(num4);
+                    int num7 = clubids.IndexOf(num5);
+                    fixture2.clubid[0] = num4;
+                    fixture2.clubid[1] = num5;
+                    list4.RemoveAt(0);
+                    num3++;
                 }
                 else
                 {
-                    num4 = list2[num3];
-                    num5 = list[num3 - 1];
+                    fixture2.clubid[0] = this.cup.Turn[0].Fixture[k].clubid[1];
+                    fixture2.clubid[1] = this.cup.Turn[0].Fixture[k].clubid[0];
                 }
-                int associationID = Club.GetAssociationID(num4);
-                int associationID2 = Club.GetAssociationID(num5);
-                int num6 = clubids2.IndexOf(num4);
-                int num7 = clubids.IndexOf(num5);
-                fixture2.clubid[0] = num4;
-                fixture2.clubid[1] = num5;
-                list4.RemoveAt(0);
-                num3++;
+                fixture2.competitiontype = 4;
+                fixture2.competitionid = 0;
+                fixture2.stadiumid = Club.GetStadiumDataID(fixture2.clubid[0]);
+                fixture2.Time = dateTime;
+                int associationID3 = Club.GetAssociationID(fixture2.clubid[0]);
+                int associationID4 = Club.GetAssociationID(fixture2.clubid[1]);
+                InternationalGame.Instance.Schedule.AddFixture(fixture2, fixture2.Time);
+                InternationalGame.Instance.Schedule.RescheduleLeagueFixtureIfRequired(fixture2.clubid[0], fixture2.Time);
+                k++;
             }
-            else
-            {
-                fixture2.clubid[0] = this.cup.Turn[0].Fixture[k].clubid[1];
-                fixture2.clubid[1] = this.cup.Turn[0].Fixture[k].clubid[0];
-            }
-            fixture2.competitiontype = 4;
-            fixture2.competitionid = 0;
-            fixture2.stadiumid = Club.GetStadiumDataID(fixture2.clubid[0]);
-            fixture2.Time = dateTime;
-            int associationID3 = Club.GetAssociationID(fixture2.clubid[0]);
-            int associationID4 = Club.GetAssociationID(fixture2.clubid[1]);
-            InternationalGame.Instance.Schedule.AddFixture(fixture2, fixture2.Time);
-            InternationalGame.Instance.Schedule.RescheduleLeagueFixtureIfRequired(fixture2.clubid[0], fixture2.Time);
-            k++;
+            dateTime = dateTime.AddDays(14.0);
         }
-        dateTime = dateTime.AddDays(14.0);
     }
 
     /// <summary>
     /// The shared random generator is reseeded with the turn id, so the same turn always draws the
-    /// same way, and its seed is restored at the end. The restore goes through Game.instance rather
-    /// than InternationalGame.Instance, the object whose seed was read.
+    /// same way, and its seed is restored at the end.
     /// </summary>
     public void DrawNextRound(int currentturnid)
     {
@@ -232,7 +232,7 @@ internal class InternationalComp
             this.Status = InternationalCompStatus.CupStage;
             this.cup.CurrentRound++;
         }
-        Game.instance.Random.SetSeed(seed);
+        InternationalGame.Instance.Random.SetSeed(seed);
     }
 
     /// <summary>

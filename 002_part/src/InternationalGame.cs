@@ -43,7 +43,7 @@ class InternationalGame : MonoBehaviour
     public string CustomerCountryCode = string.Empty;
     public string CurrentNamePackName = "Ultra World Pack";
 
-    public Team[] g_tm = new Team[2];
+    public Team[] g_tm = new Team[] { new Team(), new Team() };
     public Dictionary<int, ClubPlayer> g_ClubPlayer = new Dictionary<int, ClubPlayer>();
 
     public void InitGame()
@@ -66,6 +66,7 @@ class InternationalGame : MonoBehaviour
         g_injuredPlayers = new InjuredPlayers();
 
         StartDate = new DateTime(2018, 6, 1);
+        CurrentDate = StartDate;
 
         Competition.InitCompetition();
     }
@@ -78,8 +79,10 @@ class InternationalGame : MonoBehaviour
 
         foreach (PlayerData ply in g_PlayerData.Values)
         {
-            int clubid = ply.CountryDataID;
+            int clubid = InternationalTeam.GetTeamID(ply.CountryDataID);
             int pleyerid = ply.PlayerDataID;
+            if (clubid == -1)
+                continue;
 
             if (!g_ClubPlayer.ContainsKey(clubid))
                 g_ClubPlayer.Add(clubid, new ClubPlayer());
@@ -182,9 +185,11 @@ class InternationalGame : MonoBehaviour
                             break;
 
                         case InternationalCompStatus.GroupStageComplete:
+                            Competition.DrawCupFromGroups();
                             break;
 
                         case InternationalCompStatus.AwaitingCupDraw:
+                            Competition.DrawNextRound(Competition.cup.Turn.Count - 1);
                             break;
                     }
                     break;
@@ -206,10 +211,6 @@ class InternationalGame : MonoBehaviour
 
     public static Fixture ClubHasUnplayedMatchOnDate(int clubid, DateTime thedate)
     {
-        // Club id 0 never matches a fixture.
-        if (clubid == 0)
-            return null;
-
         DateTime compDate = Helpers.TruncateDate(thedate);
         DateTime endDate = compDate.AddDays(1);
         // AddSeconds returns a new value that is discarded, so endDate stays exactly midnight of
@@ -300,9 +301,7 @@ class InternationalGame : MonoBehaviour
             int clubID = fixture.clubid[j];
 
             int[] players = ClubPlayer.GetPlayers(clubID).ToArray();
-            // The loop bound comes from Game.instance's player table while the ids come from
-            // ClubPlayer.GetPlayers, so the two must agree in length.
-            int iMax1 = Game.instance.g_ClubPlayer[clubID].NumPlys;
+            int iMax1 = players.Length;
             for (int k = 0; k < iMax1; k++)
             {
                 int playerid = players[k];

@@ -194,13 +194,12 @@ public class Save : MonoBehaviour {
 
       saveInProgress = false;
 
-      // saveInProgress is cleared first so the queued save starts fresh instead of queuing itself
-      // again.
+      // saveInProgress and saveQueued are cleared first so the queued save starts fresh and runs
+      // once instead of queuing itself again.
       if (saveQueued) {
+        saveQueued = false;
         Save.SaveData(queuedSlot, queuedAnimation);
       }
-
-      saveQueued = false;
 
       if (showSaveAnimation) {
         Helpers.ShowSaveToastDone();

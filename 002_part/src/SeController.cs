@@ -2215,7 +2215,7 @@ public class SeController : MonoBehaviour {
             if (alreadyFoundExisting)
                 UpdateMatchEvents(team_, playerIx, "goal", (int)state.engineStateInfo["goalType"]);
             else
-                CreateMatchEventUI(team_, playerIx, state.engineState);
+                CreateMatchEventUI(team_, playerIx, state.engineState, (int)state.engineStateInfo["goalType"]);
 
             if (Game.instance.g_matchday_nextfix.competitiontype == (int)CompType.CT_LEAGUE)
             {
@@ -3904,7 +3904,7 @@ public class SeController : MonoBehaviour {
         GameObject currGoalscorer = team == "home" ? homeGoalScorers.transform.Find(state + playerIx).gameObject : awayGoalScorers.transform.Find(state + playerIx).gameObject;
         
         System.TimeSpan t = System.TimeSpan.FromSeconds(sm.match.simTimeToMatchTime(time));
-        string mTime = ((t.Hours * 60) + t.Minutes).ToString();
+        string mTime = ((t.Hours * 60) + t.Minutes + 1).ToString();
 
         Text player = currGoalscorer.transform.Find("Player").GetComponent<Text>();
         player.text += ", " + mTime;

@@ -105,7 +105,8 @@ public class Team
     public static void LoadTeam(Team team, short side, int clubID, DateTime date, bool neverSeenVideoAd, int homeFactor, int regain, int competitionType, int competitionID)
     {
         team.clubid = clubID;
-        ManagedClub managedClub = Game.instance.ManagedClub[Game.instance.g_currUser];
+        InternationalGame international = InternationalGame.Instance;
+        ManagedClub managedClub = international != null ? international.ManagedClub[international.g_currUser] : Game.instance.ManagedClub[Game.instance.g_currUser];
         if (clubID != managedClub.ClubID)
         {
             PickTeam(team, GetDefaultFormationID(), date, side, competitionType, competitionID, false);

@@ -137,11 +137,9 @@ public class cMatch
         medics.place(new v3d(6f, TOUCHLINE_Y - 1.5f, 0f));
         ball.place(new v3d(0f, 0f, 0f));
 
-        cPhase walkOn = add(52, WALK_ON, LINEUP, null, 0, 0, new v3d(0f, 0f, 0f));
-        walkOn.keep = true;
+        cPhase walkOn = new cPhase { state = 52, duration = WALK_ON, layout = LINEUP, ball = new v3d(0f, 0f, 0f), keep = true };
         walkOn.onStart = () => commentary.add(time, null, null, null, null, null, cCommentary.TONE_NEUTRAL, false);
         after(walkOn, firstKickOff, KICKOFF, new v3d(0f, 0f, 0f), 0);
-        planned.RemoveAt(0);
         startPhase(walkOn);
     }
 
@@ -414,7 +412,7 @@ public class cMatch
                         if (ph.receiverTeam == side && num == ph.receiver)
                             target = new v3d(ph.ball.vx, ph.ball.vy, 0f);
                         else if (num == presser)
-                            target = new v3d(ph.ball.vx - dir * 2.5f, ph.ball.vy, 0f);
+                            target = new v3d(Mathf.Clamp(ph.ball.vx - dir * 2.5f, -52f, 52f), ph.ball.vy, 0f);
                         else
                         {
                             f = formationSpot(t, num, bfx, bfy, inPoss);
