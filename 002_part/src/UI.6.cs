@@ -477,6 +477,9 @@ public partial class UI : MonoBehaviour {
                     if (opts != null) { clubListScreen.drawClubList((int)opts); }
                 }
                 break;
+            case Constants.CLUB_SEARCH_SCREEN:
+                searchClubScreen.drawSearchClubScreen();
+                break;
             case Constants.SCREEN_ID_MATCH_REPORT:
                 if (opts != null)
                 {
@@ -673,6 +676,7 @@ public partial class UI : MonoBehaviour {
 			case Constants.SCREEN_ID_SEARCH_CLUBS:
 			case Constants.SCREEN_ID_SEARCH_LOAN:
 			case Constants.SCREEN_ID_SEARCH_CLUB_LIST:
+			case Constants.CLUB_SEARCH_SCREEN:
             case Constants.SCREEN_ID_SEARCH_TRANSFER:
 				ToggleSideBarTabs(SecondSideBars.SearchTabs);
 				break;
