@@ -32,7 +32,7 @@ public static class Program
 public static class Boot
 {
 	public const string FIRST_SCENE = "SP_Generated_Scene";
-	public const string MATCH_SCENE = "Match";
+	public const string MATCH_SCENE = Matchday.MATCH_SCENE;
 	public const string INTERNATIONAL_SCENE = "International";
 
 	public static ServerStandIn.GameServer StartServer()
@@ -56,7 +56,11 @@ public static class Boot
 		});
 		EngineHost.RegisterScene(MATCH_SCENE, delegate
 		{
-			new GameObject("SeController").AddComponent<SeController>();
+			SeController controller = new GameObject("SeController").AddComponent<SeController>();
+			controller.tacticsScreen = GameObject.Find("OverlayCanvasMatch/TacticsScreenMatch");
+			controller.tacticsScreen.SetActive(false);
+			controller.clips = Array.ConvertAll(new[] { "Whistle", "Ball", "Crowd", "Goal", "Miss", "FarMiss", "Roar", "Jeer" }, Resources.Load<AudioClip>);
+			GameObject.Find("OverlayCanvasMatch/MatchOverlay/OutroScores/ContinueBtn").AddComponent<UnityEngine.UI.Button>().onClick.AddListener(controller.LoadBackToMainMenu);
 		});
 		EngineHost.RegisterScene(INTERNATIONAL_SCENE, delegate
 		{

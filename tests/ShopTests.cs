@@ -96,6 +96,19 @@ namespace Tests
         }
 
         [Fact]
+        public void VideoFromTheAdIconPaysOnceItFinished()
+        {
+            OpenShop();
+            Game.instance.SaveSMCreditValue(40);
+
+            GameBoot.Run("call AdVedioCallBack AdVedioCallBack handleIconClick 1", VideoResult + "0,10,video");
+            Assert.Equal(40, Game.instance.SMCredits);
+
+            GameBoot.Run("call AdVedioCallBack AdVedioCallBack handleIconClick 1", VideoResult + "1,10,video");
+            Assert.Equal(140, Game.instance.SMCredits);
+        }
+
+        [Fact]
         public void NativePayReportWithNoPurchaseStartedGrantsNothing()
         {
             OpenShop();

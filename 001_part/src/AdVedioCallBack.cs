@@ -45,6 +45,13 @@ public class AdVedioCallBack : MonoBehaviour
         }
     }
 
+    // The native side calls this when the player taps the ad SDK's video icon; UI.Update then
+    // waits for that video's result with VideoCallBack2, which also hides the icon.
+    public void handleIconClick(string result)
+    {
+        endFlag = true;
+    }
+
     public void SetCallback(Action action)
     {
         callback = action;

@@ -9,6 +9,7 @@ public class DragDropElement : MonoBehaviour
 {
     public int playerID;
     public int lineupIndex;
+    [System.NonSerialized]
     public GameObject parentGameObject;
     public bool swapped;
     public bool subbedOff;

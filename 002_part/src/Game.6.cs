@@ -6,6 +6,11 @@ public partial class Game : MonoBehaviour
     public static class MatchdayFlowPos
     {
         public const int PreMatchday = Constants.CONST_MATCHDAY_FLOW_POS_OFF;
+        public const int Fixtures = Constants.CONST_MATCHDAY_FLOW_POS_FIXTURES;
+        public const int Preview = Constants.CONST_MATCHDAY_FLOW_POS_PREVIEW;
+        public const int Tactics = Constants.CONST_MATCHDAY_FLOW_POS_TACTICS;
+        public const int Matchday = Constants.CONST_MATCHDAY_FLOW_POS_MATCHDAY;
+        public const int Play = Constants.CONST_MATCHDAY_FLOW_POS_PLAY;
         public const int Cup = Constants.CONST_MATCHDAY_FLOW_POS_BRINGUPTODATE;
         public const int PostMatchday = Constants.CONST_MATCHDAY_FLOW_POS_BREAKOUT;
     }
@@ -342,8 +347,59 @@ public partial class Game : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Writes the match scene's result into the fixture as PostFixture reads it: score, shoot-out,
+    /// possession as each side's share of the time on the ball, goals, assists, bookings,
+    /// sendings-off, injuries (the engine gives no length, so one is drawn as the quick engine
+    /// does), substitutions, and every player's performance by line-up slot (fixture player n is
+    /// slot n-1; 0 for one who did not play). The engine's clock seconds become match minutes
+    /// counted from 1.
+    /// </summary>
     public static void SaveFixtureFromSE(ref Fixture fixture, cMatchStats matchStats, cMatchSetup matchSetup)
     {
-        throw new NotImplementedException();
+        Fixture fix = fixture;
+        SeFixtureInfo.TeamInfo[] teams = { instance.g_fixInfo.fixtureInfo.home, instance.g_fixInfo.fixtureInfo.away };
+        cTeamStats[] stats = { matchStats.teams["home"], matchStats.teams["away"] };
+        fix.possession[0] = Mathf.Clamp(Mathf.RoundToInt(100f * stats[0].poss / Mathf.Max(1f, stats[0].poss + stats[1].poss)), 1, 99);
+        fix.possession[1] = 100 - fix.possession[0];
+        fix.goal = new System.Collections.Generic.List<Goal>();
+        fix.assist = new System.Collections.Generic.List<Assist>();
+        fix.yellow = new System.Collections.Generic.List<GameEvent>();
+        fix.red = new System.Collections.Generic.List<GameEvent>();
+        fix.injury = new System.Collections.Generic.List<Injury>();
+        fix.sub = new System.Collections.Generic.List<Sub>();
+        for (int s = 0; s < 2; s++)
+        {
+            fix.score[s] = stats[s].score;
+            fix.pen[s] = stats[s].shootout;
+            int[] ids = s == 0 ? fix.tm1_playerid : fix.tm2_playerid;
+            int[] performance = s == 0 ? fix.tm1_performance : fix.tm2_performance;
+            for (int n = 1; n < teams[s].players.Length && n <= ids.Length; n++)
+            {
+                int id = teams[s].players[n].id;
+                ids[n - 1] = id;
+                performance[n - 1] = Math.Max(0, stats[s].playerStats[n].perf);
+                stats[s].scorerInfo[n].ForEach(clock => fix.goal.Add(new Goal { playerid = id, time = (int)(clock / 60) + 1 }));
+                stats[s].assistInfo[n].ForEach(clock => fix.assist.Add(new Assist { playerid = id, time = (int)(clock / 60) + 1 }));
+                stats[s].ycInfo[n].ForEach(clock => fix.yellow.Add(new GameEvent { playerid = id, time = (int)(clock / 60) + 1 }));
+                if (stats[s].rcInfo[n] != 0)
+                {
+                    fix.red.Add(new GameEvent { playerid = id, time = stats[s].rcInfo[n] / 60 + 1 });
+                }
+            }
+            foreach (int n in stats[s].injIDs)
+            {
+                int chance = instance.Random.GetRand(99);
+                int length = chance < 55 ? instance.Random.GetRand(1, 7) : (chance < 80 ? instance.Random.GetRand(8, 21) : (chance < 95 ? instance.Random.GetRand(22, 60) : instance.Random.GetRand(61, 84)));
+                System.Collections.Generic.List<int> types = InjuriesData.GetInjuryIDsFromLength(length);
+                fix.injury.Add(new Injury { playerid = teams[s].players[n].id, length = length, type = types[instance.Random.GetRand(types.Count - 1)] });
+            }
+            foreach (cSub sub in stats[s].sub)
+            {
+                fix.sub.Add(new Sub { playerOff = teams[s].players[sub.playerOff].id, playerOn = teams[s].players[sub.playerOn].id, time = (int)(sub.time / 60) + 1 });
+            }
+        }
+        fix.goal.Sort((a, b) => a.time.CompareTo(b.time));
+        fix.assist.Sort((a, b) => a.time.CompareTo(b.time));
     }
 }

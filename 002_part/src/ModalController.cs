@@ -130,9 +130,25 @@ public class ModalController : MonoBehaviour
         SetModalButton(modal, "OkBtn", "ok", () => CloseModal(modal));
     }
 
+    /// <summary>
+    /// The season processing found a fault (Game.processEndOfSeasonErrorLogMessage): the user may
+    /// send it to the server as an error report, as failed saves are reported, or close the modal.
+    /// </summary>
     public void showSendErrorReportModal()
     {
-        throw new NotImplementedException();
+        GameObject modal = OpenModal("ErrorReportModal", "error-report", "error-report-text");
+        SetModalButton(modal, "SendBtn", "send-report", () =>
+        {
+            CloseModal(modal);
+            Dictionary<string, string> form = new Dictionary<string, string>
+            {
+                { "action", "reportSaveError" },
+                { "custid", PlayerPrefs.GetString(Constants.PREFS_SERVER_CID) },
+                { "errormsg", Game.instance.processEndOfSeasonErrorLogMessage }
+            };
+            new AjaxRequest().Post(form, www => Helpers.ShowToast(Translation.GetText(Helpers.WebRequestSuccessful(www) ? "error-report-sent" : "dialog-error")));
+        });
+        SetModalButton(modal, "CloseBtn", "close", () => CloseModal(modal));
     }
 
     /// <summary>

@@ -2717,8 +2717,8 @@ public class SeController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Mode 0 lights Full, 2 lights Short and 1 lights Extended, matching the button wiring in
-    /// InitMatchOverlay. Choosing a mode also resumes a paused match, and the choice is saved.
+    /// Lights the button of the chosen mode (Full, Short or Extended). Choosing a mode also resumes
+    /// a paused match, and the choice is saved.
     /// </summary>
     public void highlightButton(int mode)
     {
@@ -2738,11 +2738,11 @@ public class SeController : MonoBehaviour {
         {
             topPanel.transform.Find("2dMode/Full").GetComponent<Image>().color = new Color32(76, 180, 57, 255);
         }
-        else if(highlightMode == 2)   // short highlight
+        else if(highlightMode == HIGHLIGHT_SHORT)   // short highlight
         {
             topPanel.transform.Find("2dMode/Short").GetComponent<Image>().color = new Color32(76, 180, 57, 255);
         }
-        else if (highlightMode == 1)   // extended highlight
+        else if (highlightMode == HIGHLIGHT_EXTENDED)   // extended highlight
         {
             topPanel.transform.Find("2dMode/Extended").GetComponent<Image>().color = new Color32(76, 180, 57, 255);
         }
@@ -3105,9 +3105,8 @@ public class SeController : MonoBehaviour {
         topPanel_.transform.Find("MatchControls/SoundOn").GetComponent<Button>().onClick.AddListener(() => toggleSound());
 
         topPanel_.transform.Find("2dMode/Full").GetComponent<Button>().onClick.AddListener(() => highlightButton(HIGHLIGHT_FULLMATCH));
-        // Short is wired to mode 2 and Extended to mode 1.
-        topPanel_.transform.Find("2dMode/Short").GetComponent<Button>().onClick.AddListener(() => highlightButton(2));
-        topPanel_.transform.Find("2dMode/Extended").GetComponent<Button>().onClick.AddListener(() => highlightButton(1));
+        topPanel_.transform.Find("2dMode/Short").GetComponent<Button>().onClick.AddListener(() => highlightButton(HIGHLIGHT_SHORT));
+        topPanel_.transform.Find("2dMode/Extended").GetComponent<Button>().onClick.AddListener(() => highlightButton(HIGHLIGHT_EXTENDED));
         topPanel_.transform.Find("CameraButton").GetComponent<Button>().onClick.AddListener(() => NextCamera());
 
         if (Game.instance == null)

@@ -347,10 +347,10 @@ public class TacticsMatchScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves every set-piece and captain role from the player leaving (playerIx1) to the one coming
-    /// on (playerIx2). Both arguments are 1-based lineup indices, hence the "- 1" when reading
-    /// lineup. It must run before SwapPositions swaps lineup, because the names are read from the
-    /// pre-swap array.
+    /// Hands every set-piece and captain role of the player leaving (playerIx1) to the one coming
+    /// on (playerIx2): the roles keep slot playerIx1, which SwapPositions gives the incoming player.
+    /// Both arguments are 1-based lineup indices, hence the "- 1" when reading lineup. It must run
+    /// before SwapPositions swaps lineup, because the names are read from the pre-swap array.
     /// </summary>
     void PlayerInstructionSwap(int playerIx1, int playerIx2)
     {
@@ -360,27 +360,22 @@ public class TacticsMatchScreen : MonoBehaviour
         // swap instructions
         if (playerIx1 == tacticsMatch.inst.captain)
         {
-            tacticsMatch.inst.captain = playerIx2;
             parent.transform.Find("Captain/Options/OptionsText").GetComponent<Text>().text = Player.GetName(lineup[playerIx2 - 1]);
         }
         if (playerIx1 == tacticsMatch.inst.penaltytaker)
         {
-            tacticsMatch.inst.penaltytaker = playerIx2;
             parent.transform.Find("PenaltyTaker/Options/OptionsText").GetComponent<Text>().text = Player.GetName(lineup[playerIx2 - 1]);
         }
         if (playerIx1 == tacticsMatch.inst.deadballtaker)
         {
-            tacticsMatch.inst.deadballtaker = playerIx2;
             parent.transform.Find("FreeKicks/Options/OptionsText").GetComponent<Text>().text = Player.GetName(lineup[playerIx2 - 1]);
         }
         if (playerIx1 == tacticsMatch.inst.cornertaker)
         {
-            tacticsMatch.inst.cornertaker = playerIx2;
             parent.transform.Find("CornerTaker/Options/OptionsText").GetComponent<Text>().text = Player.GetName(lineup[playerIx2 - 1]);
         }
         if (playerIx1 == tacticsMatch.inst.playmaker)
         {
-            tacticsMatch.inst.playmaker = playerIx2;
             parent.transform.Find("playmaker/Options/OptionsText").GetComponent<Text>().text = Player.GetName(lineup[playerIx2 - 1]);
         }
         // swap instruction options

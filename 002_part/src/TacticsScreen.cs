@@ -280,11 +280,11 @@ public class TacticsScreen : MonoBehaviour
             int offPitchIndex = PlayerOffPitch(dragIndex, hitIndex);
             if (offPitchIndex == dragIndex)
             {
-                PlayerInstructionSwap(dragPlayerID, hitPlayerID, hitIndex);
+                PlayerInstructionSwap(dragPlayerID, hitPlayerID, dragIndex);
             }
             else if (offPitchIndex == hitIndex)
             {
-                PlayerInstructionSwap(hitPlayerID, dragPlayerID, dragIndex);
+                PlayerInstructionSwap(hitPlayerID, dragPlayerID, hitIndex);
             }
             else if (shouldSwapDragPlayerInstruction)
             {

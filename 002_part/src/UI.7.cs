@@ -451,13 +451,109 @@ public partial class UI : MonoBehaviour
         sideBar.transform.Find("BackBtn/Text").GetComponent<Text>().text = Translation.GetText("back");
     }
 
+    /// <summary>
+    /// The desktop side bar: a menu button opens its section's screen, as the mobile drawer's
+    /// does, and shows the section's tabs beside the bar (ShowTabs); the tabs open the screens the
+    /// mobile side tabs open (the competition tabs are DrawCompTabs'). Listeners are replaced, not
+    /// stacked.
+    /// </summary>
     public void SetupNavBarDesktop()
     {
-        throw new NotImplementedException();
+        int clubID = Game.GetCurrentUserClubID();
+        Transform menu = sideBar.transform.Find("Menu");
+        SetDesktopMenuButton(menu, "Panel/Club", CLUB_TAB_DISPLAY, () => ChangeScreen(UIScreens.SquadMenu, false));
+        SetDesktopMenuButton(menu, "Panel/Facilities", FACILITIES_TAB_DISPLAY, () => ChangeScreen(UIScreens.FacilitiesMenu));
+        SetDesktopMenuButton(menu, "Panel/Competitions", COMPETITIONS_TAB_DISPLAY, () =>
+        {
+            ChangeScreen(UIScreens.CompetitionsMenu);
+            ChangeCompMenuToMatchCountry(Club.GetCountryDataID(clubID), Club.GetLeagueDataId((short)clubID));
+        });
+        SetDesktopMenuButton(menu, "Panel/Transfers", TRANSFERS_TAB_DISPLAY, () => ChangeScreen(UIScreens.TransferMenu, TransferScreen.ScreenTypes.TransferList));
+        SetDesktopMenuButton(menu, "Panel/Shop", SHOP_TAB_DISPLAY, () => ChangeScreen(UIScreens.ShopScreen, ShopScreen.ScreenTypes.Bundles));
+        SetDesktopMenuButton(menu, "Panel/Search", SEARCH_TAB_DISPLAY, () =>
+        {
+            ChangeScreen(UIScreens.PlayerSearchScreen);
+            ClubSearchScreen.resetSearch();
+        });
+        SetDesktopMenuButton(menu, "Panel/Community", COMMUNITY_TAB_DISPLAY, () => ChangeScreen(UIScreens.CommunityScreen));
+        UIRows.SetText(menu, "Panel/Community/Text", Translation.GetText("community-page-heading"));
+        menu.Find("Panel/Community").gameObject.SetActive(!isChinaBuild);
+        SetDesktopMenuButton(menu, "Settings", SETTINGS_TAB_DISPLAY, () => ModalController.Instance().ShowSettingsModal());
+        settingsBlob = menu.Find("Settings/Blob").gameObject;
+        UpdateSupportBlobImages(false);
+
+        Transform bar = sideBar.transform;
+        UIRows.SetButton(bar.Find("ClubTabs/SquadTab"), null, () => ChangeScreen(UIScreens.SquadMenu));
+        UIRows.SetButton(bar.Find("ClubTabs/TacticsTab"), null, () => ChangeScreen(UIScreens.Tactics));
+        UIRows.SetButton(bar.Find("ClubTabs/ScheduleTab"), null, () => ChangeScreen(UIScreens.FixturesList));
+        UIRows.SetButton(bar.Find("ClubTabs/ClubTransfersTab"), null, () => ChangeScreen(UIScreens.ClubTransfers));
+        UIRows.SetButton(bar.Find("ClubTabs/FinanceTab"), null, () => ChangeScreen(UIScreens.Finance));
+        UIRows.SetButton(bar.Find("ClubTabs/ManagerTab"), null, () => ChangeScreen(UIScreens.ManagerScreen, ManagerScreen.ScreenTypes.Profile));
+
+        UIRows.SetButton(bar.Find("FacilitiesTabs/Overview"), null, () => ChangeScreen(UIScreens.FacilitiesMenu));
+        int[] facilityScreens = { UIScreens.TrainingScreen, UIScreens.ScoutFacilityScreen, UIScreens.StadiumScreen, UIScreens.YouthStadiumScreen };
+        for (int i = 0; i < facilityScreens.Length; i++)
+        {
+            int screenID = facilityScreens[i];
+            UIRows.SetButton(bar.Find("FacilitiesTabs/" + secondSideBarTabs[SecondSideBars.FacilitiesTabs][i + 1][0]), null,
+                () => ChangeScreen(screenID, new FacilityScreenStackOpts { forceScreen = 2 }));
+        }
+
+        for (int i = 0; i < secondSideBarTabs[SecondSideBars.ShopTabs].Length; i++)
+        {
+            ShopScreen.ScreenTypes type = (ShopScreen.ScreenTypes)i;
+            UIRows.SetButton(bar.Find("ShopTabs/" + secondSideBarTabs[SecondSideBars.ShopTabs][i][0]), null, () => ChangeScreen(UIScreens.ShopScreen, type));
+        }
+        for (int i = 0; i < secondSideBarTabs[SecondSideBars.TransferTabs].Length; i++)
+        {
+            TransferScreen.ScreenTypes type = (TransferScreen.ScreenTypes)i;
+            UIRows.SetButton(bar.Find("TransfersTabs/" + secondSideBarTabs[SecondSideBars.TransferTabs][i][0]), null, () => ChangeScreen(UIScreens.TransferMenu, type));
+        }
+
+        UIRows.SetButton(bar.Find("SearchTabs/SearchPlayer"), null, () =>
+        {
+            ChangeScreen(UIScreens.PlayerSearchScreen);
+            ClubSearchScreen.resetSearch();
+        });
+        UIRows.SetButton(bar.Find("SearchTabs/SearchWorld"), null, () => ChangeScreen(UIScreens.PlayerWorldSearchScreen));
+        UIRows.SetButton(bar.Find("SearchTabs/SearchClub"), null, () =>
+        {
+            ChangeScreen(UIScreens.ClubSearchScreen);
+            SearchClubScreen.resetSearch();
+        });
+
+        DrawCompTabs(Club.GetAssociationID(clubID), Club.GetLeagueDataId((short)clubID));
     }
 
+    private void SetDesktopMenuButton(Transform menu, string path, int tabs, UnityAction onClick)
+    {
+        UIRows.SetButton(menu.Find(path), null, () =>
+        {
+            onClick();
+            ShowTabs(tabs);
+        });
+    }
+
+    private static readonly Dictionary<int, SecondSideBars> desktopTabGroups = new Dictionary<int, SecondSideBars>
+    {
+        { CLUB_TAB_DISPLAY, SecondSideBars.ClubTabs }, { FACILITIES_TAB_DISPLAY, SecondSideBars.FacilitiesTabs },
+        { COMPETITIONS_TAB_DISPLAY, SecondSideBars.CompTabs }, { TRANSFERS_TAB_DISPLAY, SecondSideBars.TransferTabs },
+        { SEARCH_TAB_DISPLAY, SecondSideBars.SearchTabs }, { COMMUNITY_TAB_DISPLAY, SecondSideBars.CommunityTabs },
+        { SHOP_TAB_DISPLAY, SecondSideBars.ShopTabs }, { SETTINGS_TAB_DISPLAY, SecondSideBars.SettingsTab }
+    };
+
+    /// <summary>
+    /// Shows the desktop side bar's tab group of a *_TAB_DISPLAY value, and no other; 0 hides
+    /// them all. The next screen change hides it again (ToggleSideBarTabs).
+    /// </summary>
     public void ShowTabs(int tabs)
     {
-        throw new NotImplementedException();
+        showTabs = tabs;
+        HideSelectedSubMenu();
+        SecondSideBars group;
+        if (desktopTabGroups.TryGetValue(tabs, out group))
+        {
+            secondSideBars[group].SetActive(true);
+        }
     }
 }

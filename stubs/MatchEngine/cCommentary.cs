@@ -99,6 +99,16 @@ public class cCommentary
     }
 
     /// <summary>
+    /// Drops the lines due after time (the debug replay plays those states again).
+    /// </summary>
+    internal void dropAfter(float time)
+    {
+        int keep = times.FindLastIndex(t => t <= time) + 1;
+        times.RemoveRange(keep, times.Count - keep);
+        lines.RemoveRange(keep, lines.Count - keep);
+    }
+
+    /// <summary>
     /// Adds a line at sim time. key null gives the empty line that hides the bar.
     /// </summary>
     internal void add(float time, string key, string side, string teamName, string player, string player2, int tone, bool flashing)

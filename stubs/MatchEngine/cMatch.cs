@@ -104,6 +104,8 @@ public class cMatch
     private float curDt;
     private readonly Dictionary<string, int[]> aiSubMinutes = new Dictionary<string, int[]>();
     private readonly Dictionary<string, int> aiSubsPlanned = new Dictionary<string, int>();
+    // kept in the debug highlight mode only: a whole match's states take some 30 MB
+    private readonly List<DebugState> debugHistory = new List<DebugState>();
 
     public cMatch(SeFixtureInfo fixInfo, RNG rng, SeController controller)
     {
@@ -145,10 +147,16 @@ public class cMatch
 
     /// <summary>
     /// Plays the match on to simTime and returns the sim time reached: it stops at the start of
-    /// the next highlight while skipping, so that SeController shows it.
+    /// the next highlight while skipping, so that SeController shows it. While the debug replay is
+    /// on, it shows the recorded state at simTime instead and plays nothing.
     /// </summary>
     public float update(float simTime, bool live)
     {
+        if (debugReplay)
+        {
+            loadStateFromDebugHistory(simTime);
+            return simTime;
+        }
         if (rollback)
         {
             rollback = false;
@@ -228,14 +236,205 @@ public class cMatch
         return engineState == 210 && curDt >= timeTaken;
     }
 
+    /// <summary>
+    /// Puts back the engine's state of the last engine state that began at or before simTime
+    /// (the first one recorded if none did), from the debug history; commentary of later states is
+    /// dropped, as they will be played again.
+    /// </summary>
     public void loadStateFromDebugHistory(float simTime)
     {
-        throw new NotImplementedException();
+        if (debugHistory.Count == 0)
+            return;
+        DebugState s = debugHistory.FindLast(h => h.time <= simTime) ?? debugHistory[0];
+        s.restore(this);
+        commentary.dropAfter(time);
+        shownUntil = simTime;
+        curDt = simTime - time;
     }
 
+    /// <summary>
+    /// Forgets the history after simTime, so the match is played on again from there.
+    /// </summary>
     public void chopDebugHistory(float simTime)
     {
-        throw new NotImplementedException();
+        debugHistory.RemoveAll(h => h.time > simTime);
+    }
+
+    /// <summary>
+    /// The engine's state as an engine state began: its own fields, the planned states, the RNG,
+    /// every mover, and each side's players on the pitch, tactics and statistics.
+    /// </summary>
+    private class DebugState
+    {
+        internal readonly float time;
+        private readonly float timeTaken, prevStateTime, firstHalfEnd, secondHalfStart, fullTimeAt, reportStart, reportEnd;
+        private readonly int engineState, prevEngineState, nextEngineState, playerOnBall, period, seed;
+        private readonly string teamInPlay, tacticsChangeSuggested;
+        private readonly bool halfTimeRun, forceSub, wantStop;
+        private readonly cPhase current;
+        private readonly List<cPhase> planned;
+        private readonly List<v3d[]> moverPlaces = new List<v3d[]>();
+        private readonly List<float[]> moverValues = new List<float[]>();
+        private readonly List<bool[]> playerFlags = new List<bool[]>();
+        private readonly Dictionary<string, List<int>> onPitch = new Dictionary<string, List<int>>();
+        private readonly Dictionary<string, cTactics> tactics = new Dictionary<string, cTactics>();
+        private readonly Dictionary<string, cTactics> pendingTactics = new Dictionary<string, cTactics>();
+        private readonly Dictionary<string, cTeamStats> stats = new Dictionary<string, cTeamStats>();
+        private readonly Dictionary<string, int> aiSubsPlanned;
+        private readonly List<int[]> debugCounts = new List<int[]>();
+
+        internal DebugState(cMatch m)
+        {
+            time = m.time;
+            timeTaken = m.timeTaken;
+            prevStateTime = m.prevStateTime;
+            firstHalfEnd = m.firstHalfEnd;
+            secondHalfStart = m.secondHalfStart;
+            fullTimeAt = m.fullTimeAt;
+            reportStart = m.minorityReport.startTime;
+            reportEnd = m.minorityReport.endTime;
+            engineState = m.engineState;
+            prevEngineState = m.prevEngineState;
+            nextEngineState = m.nextEngineState;
+            playerOnBall = m.playerOnBall;
+            period = m.period;
+            seed = m.rng.GetSeed();
+            teamInPlay = m.teamInPlay;
+            tacticsChangeSuggested = m.tacticsChangeSuggested;
+            halfTimeRun = m.halfTimeRun;
+            forceSub = m.forceSub;
+            wantStop = m.wantStop;
+            current = m.current;
+            planned = new List<cPhase>(m.planned);
+            foreach (cMover mv in m.movers())
+            {
+                moverPlaces.Add(new[] { copy(mv.from), copy(mv.to) });
+                cPlayer p = mv as cPlayer;
+                moverValues.Add(new[] { mv.duration, mv.height, p != null ? p.fit : 0f, p != null ? p.form : 0f });
+                playerFlags.Add(new[] { p != null && p.showNameOverride, p != null && p.subStarted });
+            }
+            foreach (KeyValuePair<string, cTeam> t in m.teams)
+            {
+                onPitch[t.Key] = new List<int>(t.Value.players.Keys);
+                tactics[t.Key] = t.Value.tactics.copy();
+                pendingTactics[t.Key] = t.Value.pendingTactics != null ? t.Value.pendingTactics.copy() : null;
+                stats[t.Key] = new cTeamStats(t.Value.teamInfo);
+                copyStats(t.Value.stats, stats[t.Key]);
+            }
+            aiSubsPlanned = new Dictionary<string, int>(m.aiSubsPlanned);
+            foreach (int[] counts in m.debugCountArrays())
+                debugCounts.Add((int[])counts.Clone());
+        }
+
+        internal void restore(cMatch m)
+        {
+            m.time = time;
+            m.timeTaken = timeTaken;
+            m.prevStateTime = prevStateTime;
+            m.firstHalfEnd = firstHalfEnd;
+            m.secondHalfStart = secondHalfStart;
+            m.fullTimeAt = fullTimeAt;
+            m.minorityReport.startTime = reportStart;
+            m.minorityReport.endTime = reportEnd;
+            m.minorityReport.hasChanges = true;
+            m.engineState = engineState;
+            m.prevEngineState = prevEngineState;
+            m.nextEngineState = nextEngineState;
+            m.playerOnBall = playerOnBall;
+            m.period = period;
+            m.rng.SetSeed(seed);
+            m.teamInPlay = teamInPlay;
+            m.tacticsChangeSuggested = tacticsChangeSuggested;
+            m.halfTimeRun = halfTimeRun;
+            m.forceSub = forceSub;
+            m.wantStop = wantStop;
+            m.rollback = false;
+            m.current = current;
+            m.planned.Clear();
+            m.planned.AddRange(planned);
+            m.physio.physioState = current.physio;
+            m.medics.medicState = current.medic;
+            List<cMover> movers = m.movers();
+            for (int i = 0; i < movers.Count; i++)
+            {
+                cMover mv = movers[i];
+                mv.from = copy(moverPlaces[i][0]);
+                mv.to = copy(moverPlaces[i][1]);
+                mv.duration = moverValues[i][0];
+                mv.height = moverValues[i][1];
+                cPlayer p = mv as cPlayer;
+                if (p != null)
+                {
+                    p.fit = moverValues[i][2];
+                    p.form = moverValues[i][3];
+                    p.showNameOverride = playerFlags[i][0];
+                    p.subStarted = playerFlags[i][1];
+                }
+            }
+            foreach (KeyValuePair<string, cTeam> t in m.teams)
+            {
+                t.Value.players.Clear();
+                foreach (int num in onPitch[t.Key])
+                    t.Value.players[num] = t.Value.playerCache[num];
+                t.Value.tactics = tactics[t.Key].copy();
+                t.Value.pendingTactics = pendingTactics[t.Key] != null ? pendingTactics[t.Key].copy() : null;
+                copyStats(stats[t.Key], t.Value.stats);
+            }
+            foreach (KeyValuePair<string, int> a in aiSubsPlanned)
+                m.aiSubsPlanned[a.Key] = a.Value;
+            List<int[]> live = m.debugCountArrays();
+            for (int i = 0; i < live.Count; i++)
+                Array.Copy(debugCounts[i], live[i], live[i].Length);
+        }
+
+        private static v3d copy(v3d v)
+        {
+            return new v3d(v.vx, v.vy, v.vz);
+        }
+
+        private static void copyStats(cTeamStats from, cTeamStats to)
+        {
+            to.score = from.score;
+            to.shootout = from.shootout;
+            to.shot = from.shot;
+            to.shotot = from.shotot;
+            to.corner = from.corner;
+            to.yc = from.yc;
+            to.rc = from.rc;
+            to.poss = from.poss;
+            copyList(from.ycIDs, to.ycIDs);
+            copyList(from.rcIDs, to.rcIDs);
+            copyList(from.injIDs, to.injIDs);
+            copyList(from.sub, to.sub);
+            for (int i = 0; i < from.rcInfo.Length; i++)
+            {
+                copyList(from.scorerInfo[i], to.scorerInfo[i]);
+                copyList(from.assistInfo[i], to.assistInfo[i]);
+                copyList(from.ycInfo[i], to.ycInfo[i]);
+                to.rcInfo[i] = from.rcInfo[i];
+                to.playerStats[i].fitness = from.playerStats[i].fitness;
+                to.playerStats[i].perf = from.playerStats[i].perf;
+            }
+        }
+
+        private static void copyList<T>(List<T> from, List<T> to)
+        {
+            to.Clear();
+            to.AddRange(from);
+        }
+    }
+
+    private List<cMover> movers()
+    {
+        List<cMover> all = new List<cMover> { ball, referee, physio, medics };
+        foreach (cTeam t in teams.Values)
+            all.AddRange(t.playerCache.Values);
+        return all;
+    }
+
+    private List<int[]> debugCountArrays()
+    {
+        return new List<int[]> { debugPens, debugOwnGoals, debugPensOT, debugThrows, debugCatches, debugSaves, debugPost, debugCepts };
     }
 
     public void clampToPitch(v3d pos, int margin)
@@ -295,6 +494,8 @@ public class cMatch
         sd.ballStartPos = new v3d(ball.from.vx, ball.from.vy, ball.from.vz);
         sd.ballEndPos = new v3d(ball.to.vx, ball.to.vy, ball.to.vz);
         sd.ballVel = ph.kick ? ball.getVelocity(0f) : null;
+        if (highlightMode == SeController.HIGHLIGHT_DEBUG)
+            debugHistory.Add(new DebugState(this));
 
         if (controller != null)
             controller.liveUpdate(new cState { engineState = ph.state, time = start, engineStateInfo = ph.info });
@@ -895,7 +1096,7 @@ public class cMatch
             cTeam t = teams[D];
             st.rc++;
             st.rcIDs.Add(fouler);
-            st.rcInfo[fouler] = 1;
+            st.rcInfo[fouler] = Mathf.Max(1, (int)simTimeToMatchTime(time));
             addForm(D, fouler, -2f);
             bool keeper = t.slotOf(fouler) == 1;
             t.players.Remove(fouler);

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// One side's match statistics. Arrays are indexed by fixture player number (index 0 unused):
 /// scorerInfo, assistInfo and ycInfo hold the match times (seconds on the clock) of a player's
-/// goals, assists and bookings, rcInfo is non-zero once he is sent off. ycIDs, rcIDs and injIDs
+/// goals, assists and bookings, rcInfo the match time of his sending-off (0 while he is not). ycIDs, rcIDs and injIDs
 /// list player numbers in the order of the events. poss is the time in possession in sim seconds.
 /// </summary>
 public class cTeamStats
