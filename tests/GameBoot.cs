@@ -20,21 +20,26 @@ namespace Tests
 
         public static GameServer Server { get { return server; } }
 
-        public static void Start(bool online = true)
+        // keepData: the data folder of the last start is kept (saves, settings), as when the
+        // program is started again.
+        public static void Start(bool online = true, bool keepData = false)
         {
-            NewWorld(online);
+            NewWorld(online, keepData);
             Boot.Register();
             EngineHost.LoadScene(Boot.FIRST_SCENE);
         }
 
         // A fresh world with nothing loaded, for tests that set up game objects themselves.
-        public static void NewWorld(bool online = true)
+        public static void NewWorld(bool online = true, bool keepData = false)
         {
             EngineHost.Reset();
             ResetStatics(typeof(Game).Assembly);
-            string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(data);
-            Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
+            if (!keepData)
+            {
+                string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(data);
+                Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
+            }
             if (online)
             {
                 if (server == null)

@@ -129,6 +129,16 @@ public class Team
                 return;
             }
         }
+        List<int> rest = players.FindAll(p => Array.IndexOf(lineup, p) == -1 && !Player.IsInjured(p, date) && !Player.IsSuspended(p, associationID, competitionType, competitionID));
+        rest.Sort(CustomSort.SortByRatingDesc);
+        for (int slot = NUM_STARTERS; slot < NUM_LINEUP_SLOTS && rest.Count > 0; slot++)
+        {
+            if (lineup[slot] == 0)
+            {
+                lineup[slot] = rest[0];
+                rest.RemoveAt(0);
+            }
+        }
         team.formationid = managedClub.FormationID;
         team.lineup = lineup;
     }
