@@ -1481,9 +1481,7 @@ public partial class Messages {
                 case 671:
                     player = Convert.ToInt32(message.Params[0]);
                     name = Player.GetProfileLink(player);
-                    // clubID1 is never set in this case, so it is still 0 from its declaration and
-                    // the manager looked up is club 0's.
-                    managerID = Club.GetManagerID(clubID1);
+                    managerID = Club.GetManagerID(Game.GetCurrentUserClubID());
                     managerName = ManagerData.GetName(managerID);
                     message.Text = Translation.GetText("randev-title-coaches");
                     bodyText = Translation.GetText("randev-PD-FUMIAIE-0");
@@ -1499,7 +1497,7 @@ public partial class Messages {
                 case 672:
                     player = Convert.ToInt32(message.Params[0]);
                     name = Player.GetProfileLink(player);
-                    managerID = Club.GetManagerID(clubID1);
+                    managerID = Club.GetManagerID(Game.GetCurrentUserClubID());
                     managerName = ManagerData.GetName(managerID);
                     message.Text = Translation.GetText("randev-title-player");
                     bodyText = Translation.GetText("randev-PD-FUMIAIE-1");
@@ -1515,7 +1513,7 @@ public partial class Messages {
                 case 673:
                     player = Convert.ToInt32(message.Params[0]);
                     name = Player.GetProfileLink(player);
-                    managerID = Club.GetManagerID(clubID1);
+                    managerID = Club.GetManagerID(Game.GetCurrentUserClubID());
                     managerName = ManagerData.GetName(managerID);
                     message.Text = Translation.GetText("randev-title-player");
                     bodyText = Translation.GetText("randev-PD-FUMIAIE-2");
@@ -1531,7 +1529,7 @@ public partial class Messages {
                 case 674:
                     player = Convert.ToInt32(message.Params[0]);
                     name = Player.GetProfileLink(player);
-                    managerID = Club.GetManagerID(clubID1);
+                    managerID = Club.GetManagerID(Game.GetCurrentUserClubID());
                     managerName = ManagerData.GetName(managerID);
                     message.Text = Translation.GetText("randev-title-player");
                     bodyText = Translation.GetText("randev-PD-FUMIAIE-3");
@@ -1547,7 +1545,7 @@ public partial class Messages {
                 case 675:
                     player = Convert.ToInt32(message.Params[0]);
                     name = Player.GetProfileLink(player);
-                    managerID = Club.GetManagerID(clubID1);
+                    managerID = Club.GetManagerID(Game.GetCurrentUserClubID());
                     managerName = ManagerData.GetName(managerID);
                     message.Text = Translation.GetText("randev-title-player");
                     bodyText = Translation.GetText("randev-PD-FUMIAIE-4");

@@ -181,6 +181,53 @@ public class ModalController : MonoBehaviour
         GameObject modal = OpenModal("SettingsModal", "settings", "settings-text");
         SetModalButton(modal, "UsernameBtn", "change-username", () => ShowUsernameChangeModal(false));
         SetModalButton(modal, "DataPackBtn", "datapack", () => ShowDataPackModal(true));
+        SetModalButton(modal, "BugReportBtn", "report-bug", ShowBugReportModal);
+        SetModalButton(modal, "CloseBtn", "close", () => CloseModal(modal));
+    }
+
+    /// <summary>
+    /// The user describes a fault; it goes to the help address, and the ticket id the server answers
+    /// is sent with the current slot's save so that the fault can be looked at in that game.
+    /// </summary>
+    public void ShowBugReportModal()
+    {
+        GameObject modal = OpenModal("BugReportModal", "bug-report", "bug-report-text");
+        InputField input = modal.transform.Find("InputField").GetComponent<InputField>();
+        input.text = string.Empty;
+
+        System.Collections.IEnumerator Send(string report)
+        {
+            WWWForm form = new WWWForm();
+            form.AddField("action", "newticket");
+            form.AddField("custid", PlayerPrefs.GetString(Constants.PREFS_SERVER_CID));
+            form.AddField("version", Application.version);
+            form.AddField("message", report);
+            WWW www = new WWW(new Uri(Constants.SP_URL).GetLeftPart(UriPartial.Authority) + "/" + Constants.HELP_AJAX_URL, form);
+            yield return www;
+            if (!Helpers.WebRequestSuccessful(www))
+            {
+                Helpers.ShowToast(Translation.GetText("dialog-error"));
+                yield break;
+            }
+            string filename = "SM2018_save_" + Save.currentSlot;
+            if (ES2.Exists(filename))
+            {
+                Game.instance.upload.StartTicketFileUpload(filename, Save.currentSlot, SimpleJSON.JSON.Parse(www.text)["ticketid"].AsInt);
+            }
+            Helpers.ShowToast(Translation.GetText("bug-report-sent"));
+        }
+
+        SetModalButton(modal, "SendBtn", "send-report", () =>
+        {
+            string report = input.text.Trim();
+            if (report.Length < Constants.MIN_BUG_REPORT_LENGTH)
+            {
+                Helpers.ShowToast(Translation.GetText("bug-report-too-short"));
+                return;
+            }
+            CloseModal(modal);
+            Game.instance.StartCoroutine(Send(report));
+        });
         SetModalButton(modal, "CloseBtn", "close", () => CloseModal(modal));
     }
 
@@ -524,8 +571,14 @@ public class ModalController : MonoBehaviour
         modal.transform.Find("Text").GetComponent<Text>().text = message.FullText;
         for (int i = 0; message.questions != null && i < message.questions.Count; i++)
         {
-            modal.transform.Find("Answers/Answer" + i).GetComponent<Text>().text = message.questions[i].text;
+            QuestionDetails answer = message.questions[i];
+            UIRows.SetButton(modal.transform.Find("Answers/Answer" + i), answer.text, () =>
+            {
+                CloseModal(modal);
+                InboxScreen.Answer(message, answer);
+            });
         }
+        InboxScreen.DrawInfoBox(modal.transform.Find("InfoBox"), message);
         SetModalButton(modal, "CloseBtn", "close", () => CloseModal(modal));
     }
 

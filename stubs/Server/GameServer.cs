@@ -26,6 +26,14 @@ namespace ServerStandIn
             public string DataPackName = "Ultra World Pack";
         }
 
+        public class Ticket
+        {
+            public int Id;
+            public string CustomerId;
+            public string Message;
+            public byte[] Save;
+        }
+
         class CloudSlot
         {
             public byte[] Data;
@@ -40,11 +48,13 @@ namespace ServerStandIn
         readonly Dictionary<string, CloudSlot> cloud = new Dictionary<string, CloudSlot>();
         readonly Dictionary<int, string> namePacks = new Dictionary<int, string>();
         readonly List<string> errorReports = new List<string>();
+        readonly List<Ticket> tickets = new List<Ticket>();
         bool acceptCreditPurchases;
         int creditBalance;
 
         public string BaseUrl { get; private set; }
         public IReadOnlyList<string> ErrorReports { get { lock (gate) return errorReports.ToList(); } }
+        public IReadOnlyList<Ticket> Tickets { get { lock (gate) return tickets.ToList(); } }
 
         /// Name packs the server holds: id -> (name, text of the pack).
         public void AddNamePack(int id, string name, string text)
@@ -165,6 +175,18 @@ namespace ServerStandIn
             if (query["filename"] != null)
             {
                 HandleFile(context, request.HttpMethod, query, body);
+                return;
+            }
+            if (path.EndsWith("help-ajax-mobile.php"))
+            {
+                // A bug report: a new ticket, whose id the save sent after it names (bugticket=1).
+                var help = HttpUtility.ParseQueryString(Encoding.UTF8.GetString(body));
+                lock (gate)
+                {
+                    var ticket = new Ticket { Id = tickets.Count + 1, CustomerId = help["custid"], Message = help["message"] };
+                    tickets.Add(ticket);
+                    Json(context, new { success = true, ticketid = ticket.Id });
+                }
                 return;
             }
             if (!path.EndsWith("sp-ajax.php"))
@@ -319,6 +341,9 @@ namespace ServerStandIn
             lock (gate)
             {
                 files[name] = body;
+                if (query["bugticket"] != null)
+                    foreach (var ticket in tickets.Where(t => t.Id.ToString() == query["ticketid"]))
+                        ticket.Save = body;
                 if (query["slotnum"] != null && query["bugticket"] == null)
                 {
                     var meta = new NameValueCollection(query);
