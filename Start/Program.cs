@@ -60,7 +60,14 @@ public static class Boot
 			controller.tacticsScreen = GameObject.Find("OverlayCanvasMatch/TacticsScreenMatch");
 			controller.tacticsScreen.SetActive(false);
 			controller.clips = Array.ConvertAll(new[] { "Whistle", "Ball", "Crowd", "Goal", "Miss", "FarMiss", "Roar", "Jeer" }, Resources.Load<AudioClip>);
-			GameObject.Find("OverlayCanvasMatch/MatchOverlay/OutroScores/ContinueBtn").AddComponent<UnityEngine.UI.Button>().onClick.AddListener(controller.LoadBackToMainMenu);
+			// The outro (and its button) is shown by the overlay's fade-out animation at full time.
+			GameObject.Find("OverlayCanvasMatch/MatchOverlay/OutroScores/ContinueBtn").AddComponent<UnityEngine.UI.Button>().onClick.AddListener(delegate
+			{
+				if (controller.sm.match.engineState == 210)
+				{
+					controller.LoadBackToMainMenu();
+				}
+			});
 		});
 		EngineHost.RegisterScene(INTERNATIONAL_SCENE, delegate
 		{

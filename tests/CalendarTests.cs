@@ -25,14 +25,10 @@ namespace Tests
         static void ContinueUntil(DateTime date) => ContinueUntil(() => G.CurrentDate >= date);
         static void ContinueUntil(Func<bool> done)
         {
-            string[] buttons = { "GameCanvas/CupDrawScreen/ContinueBtn", "GameCanvas/MatchPreviewScreen/TopPanel/PlayMatch",
-                "OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel/TacticsControls/ConfirmBtn", "OverlayCanvasMatch/MatchOverlay/OutroScores/ContinueBtn",
-                "GameCanvas/MatchReportScreen/TopPanel/ContinueBtn", "OverlayCanvas/TopBar/ContinueBtn" };
             for (int i = 0; i < 2000 && (!done() || G.g_matchday_flowpos != 0); i++)
             {
                 DateTime before = G.CurrentDate;
-                string button = buttons.FirstOrDefault(b => Regex.IsMatch(GameBoot.Run("show " + b), "^\\S+ \\[Button\\]"));
-                GameBoot.Run(button == null ? "wait 100" : "click " + button, "wait");
+                GameBoot.Continue();
                 Assert.InRange((G.CurrentDate - before).TotalHours, 0, 71);
             }
         }

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using ServerStandIn;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -57,6 +58,62 @@ namespace Tests
         public static string Run(params string[] commands)
         {
             return string.Concat(commands.Select(EngineHost.Execute));
+        }
+
+        const string MatchPanel = "OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel";
+
+        /// <summary>
+        /// Advances the calendar as a user would: presses Continue `times` times (the top bar's, or
+        /// the cup draw screen's while that screen shows, which goes on with the game), each press
+        /// followed by `wait`. On the user's match day the presses walk the fixtures screen, the
+        /// preview and the tactics screen; when a press kicks off and the match scene ("Match") is
+        /// loaded, PlayMatch plays it to the end before the next press, so a career can be run on
+        /// past its fixtures. Like a user's, the last press may leave a draw screen or a matchday
+        /// screen showing. Every loop is bounded.
+        /// </summary>
+        public static void Continue(int times = 1)
+        {
+            for (int i = 0; i < times; i++)
+            {
+                Run(ContinueButton, "wait");
+                if (InMatch)
+                {
+                    PlayMatch();
+                }
+            }
+        }
+
+        // The Continue of the screen shown: the cup draw's, the preview's Play, else the top bar's.
+        static string ContinueButton
+        {
+            get
+            {
+                int screen = UI.GetInstance().g_currentscreen;
+                return "click " + (screen == Constants.SCREEN_ID_CUP_DRAW ? "GameCanvas/CupDrawScreen/ContinueBtn"
+                    : screen == Constants.SCREEN_ID_MATCH_PREVIEW ? "GameCanvas/MatchPreviewScreen/TopPanel/PlayMatch" : "OverlayCanvas/TopBar/ContinueBtn");
+            }
+        }
+
+        static bool InMatch { get { return SceneManager.GetActiveScene().name == Matchday.MATCH_SCENE; } }
+
+        // The loaded match played in short highlights, each pause (half time, injury, red card)
+        // confirmed; once the outro shows the score, its
+        // Continue back to the match report, then the report's Continue once that is enabled.
+        public static void PlayMatch()
+        {
+            Run("click " + MatchPanel + "/2dMode/Short");
+            for (int i = 0; i < 300 && InMatch; i++)
+            {
+                Run("wait 100", "click " + MatchPanel + "/TacticsControls/ConfirmBtn");
+                if (Run("show OverlayCanvasMatch/MatchOverlay/OutroScores").Contains("HomeScore"))
+                {
+                    Run("click OverlayCanvasMatch/MatchOverlay/OutroScores/ContinueBtn", "wait");
+                }
+            }
+            for (int i = 0; i < 20 && !Run("wait 30", "click GameCanvas/MatchReportScreen/TopPanel/ContinueBtn").Contains("clicked"); i++)
+            {
+            }
+            Run("wait");
         }
 
         // Every static field of the game's classes back to its initial value, as in a new process.
