@@ -59,6 +59,9 @@ public static class Boot
 			SeController controller = new GameObject("SeController").AddComponent<SeController>();
 			controller.tacticsScreen = GameObject.Find("OverlayCanvasMatch/TacticsScreenMatch");
 			controller.tacticsScreen.SetActive(false);
+			// HT and FT are shown by the controller at half time and full time only.
+			GameObject.Find("OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel/ScorePanel/HalfTimeString").SetActive(false);
+			GameObject.Find("OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel/ScorePanel/FullTimeString").SetActive(false);
 			controller.clips = Array.ConvertAll(new[] { "Whistle", "Ball", "Crowd", "Goal", "Miss", "FarMiss", "Roar", "Jeer" }, Resources.Load<AudioClip>);
 			// The outro (and its button) is shown by the overlay's fade-out animation at full time.
 			GameObject.Find("OverlayCanvasMatch/MatchOverlay/OutroScores/ContinueBtn").AddComponent<UnityEngine.UI.Button>().onClick.AddListener(delegate

@@ -342,10 +342,20 @@ public class EngineQuick_TmStats
 
     /// <summary>
     /// A level domestic cup tie, a level continental final, or a continental second leg level on
-    /// aggregate and on away goals (as ContinentalComp.PostFixture reads them) needs a shoot-out.
+    /// aggregate and on away goals (as ContinentalComp.PostFixture reads them) needs a shoot-out;
+    /// in the international tournament, a level knockout tie but a first leg (as
+    /// Matchday.PostInternationalFixture reads it).
     /// </summary>
     private static bool IsLevelKnockoutDecider(Fixture fixture)
     {
+        if (InternationalGame.Instance != null)
+        {
+            InternationalCup cup = InternationalGame.Instance.Competition.cup;
+            int turn = InternationalGame.Instance.Competition.Status == InternationalCompStatus.GroupStage ? -1 : cup.Turn.FindIndex(t => t.Fixture.Contains(fixture));
+            Fixture firstLeg = turn == 1 && cup.NumRounds > 1 ? cup.Turn[0].Fixture.Find(f => f.clubid[0] == fixture.clubid[1] && f.clubid[1] == fixture.clubid[0]) : null;
+            return turn != -1 && !(turn == 0 && cup.NumRounds > 1) && (firstLeg == null ? fixture.score[0] == fixture.score[1]
+                : firstLeg.score[0] + fixture.score[1] == firstLeg.score[1] + fixture.score[0] && fixture.score[1] == firstLeg.score[1]);
+        }
         if (fixture.competitiontype == CompetitionType.Cup)
         {
             return fixture.score[0] == fixture.score[1];

@@ -283,6 +283,8 @@ public class MatchPreviewScreen : MonoBehaviour
         for (int i = 11, s = 0; i < 18; i++, s++)
         {
             int playerID = lineup[i];
+            subs.transform.GetChild(s).gameObject.SetActive(playerID != 0);
+            if (playerID == 0) continue;
             int tPos = Player.GetPosition(playerID);
             bool isGK = ((tPos & 1) > 0) ? true : false;
 

@@ -103,7 +103,8 @@ public static class Matchday
     }
 
     /// <summary>
-    /// Both sides of the fixture as they would line up now, for the match preview.
+    /// Both sides of the fixture as they would line up now, for the match preview; the user's
+    /// side becomes the managed club's line-up, which the tactics screen edits and kick-off keeps.
     /// </summary>
     private static void LoadTeams(Fixture fixture)
     {
@@ -111,6 +112,19 @@ public static class Matchday
         {
             Team.LoadTeam(Game.instance.g_tm[side], (short)side, fixture.clubid[side], fixture.Time, false, 0, 1, fixture.competitiontype, fixture.competitionid);
         }
+        KeepOwnSide(fixture);
+    }
+
+    /// <summary>
+    /// The user's side of the fixture copied into the managed club's line-up (in place: the
+    /// tactics screen holds that array) and formation.
+    /// </summary>
+    private static void KeepOwnSide(Fixture fixture)
+    {
+        ManagedClub managedClub = Game.instance.ManagedClub[Game.instance.g_currUser];
+        Team own = Game.instance.g_tm[fixture.clubid[0] == managedClub.ClubID ? 0 : 1];
+        Array.Copy(own.lineup, managedClub.Lineup, Team.NUM_LINEUP_SLOTS);
+        managedClub.FormationID = own.formationid;
     }
 
     /// <summary>
@@ -128,10 +142,7 @@ public static class Matchday
         game.g_LiveScores.Sort((a, b) => a.eventTime.CompareTo(b.eventTime));
 
         Game.PreFixture(fixture, fixture.Time, false);
-        ManagedClub managedClub = game.ManagedClub[game.g_currUser];
-        Team own = game.g_tm[fixture.clubid[0] == managedClub.ClubID ? 0 : 1];
-        Array.Copy(own.lineup, managedClub.Lineup, Team.NUM_LINEUP_SLOTS);
-        managedClub.FormationID = own.formationid;
+        KeepOwnSide(fixture);
 
         game.g_fixInfo = new SeFixtureInfo();
         game.g_fixInfo.fixtureInfo.home = GetTeamInfo(game.g_tm[0], fixture.Time);
@@ -336,6 +347,8 @@ public static class Matchday
             away = 1 - home;
         }
         comp.cup.InCup.Remove(fixture.clubid[home > away ? 1 : 0]);
+        UnityEngine.Debug.Log(comp.name + ": " + InternationalTeam.GetName(fixture.clubid[0]) + " " + fixture.score[0] + "-" + fixture.score[1] + " " + InternationalTeam.GetName(fixture.clubid[1])
+            + (fixture.pen[0] + fixture.pen[1] > 0 ? " (pens " + fixture.pen[0] + "-" + fixture.pen[1] + ")" : "") + ", " + InternationalTeam.GetName(fixture.clubid[home > away ? 0 : 1]) + " through");
 
         if (comp.cup.InCup.Count == 1)
         {

@@ -1197,8 +1197,9 @@ public class cMatch
                 walk.subs = made;
                 if (made.Count == 0)
                     commentary.add(time, "comm-tactics", side, teams[side].teamInfo.name, null, null, cCommentary.TONE_TEAM, false);
-                foreach (int[] pair in made)
-                    commentary.add(time, "comm-sub", side, teams[side].teamInfo.name, nameOf(side, pair[0]), nameOf(side, pair[1]), cCommentary.TONE_TEAM, false);
+                // a line for each pair, three seconds apart, so that each is shown
+                for (int k = 0; k < made.Count; k++)
+                    commentary.add(time + 3f * k, "comm-sub", side, teams[side].teamInfo.name, nameOf(side, made[k][0]), nameOf(side, made[k][1]), cCommentary.TONE_TEAM, false);
             };
             keepSituation(ph);
             walk = add(504, 9f, STILL, null, 0, 0, null);
@@ -1353,8 +1354,8 @@ public class cMatch
 
     /// <summary>
     /// Makes the side's pending tactics the applied ones. A player whose slot moves from the
-    /// bench to the eleven comes on for one whose slot moves off it (up to the substitutions
-    /// left); returns the {off, on} pairs made.
+    /// bench to the eleven comes on for the one whose slot he takes, else for another whose slot
+    /// moves off it (up to the substitutions left); returns the {off, on} pairs made.
     /// </summary>
     private List<int[]> applyTactics(string side)
     {
@@ -1375,6 +1376,23 @@ public class cMatch
             else if (!wasOn && nowOn && t.stats.rcInfo[num] == 0 && !t.wasSubbed(num))
                 ons.Add(num);
         }
+        // each player coming on is paired with the one going off whose slot he takes, the rest in turn
+        List<int> restOff = new List<int>(offs), restOn = new List<int>(ons);
+        offs.Clear();
+        ons.Clear();
+        foreach (int off in restOff.ToArray())
+        {
+            int on = restOn.Find(o => p.lineUp[o] == t.slotOf(off));
+            if (on != 0)
+            {
+                offs.Add(off);
+                ons.Add(on);
+                restOff.Remove(off);
+                restOn.Remove(on);
+            }
+        }
+        offs.AddRange(restOff);
+        ons.AddRange(restOn);
         int n = Math.Min(Math.Min(offs.Count, ons.Count), Constants.CONST_MAX_NUM_SUBS - t.stats.sub.Count);
         for (int i = n; i < offs.Count && i < ons.Count; i++)
         {
