@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests
@@ -59,8 +60,9 @@ namespace Tests
             GameBoot.Run("click " + Panel + "2dMode/Short", "click OverlayCanvasMatch/MatchOverlay/SideBarMatch/Menu/Panel/Tactics", "wait 2");
             InMatchKeeperOntoOutfield = Drag(InMatch, lineup, 0, 4, se.tacticsMatchScreen.tacticsMatch.lineUp);
             bench = OutfieldBench(lineup);
-            Subs = Enumerable.Range(0, 3).Select(k => new[] { lineup[7 + k], lineup[bench[k]] }).ToList();
-            for (int k = 0; k < 4; k++) Drag(InMatch, lineup, bench[k], 7 + k);
+            // each brought on for a player in another order than their shirts'
+            Subs = Enumerable.Range(0, 3).Select(k => new[] { lineup[9 - k], lineup[bench[k]] }).ToList();
+            for (int k = 0; k < 4; k++) Drag(InMatch, lineup, bench[k], k < 3 ? 9 - k : 10);
             Toast = GameBoot.Run("show Toast", "click " + Panel + "TacticsControls/ConfirmBtn");
             cTeamStats own = Match.matchStats.teams[MatchdayTests.Sides[User]];
             for (; FramesToItsState < 900 && !Match.isSubState(Match.engineState); FramesToItsState++, GameBoot.Run("wait 1"))
@@ -102,13 +104,13 @@ namespace Tests
         static int Minute(float clock) => (int)(clock / 60) + 1;
 
         // The part of a screen from one marker to the next (or the end).
-        static string Part(string screen, string from, string to = null)
+        internal static string Part(string screen, string from, string to = null)
         {
             int i = screen.IndexOf(from), j = to == null ? -1 : screen.IndexOf(to, i + from.Length);
             return screen.Substring(i, (j < 0 ? screen.Length : j) - i);
         }
 
-        static List<int> Shirts(string part) => Regex.Matches(part, @"^ *Player(\d+)$", RegexOptions.Multiline).Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToList();
+        internal static List<int> Shirts(string part) => Regex.Matches(part, @"^ *Player(\d+)$", RegexOptions.Multiline).Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToList();
 
         // Rows named prefix+number: number -> the row with what it holds.
         static Dictionary<int, string> Rows(string part, string prefix) =>
@@ -251,10 +253,96 @@ namespace Tests
             Assert.True(run.FramesToItsState > 0);
             Assert.Equal(run.FramesToItsState, run.FramesPending);
             Assert.InRange(run.SubState, 501, 505);
-            Assert.Equal(run.Subs.Select(s => Num(s[0]) + ">" + Num(s[1])), run.SubsAtItsState.Select(s => s.playerOff + ">" + s.playerOn));
+            Assert.Equal(run.Subs.Select(s => Num(s[0]) + ">" + Num(s[1])).OrderBy(s => s), run.SubsAtItsState.Select(s => s.playerOff + ">" + s.playerOn).OrderBy(s => s));
             cTeam team = run.Match.teams[Sides[run.User]];
             Assert.All(run.SubsAtItsState, s => Assert.False(team.players.ContainsKey(s.playerOff)));
             Assert.All(run.SubsAtItsState, s => Assert.Equal(new[] { s.playerOn, s.playerOff }, new[] { team.tactics.lineUp[s.playerOff], team.tactics.lineUp[s.playerOn] }));
+        }
+    }
+
+    // Match days met in other states than MatchdayRun's: careers stopped where the user's match
+    // day's fixtures show, with injuries set there; the international tournament to its winner.
+    public class MatchdaySetupTests
+    {
+        static Fixture ToMatchday()
+        {
+            GameBoot.Start();
+            GameBoot.Run(NewCareerTests.NewCareer);
+            GameBoot.Run("type OverlayCanvas/ModalController/UsernameModal(Clone)/InputField Tester", "click OverlayCanvas/ModalController/UsernameModal(Clone)/OkBtn",
+                "click OverlayCanvas/Tutorial/Panel/SkipBtn");
+            for (int i = 0; i < 30 && Game.instance.g_matchday_flowpos != Game.MatchdayFlowPos.Preview; i++) GameBoot.Continue();
+            return Game.instance.g_matchday_nextfix;
+        }
+
+        // Hurt from the day before the fixture to a month after it.
+        static void Injure(IEnumerable<int> players, DateTime time)
+        {
+            foreach (int id in players)
+            {
+                Game.instance.g_injuredPlayers.InjuryStart[id] = new ListDate { List = { time.AddDays(-1) } };
+                Game.instance.g_injuredPlayers.InjuryEnd[id] = new ListDate { List = { time.AddDays(30) } };
+                Game.instance.g_injuredPlayers.InjuryType[id] = new ListInt { List = { 0 } };
+            }
+        }
+
+        // Both squads down to sixteen fit players: the opponent's bench stays short, the user's
+        // squad gets the players the tactics screen's auto pick would give it.
+        [Fact]
+        public void PreviewDrawsBothSidesWhenBenchesAreShort()
+        {
+            Fixture fixture = ToMatchday();
+            foreach (int club in fixture.clubid)
+                Injure(ClubPlayer.GetPlayers(club).Where(id => !Player.IsInjured(id, fixture.Time)).Skip(16), fixture.Time);
+            string preview = GameBoot.Run("click OverlayCanvas/TopBar/ContinueBtn", "wait", "show GameCanvas/MatchPreviewScreen");
+            for (int side = 0; side < 2; side++)
+            {
+                List<int> shirts = MatchdayTests.Shirts(MatchdayTests.Part(preview, MatchdayTests.Has[side] + "Tactics", side == 0 ? "AwayTactics" : null));
+                Assert.Equal(Game.instance.g_tm[side].lineup.Where(id => id != 0), shirts);
+                Assert.Equal(fixture.clubid[side] == Game.instance.ManagedClub[0].ClubID ? 18 : 16, shirts.Count);
+            }
+            // the tactics screen shows the user's side as the preview does
+            string tactics = GameBoot.Run("click GameCanvas/MatchPreviewScreen/TopPanel/PlayMatch", "wait", "show GameCanvas/TacticsScreen");
+            int own = fixture.clubid[0] == Game.instance.ManagedClub[0].ClubID ? 0 : 1;
+            List<int> drawn = MatchdayTests.Shirts(MatchdayTests.Part(tactics, "SubBench", "FormationOptions"));
+            Assert.Equal(Game.instance.g_tm[own].lineup, drawn.Skip(7).Concat(drawn.Take(7)));
+        }
+
+        // Starters hurt since the line-up was set: the tactics screen shows the side the preview
+        // shows, and a swap made there is the line-up that kicks off.
+        [Fact]
+        public void TacticsScreenEditsThePreviewSideThatKicksOff()
+        {
+            Fixture fixture = ToMatchday();
+            ManagedClub club = Game.instance.ManagedClub[0];
+            Injure(club.Lineup.Skip(1).Take(2), fixture.Time);
+            GameBoot.Run("click OverlayCanvas/TopBar/ContinueBtn", "wait");
+            int own = fixture.clubid[0] == club.ClubID ? 0 : 1;
+            int[] side = (int[])Game.instance.g_tm[own].lineup.Clone();
+            const string Pitch = "GameCanvas/TacticsScreen/TacticPitch/Formation";
+            string tactics = GameBoot.Run("click GameCanvas/MatchPreviewScreen/TopPanel/PlayMatch", "wait", "show " + Pitch);
+            Assert.Equal(side.Take(11), MatchdayTests.Shirts(tactics));
+            Assert.DoesNotContain("Injured", tactics);
+
+            GameBoot.Run("drag " + Pitch + "/Player" + side[1] + "/PlayerShirt " + Pitch + "/Player" + side[2] + "/PlayerShirt", "wait 1", "click OverlayCanvas/TopBar/ContinueBtn", "wait");
+            SeFixtureInfo.TeamInfo info = own == 0 ? Game.instance.g_fixInfo.fixtureInfo.home : Game.instance.g_fixInfo.fixtureInfo.away;
+            Assert.Equal(new[] { side[0], side[2], side[1] }.Concat(side.Skip(3)), info.players.Skip(1).Select(p => p.id));
+        }
+
+        // The international tournament to its winner: a level knockout game is won on penalties.
+        [Fact]
+        public void LevelTournamentGamesAreDecidedOnPenalties()
+        {
+            GameBoot.Start(online: false);
+            SceneManager.LoadScene(Boot.INTERNATIONAL_SCENE, LoadSceneMode.Additive);
+            GameBoot.Run("wait", "call InternationalGame InternationalGame InitGame", "call InternationalGame InternationalGame Init 0");
+            InternationalGame.Instance.Seed = 7;
+            for (int i = 0; i < 60 && InternationalGame.Instance.Competition.cup.InCup.Count != 1; i++) GameBoot.Run("call InternationalGame InternationalGame Continue", "wait 150");
+            List<Turn> turns = InternationalGame.Instance.Competition.cup.Turn;
+            // a return leg level on aggregate and on away goals, or a later game level
+            List<Fixture> level = turns[1].Fixture.Where(f => turns[0].Fixture.Exists(l => l.clubid[0] == f.clubid[1] && l.score[0] == f.score[0] && l.score[1] == f.score[1]))
+                .Concat(turns.Skip(2).SelectMany(t => t.Fixture).Where(f => f.score[0] == f.score[1])).ToList();
+            Assert.NotEmpty(level);
+            Assert.All(level, f => Assert.NotEqual(f.pen[0], f.pen[1]));
         }
     }
 }

@@ -105,12 +105,20 @@ public static class Matchday
     /// <summary>
     /// Both sides of the fixture as they would line up now, for the match preview; the user's
     /// side becomes the managed club's line-up, which the tactics screen edits and kick-off keeps.
+    /// A user's side with an empty slot first gets the players that the tactics screen's auto
+    /// pick would give it (Game.MatchClubsSquadHealthCheck).
     /// </summary>
     private static void LoadTeams(Fixture fixture)
     {
+        int clubID = Game.instance.ManagedClub[Game.instance.g_currUser].ClubID;
         for (int side = 0; side < 2; side++)
         {
             Team.LoadTeam(Game.instance.g_tm[side], (short)side, fixture.clubid[side], fixture.Time, false, 0, 1, fixture.competitiontype, fixture.competitionid);
+            if (fixture.clubid[side] == clubID && Array.IndexOf(Game.instance.g_tm[side].lineup, 0) != -1)
+            {
+                Game.instance.MatchClubsSquadHealthCheck(new int[] { clubID }, Club.GetAssociationID(clubID), -1, -1);
+                Team.LoadTeam(Game.instance.g_tm[side], (short)side, clubID, fixture.Time, false, 0, 1, fixture.competitiontype, fixture.competitionid);
+            }
         }
         KeepOwnSide(fixture);
     }
