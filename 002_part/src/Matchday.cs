@@ -303,7 +303,7 @@ public static class Matchday
     /// A group result refreshes the tables; the last one completes the group stage (its tables go
     /// to the log). In the knockout a first-round first leg decides nothing; a second leg is won on
     /// aggregate, then away goals, any other tie on the score; then on penalties, else by lot. The
-    /// loser leaves the cup; once a round is played the next is awaited, or the last team left is
+    /// loser leaves the cup (the tie goes to the log); once a round is played the next is awaited, or the last team left is
     /// the winner.
     /// </summary>
     private static void PostInternationalFixture(InternationalGame international, Fixture fixture)
