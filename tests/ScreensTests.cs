@@ -253,5 +253,20 @@ namespace Tests
             Assert.EndsWith("- present", TextOf("GameCanvas/ManagerScreen/Career/Club" + newClub + "/Dates"));
             Assert.EndsWith(today.ToString("dd MMM yyyy"), TextOf("GameCanvas/ManagerScreen/Career/Club" + oldClub + "/Dates"));
         }
+
+        [Fact]
+        public void OverviewInboxTabOpensTheInboxWithItsUnreadCount()
+        {
+            NewCareer();
+            string tab = "GameCanvas/ClubOverviewScreen/Headers/InboxTab";
+            int unread = Game.instance.ManagedClub[0].messages.Count(m => !m.Read);
+            Assert.True(unread > 1);
+            Assert.Equal(unread.ToString(), TextOf(tab + "/InboxBlob/Text"));
+            Run("click " + tab);
+            Assert.Equal("Inbox", TextOf("OverlayCanvas/TopBar/PageName"));
+            Assert.Equal("Inbox (" + unread + " unread)", TextOf("GameCanvas/ClubInboxScreen/Title"));
+            Run("click GameCanvas/ClubInboxScreen/Messages/Message0", "click " + Modals + "InboxMessageModal(Clone)/CloseBtn", "click OverlayCanvas/TopBar/Home");
+            Assert.Equal((unread - 1).ToString(), TextOf(tab + "/InboxBlob/Text"));
+        }
     }
 }

@@ -23,6 +23,15 @@ public class OverviewScreen : MonoBehaviour
 
         DrawNextFixture(clubID);
 
+        // The managed club's messages: the inbox, with its unread count.
+        Transform inbox = transform.Find("Headers/InboxTab");
+        inbox.gameObject.SetActive(managed);
+        if (managed)
+        {
+            UIRows.SetButton(inbox, Translation.GetText("inbox"), () => UI.GetInstance().ChangeScreen(Constants.SCREEN_ID_INBOX, null));
+            UI.GetInstance().UpdateCountBlob(inbox.Find("InboxBlob").gameObject, Game.instance.ManagedClub[Game.instance.g_currUser].messages.FindAll(m => !m.Read).Count);
+        }
+
         GameObject balance = transform.Find("Balance").gameObject;
         balance.SetActive(managed);
         if (managed)
