@@ -268,5 +268,16 @@ namespace Tests
             Run("click GameCanvas/ClubInboxScreen/Messages/Message0", "click " + Modals + "InboxMessageModal(Clone)/CloseBtn", "click OverlayCanvas/TopBar/Home");
             Assert.Equal((unread - 1).ToString(), TextOf(tab + "/InboxBlob/Text"));
         }
+
+        [Fact]
+        public void ContinueWithNothingQueuedShowsTheOverview()
+        {
+            NewCareer();
+            Run("click " + Side + "Menu/Panel/Club");
+            GameBoot.Continue(3);
+            Assert.Equal(Constants.SCREEN_ID_OVERVIEW, UI.GetInstance().g_currentscreen);
+            Assert.Equal("Overview", TextOf("OverlayCanvas/TopBar/PageName"));
+            Assert.Equal(Club.GetName(Managed), TextOf("GameCanvas/ClubOverviewScreen/ClubName"));
+        }
     }
 }

@@ -59,7 +59,8 @@ public static partial class Constants
 
 	public enum Screens
 	{
-		ManagerScreen = MANAGER_SCREEN,
+		// the manager's main page, where a Continue with nothing queued lands: the overview
+		ManagerScreen = CLUB_OVERVIEW_SCREEN,
 		NewsScreen = CUP_DRAW_SCREEN
 	}
 

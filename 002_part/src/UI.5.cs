@@ -410,7 +410,7 @@ public partial class UI : MonoBehaviour
         }
         else
         {
-            // With nothing queued, the manager screen is shown only when g_matchday_flowpos is 0;
+            // With nothing queued, the overview (Screens.ManagerScreen) is shown only when g_matchday_flowpos is 0;
             // for any other value this call does nothing.
             if (Game.instance.g_matchday_flowpos == 0)
             {
