@@ -279,5 +279,23 @@ namespace Tests
             Assert.Equal("Overview", TextOf("OverlayCanvas/TopBar/PageName"));
             Assert.Equal(Club.GetName(Managed), TextOf("GameCanvas/ClubOverviewScreen/ClubName"));
         }
+
+        [Fact]
+        public void ClubFromTheLeagueTableOpensItsClubPage()
+        {
+            NewCareer();
+            Run("click " + Side + "Menu/Panel/Search", "click " + Side + "SearchTabs/SearchClub", "type " + ClubInput + " Ost", "wait",
+                "click " + ClubResults + "/ClubRow(Clone)", "click " + Side + "Menu/Panel/Competitions");
+            string row = Enumerable.Range(0, 20).Select(i => "GameCanvas/LeagueTablesScreen/Table/Row" + i)
+                .First(r => !new[] { Club.GetName(Managed), TextOf("OverlayCanvas/TopBar/TeamName") }.Contains(TextOf(r + "/Name")));
+            string club = TextOf(row + "/Name");
+            Run("click " + row);
+            Assert.Equal(club, TextOf("OverlayCanvas/TopBar/TeamName"));
+            Assert.True(Shown(Side + "OppClubTabs/ScheduleTab") && Shown(Side + "OppClubTabs/ClubTransfersTab"));
+            Run("click " + Side + "OppClubTabs/StadiumTab");
+            Assert.Equal(Constants.SCREEN_ID_OPP_CLUB_STADIUM, UI.GetInstance().g_currentscreen);
+            Run("click " + Side + "OppClubTabs/SquadTab");
+            Assert.Equal(club, TextOf("OverlayCanvas/TopBar/TeamName"));
+        }
     }
 }

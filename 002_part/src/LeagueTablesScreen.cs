@@ -57,7 +57,7 @@ public class LeagueTablesScreen : MonoBehaviour
                 row.Find(Columns[c]).GetComponent<Text>().text = values[c];
             }
             row.Find("Highlight").gameObject.SetActive(clubID == userClubID);
-            SetListener(row.GetComponent<Button>(), () => ShowClub(clubID));
+            SetListener(row.GetComponent<Button>(), () => UI.GetInstance().DrawClubScreen(clubID));
         }
 
         transform.Find("NoTable").gameObject.SetActive(numClubs == 0);
@@ -119,18 +119,6 @@ public class LeagueTablesScreen : MonoBehaviour
     private static string LastForm(string form)
     {
         return form.Length > 5 ? form.Substring(form.Length - 5) : form;
-    }
-
-    private static void ShowClub(int clubID)
-    {
-        if (clubID == Game.GetCurrentUserClubID())
-        {
-            UI.GetInstance().ChangeScreen(Constants.SCREEN_ID_SQUAD, null);
-        }
-        else
-        {
-            UI.GetInstance().ChangeScreen(Constants.SCREEN_ID_OPPOSTION_SQUAD, new SquadScreenStackOpts { clubID = clubID });
-        }
     }
 
     private static void SetListener(Button button, UnityEngine.Events.UnityAction onClick)
