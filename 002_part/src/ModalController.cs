@@ -313,6 +313,14 @@ public class ModalController : MonoBehaviour
         modalPanelActive = true;
         modal.GetComponent<PlayerProfileScreen>().InitPlayerProfileScreenCard(isCard, playerID, Game.GetCurrentUserClubID());
         SetModalButton(modal, "CloseBtn", "close", () => CloseModal(modal));
+        if (!isCard)
+        {
+            SetModalButton(modal, "CompareBtn", "compare", () =>
+            {
+                CloseModal(modal);
+                PlayerCompareScreen.ChoosePlayer(playerID);
+            });
+        }
     }
 
     public void ShowPlayerProfileModalCard(int playerID)

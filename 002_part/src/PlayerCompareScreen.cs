@@ -1,8 +1,30 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
 public class PlayerCompareScreen : MonoBehaviour
 {
+    // The player chosen first with a profile's Compare button (0: none yet).
+    public static int chosenPlayerID;
+
+    /// <summary>
+    /// A profile's Compare: the first player chosen waits for a second; the second opens the
+    /// comparison of the two.
+    /// </summary>
+    public static void ChoosePlayer(int playerID)
+    {
+        if (chosenPlayerID == 0 || chosenPlayerID == playerID)
+        {
+            chosenPlayerID = playerID;
+            Helpers.ShowToast(Translation.TemplateReplace(Translation.GetText("compare-choose-second"),
+                new Dictionary<string, string> { { "Player", Player.GetName(playerID) } }));
+            return;
+        }
+        List<int> players = new List<int> { chosenPlayerID, playerID };
+        chosenPlayerID = 0;
+        UI.GetInstance().ChangeScreen(Constants.SCREEN_ID_PLAYER_COMPARE, players);
+    }
+
     /// <summary>
     /// Two players side by side (Player1, Player2), the better of each compared line marked
     /// Better.
