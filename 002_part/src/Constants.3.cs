@@ -141,7 +141,8 @@ public static partial class Constants
 		{ SCREEN_ID_SEARCH_LOAN, "loan-list" },
 		{ SCREEN_ID_SEARCH_TRANSFER, "transfer-list" },
 		{ MANAGER_TRAITS_SCREEN, "manager-traits" },
-		{ CLUB_SEARCH_SCREEN, "search" }
+		{ CLUB_SEARCH_SCREEN, "search" },
+		{ WORLD_SCREEN, "world" }
 	};
 
 	public static int[] GetAllPlayerPositions()

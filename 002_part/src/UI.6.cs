@@ -471,6 +471,10 @@ public partial class UI : MonoBehaviour {
                     if (!backBtnPressed) { financeScreen.drawFinanceScreen(); }
                 }
                 break;
+            case Constants.WORLD_SCREEN:
+                clubWorldScreen.DrawClubWorldScreen(opts != null ? (int)opts : 0);
+                if (!Game.isDesktop) { ((TabsBlue)secondSideBars[currentSideBar].GetComponent("TabsBlue")).TabSelectedIndex(1); }
+                break;
             case Constants.SCREEN_ID_SEARCH_CLUB_LIST:
                 if (!backBtnPressed)
                 {
@@ -676,6 +680,7 @@ public partial class UI : MonoBehaviour {
 			case Constants.SCREEN_ID_SEARCH_CLUBS:
 			case Constants.SCREEN_ID_SEARCH_LOAN:
 			case Constants.SCREEN_ID_SEARCH_CLUB_LIST:
+			case Constants.WORLD_SCREEN:
 			case Constants.CLUB_SEARCH_SCREEN:
             case Constants.SCREEN_ID_SEARCH_TRANSFER:
 				ToggleSideBarTabs(SecondSideBars.SearchTabs);
