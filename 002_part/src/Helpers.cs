@@ -213,6 +213,15 @@ public static class Helpers
         return "<link=\"" + type.ToString().ToLower() + ":" + target + "\">" + text + "</link>";
     }
 
+    /// <summary>
+    /// The text with each GetLinkText link written as its plain text, for a UI Text (which draws
+    /// no link markup).
+    /// </summary>
+    public static string RemoveLinkText(string text)
+    {
+        return text == null ? null : System.Text.RegularExpressions.Regex.Replace(text, "<link=\"[^\"]*\">(.*?)</link>", "$1");
+    }
+
     public static string GetClubImageUrl(string filename)
     {
         string baseUrl = Game.instance != null && !string.IsNullOrEmpty(Game.instance.NamePackClubImageURL) ? Game.instance.NamePackClubImageURL : Constants.CLUB_IMAGE_URL;

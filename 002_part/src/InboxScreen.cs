@@ -35,7 +35,7 @@ public class InboxScreen : MonoBehaviour
             Transform row = list.Find("Message" + (messages.Count - 1 - i));
             row.gameObject.SetActive(true);
             row.Find("Date").GetComponent<Text>().text = message.Date.ToString("ddd dd MMM");
-            row.Find("Title").GetComponent<Text>().text = message.Text;
+            row.Find("Title").GetComponent<Text>().text = Helpers.RemoveLinkText(message.Text);
             row.Find("New").gameObject.SetActive(!message.Read);
             row.Find("New").GetComponent<Text>().text = Translation.GetText("new");
 

@@ -2855,7 +2855,7 @@ public partial class Messages {
                         message.FullText += Environment.NewLine + Environment.NewLine + " with immediate effect. My Moneybags told the media gathered in the Press Room ";
                         switch (((int)message.Params[2])) {
                             case 0:
-                                message.FullText += Environment.NewLine + Environment.NewLine + "/n";
+                                message.FullText += Environment.NewLine + Environment.NewLine + "\n";
                                 break;
 
                             case 1:
@@ -2866,7 +2866,7 @@ public partial class Messages {
                         if (message.Params[3] != null) {
                             message.FullText += Environment.NewLine + Environment.NewLine + ManagerData.GetName((int)message.Params[3]) + " will take over the manager's post with immediate effect";
                         } else {
-                            message.FullText += Environment.NewLine + Environment.NewLine + "/n The club have begun their search for a new manager";
+                            message.FullText += Environment.NewLine + Environment.NewLine + "\nThe club have begun their search for a new manager";
                         }
                     }
                     break;

@@ -574,9 +574,9 @@ public class ModalController : MonoBehaviour
     public void ShowInboxMessageModal(Message message)
     {
         GameObject modal = OpenModal("InboxMessageModal", "inbox", string.Empty);
-        modal.transform.Find("Title").GetComponent<Text>().text = message.Text;
+        modal.transform.Find("Title").GetComponent<Text>().text = Helpers.RemoveLinkText(message.Text);
         modal.transform.Find("Date").GetComponent<Text>().text = message.Date.ToString("ddd dd MMM yyyy HH:mm");
-        modal.transform.Find("Text").GetComponent<Text>().text = message.FullText;
+        modal.transform.Find("Text").GetComponent<Text>().text = Helpers.RemoveLinkText(message.FullText);
         for (int i = 0; message.questions != null && i < message.questions.Count; i++)
         {
             QuestionDetails answer = message.questions[i];
