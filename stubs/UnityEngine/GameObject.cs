@@ -142,6 +142,9 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             foreach (Component c in World.ComponentsInChildren(this, type, includeInactive)) return c;
+            // Scene content made on demand: a component the hidden hierarchy already holds is the
+            // one the scene would have, so it is found rather than added a second time.
+            foreach (Component c in World.ComponentsInChildren(this, type, true)) return c;
             if (World.CanAdd(type)) return AddComponent(type);
             return null;
         }
