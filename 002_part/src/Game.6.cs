@@ -194,6 +194,14 @@ public partial class Game : MonoBehaviour
                 break;
             }
         }
+
+        // In a career the top bar and the screen shown are drawn again with the new names.
+        UI ui = UI.GetInstance();
+        if (ui.topBar != null && ui.topBar.activeInHierarchy && screenStack.Count > 0 && screenStack[screenStack.Count - 1] == ui.g_currentscreen)
+        {
+            ui.UpdateTopBar();
+            ui.ScreenSpecifics(ui.g_currentscreen, screenStackOpts[screenStackOpts.Count - 1]);
+        }
     }
 
     /// <summary>
