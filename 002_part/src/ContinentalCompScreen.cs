@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A continental competition: its group tables (in table order) and the knockout legs drawn so
-/// far, or a line saying the draw is still to come.
+/// far, or a line saying the draw is still to come; the winner once the final is played.
 /// </summary>
 public class ContinentalCompScreen : MonoBehaviour
 {
@@ -13,8 +13,10 @@ public class ContinentalCompScreen : MonoBehaviour
         transform.Find("Title").GetComponent<Text>().text = comp.name;
 
         bool drawn = comp.Status != ContinentalCompStatus.NotInitialised;
-        transform.Find("Status").gameObject.SetActive(!drawn);
-        transform.Find("Status").GetComponent<Text>().text = Translation.GetText("draw-not-made");
+        int winner = drawn ? Game.instance.g_continental_seasonlog[compID][comp.SeasonID] : 0;
+        transform.Find("Status").gameObject.SetActive(!drawn || winner != 0);
+        transform.Find("Status").GetComponent<Text>().text = winner != 0
+            ? Translation.GetText("cup-winner") + ": " + Club.GetName(winner) : Translation.GetText("draw-not-made");
 
         Transform groups = transform.Find("Groups");
         foreach (Transform group in groups)

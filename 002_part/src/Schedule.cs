@@ -98,15 +98,18 @@ public class Schedule
 
     /// <summary>
     /// Drops every league and domestic-cup fixture of the association, played or not (a new
-    /// season's tables start from nothing).
+    /// season's tables start from nothing), and the played continental fixtures of its clubs (the
+    /// season before's; a new continental season's are still to play).
     /// </summary>
     public void RemoveAssociationFixtures(int associationID)
     {
         List<FixtureSet> sets = schedule.Sets;
         for (int i = sets.Count - 1; i >= 0; i--)
         {
-            sets[i].Fixtures.RemoveAll(f => f.countryid == associationID
-                && (f.competitiontype == CompetitionType.League || f.competitiontype == CompetitionType.Cup));
+            sets[i].Fixtures.RemoveAll(f => (f.countryid == associationID
+                && (f.competitiontype == CompetitionType.League || f.competitiontype == CompetitionType.Cup))
+                || (f.competitiontype == CompetitionType.Continental && f.possession[0] != 0
+                && (Club.GetAssociationID(f.clubid[0]) == associationID || Club.GetAssociationID(f.clubid[1]) == associationID)));
             if (sets[i].Fixtures.Count == 0)
             {
                 sets.RemoveAt(i);
