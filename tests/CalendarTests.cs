@@ -19,6 +19,8 @@ namespace Tests
         static List<int> Clubs(League l) => l.ClubID.Take(l.NumClubs).Select(c => (int)c).ToList();
         static List<string> Quoted(string screen, string pattern) => Regex.Matches(screen, pattern).Cast<Match>().Select(m => m.Groups[1].Value).ToList();
         static void NewCareer() { GameBoot.Start(); GameBoot.Run(NewCareerTests.NewCareer); }
+        // a text as the screens show it: link markup as its plain text
+        static string Plain(string text) => Regex.Replace(text, "<link=\"[^\"]*\">(.*?)</link>", "$1");
 
         // Continue as a user would until the date is reached and no matchday is under way: on from a draw
         // screen, through the user's matchday (preview, kick-off, full time, match report), else the top bar's.
@@ -133,13 +135,14 @@ namespace Tests
             List<Message> messages = User.messages;
             string screen = GameBoot.Run("call UI UI ChangeScreen 3", "wait", "show GameCanvas/ClubInboxScreen");
             Assert.Contains("(" + messages.Count(m => !m.Read) + " unread)", screen);
-            Assert.Equal(messages.Select(m => m.Text).Reverse(), Quoted(screen, "Message\\d+ \\[Button\\]\\s+Date \"[^\"]*\"\\s+Title \"([^\"]*)\""));
+            Assert.Equal(messages.Select(m => Plain(m.Text)).Reverse(), Quoted(screen, "Message\\d+ \\[Button\\]\\s+Date \"[^\"]*\"\\s+Title \"([^\"]*)\""));
             Assert.True(messages.Count >= 3);
             Assert.All(messages, m => Assert.Matches("^[^{]+\n[^{]+$", m.Text + "\n" + m.FullText));
             Assert.All(messages, m => Assert.DoesNotMatch("UNKNOWN|string-msg", m.Text + m.FullText));
             string modal = GameBoot.Run("click GameCanvas/ClubInboxScreen/Messages/Message0", "wait", "show OverlayCanvas/ModalController");
             Assert.True(messages.Last().Read);
-            Assert.Contains(messages.Last().FullText.Replace("\r", "").Replace("\n", "\\n"), modal);
+            Assert.Contains(Plain(messages.Last().FullText).Replace("\r", "").Replace("\n", "\\n"), modal);
+            Assert.DoesNotContain("<link", modal);
         }
 
         [Fact]
