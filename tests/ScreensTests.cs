@@ -253,5 +253,49 @@ namespace Tests
             Assert.EndsWith("- present", TextOf("GameCanvas/ManagerScreen/Career/Club" + newClub + "/Dates"));
             Assert.EndsWith(today.ToString("dd MMM yyyy"), TextOf("GameCanvas/ManagerScreen/Career/Club" + oldClub + "/Dates"));
         }
+
+        [Fact]
+        public void OverviewInboxTabOpensTheInboxWithItsUnreadCount()
+        {
+            NewCareer();
+            string tab = "GameCanvas/ClubOverviewScreen/Headers/InboxTab";
+            int unread = Game.instance.ManagedClub[0].messages.Count(m => !m.Read);
+            Assert.True(unread > 1);
+            Assert.Equal(unread.ToString(), TextOf(tab + "/InboxBlob/Text"));
+            Run("click " + tab);
+            Assert.Equal("Inbox", TextOf("OverlayCanvas/TopBar/PageName"));
+            Assert.Equal("Inbox (" + unread + " unread)", TextOf("GameCanvas/ClubInboxScreen/Title"));
+            Run("click GameCanvas/ClubInboxScreen/Messages/Message0", "click " + Modals + "InboxMessageModal(Clone)/CloseBtn", "click OverlayCanvas/TopBar/Home");
+            Assert.Equal((unread - 1).ToString(), TextOf(tab + "/InboxBlob/Text"));
+        }
+
+        [Fact]
+        public void ContinueWithNothingQueuedShowsTheOverview()
+        {
+            NewCareer();
+            Run("click " + Side + "Menu/Panel/Club");
+            GameBoot.Continue(3);
+            Assert.Equal(Constants.SCREEN_ID_OVERVIEW, UI.GetInstance().g_currentscreen);
+            Assert.Equal("Overview", TextOf("OverlayCanvas/TopBar/PageName"));
+            Assert.Equal(Club.GetName(Managed), TextOf("GameCanvas/ClubOverviewScreen/ClubName"));
+        }
+
+        [Fact]
+        public void ClubFromTheLeagueTableOpensItsClubPage()
+        {
+            NewCareer();
+            Run("click " + Side + "Menu/Panel/Search", "click " + Side + "SearchTabs/SearchClub", "type " + ClubInput + " Ost", "wait",
+                "click " + ClubResults + "/ClubRow(Clone)", "click " + Side + "Menu/Panel/Competitions");
+            string row = Enumerable.Range(0, 20).Select(i => "GameCanvas/LeagueTablesScreen/Table/Row" + i)
+                .First(r => !new[] { Club.GetName(Managed), TextOf("OverlayCanvas/TopBar/TeamName") }.Contains(TextOf(r + "/Name")));
+            string club = TextOf(row + "/Name");
+            Run("click " + row);
+            Assert.Equal(club, TextOf("OverlayCanvas/TopBar/TeamName"));
+            Assert.True(Shown(Side + "OppClubTabs/ScheduleTab") && Shown(Side + "OppClubTabs/ClubTransfersTab"));
+            Run("click " + Side + "OppClubTabs/StadiumTab");
+            Assert.Equal(Constants.SCREEN_ID_OPP_CLUB_STADIUM, UI.GetInstance().g_currentscreen);
+            Run("click " + Side + "OppClubTabs/SquadTab");
+            Assert.Equal(club, TextOf("OverlayCanvas/TopBar/TeamName"));
+        }
     }
 }

@@ -59,7 +59,8 @@ public static partial class Constants
 
 	public enum Screens
 	{
-		ManagerScreen = MANAGER_SCREEN,
+		// the manager's main page, where a Continue with nothing queued lands: the overview
+		ManagerScreen = CLUB_OVERVIEW_SCREEN,
 		NewsScreen = CUP_DRAW_SCREEN
 	}
 
@@ -140,7 +141,8 @@ public static partial class Constants
 		{ SCREEN_ID_SEARCH_LOAN, "loan-list" },
 		{ SCREEN_ID_SEARCH_TRANSFER, "transfer-list" },
 		{ MANAGER_TRAITS_SCREEN, "manager-traits" },
-		{ CLUB_SEARCH_SCREEN, "search" }
+		{ CLUB_SEARCH_SCREEN, "search" },
+		{ WORLD_SCREEN, "world" }
 	};
 
 	public static int[] GetAllPlayerPositions()
