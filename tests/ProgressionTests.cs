@@ -47,5 +47,28 @@ namespace Tests
             Assert.Contains("pointstext \"0 / 200\"", bar);
             Assert.Contains("TeamMoney \"14\"", bar);
         }
+
+        // Youth academy tree: the network (tier 1, 1 point), then a coach of tier 2 (1 point); the
+        // star prospect (tier 3, 10 points) is then open but more than the 8 points left.
+        [Fact]
+        public void AFacilityUpgradeTakesItsClubPointsAndAnUnaffordableOneIsRefused()
+        {
+            NewCareer();
+            const string Tree = "GameCanvas/YouthScreen/TechTreePanel/Branches/Branch0/Unlockables/Unlockable";
+            GameBoot.Run("click OverlayCanvas/SideBar/Menu/Panel/Facilities", "wait", "click OverlayCanvas/SideBar/FacilitiesTabs/Youth", "wait",
+                "click GameCanvas/YouthScreen/TechTreeBtn");
+            string locked = GameBoot.Run("click " + Tree + "39/BuyBtn", "show GameCanvas/Toast");
+            GameBoot.Run("click " + Tree + "38/BuyBtn", "click " + Tree + "39/BuyBtn");
+            Assert.Contains("Not available", locked);
+            Assert.Equal(8, G.ClubPoints);
+            Assert.Equal(1, Facilities.GetLevel(38));
+            Assert.Contains("Level \"1 / 5\"", Show(Tree + "39"));
+            Assert.Contains("TeamMoney \"8\"", Show(TopBar + "/CurrencyBar/Clubpoints"));
+            Assert.Contains("Upgrades \"Upgrades: 2 / 43\"", Show("GameCanvas/YouthScreen/Upgrades"));
+            string refused = GameBoot.Run("click " + Tree + "43/BuyBtn", "show OverlayCanvas/ModalController");
+            Assert.Contains("Not enough club points", refused);
+            Assert.Equal(0, Facilities.GetLevel(43));
+            Assert.Equal(8, G.ClubPoints);
+        }
     }
 }

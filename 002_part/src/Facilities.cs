@@ -38,8 +38,7 @@ public static class Facilities
             {
                 foreach (FacilityUnlockable unlockable in branch.unlockables)
                 {
-                    bool open = unlockable.tier == 1 || branch.unlockables.Exists(u => u.tier == unlockable.tier - 1 && GetLevel(u.id) > 0);
-                    if (open && GetLevel(unlockable.id) < unlockable.maxLevel && unlockable.cost <= Game.instance.ClubPoints)
+                    if (IsOpen(branch, unlockable) && GetLevel(unlockable.id) < unlockable.maxLevel && unlockable.cost <= Game.instance.ClubPoints)
                     {
                         count++;
                     }
@@ -47,6 +46,46 @@ public static class Facilities
             }
         }
         return count;
+    }
+
+    /// <summary>
+    /// Open: the first of its branch's tiers, or a tier whose tier before has a level bought.
+    /// </summary>
+    public static bool IsOpen(FacilityBranch branch, FacilityUnlockable unlockable)
+    {
+        return unlockable.tier == 1 || branch.unlockables.Exists(u => u.tier == unlockable.tier - 1 && GetLevel(u.id) > 0);
+    }
+
+    /// <summary>
+    /// Buys the next level of an unlockable with club points, then redraws the top bar and the
+    /// blobs. One that is not open or at its top level is refused with a toast, one that costs
+    /// more than the club points with the not-enough modal that leads to the shop's club points.
+    /// </summary>
+    public static bool Buy(FacilityBranch branch, FacilityUnlockable unlockable)
+    {
+        Game game = Game.instance;
+        if (!IsOpen(branch, unlockable) || GetLevel(unlockable.id) >= unlockable.maxLevel)
+        {
+            Helpers.ShowToast(Translation.GetText("facility-locked"));
+            return false;
+        }
+        if (unlockable.cost > game.ClubPoints)
+        {
+            ModalController.Instance().ShowConfirmModal("not-enough-club-points", "not-enough-club-points", () =>
+            {
+                ModalController.Instance().CloseAllModals();
+                UI.GetInstance().ChangeScreen(Constants.SCREEN_ID_SHOP, ShopScreen.ScreenTypes.Points);
+            }, "go-to-shop");
+            return false;
+        }
+        game.SpendClubPoints(unlockable.cost);
+        game.FacilityLevels[unlockable.id] = GetLevel(unlockable.id) + 1;
+        UI ui = UI.GetInstance();
+        ui.UpdateTopBar();
+        ui.UpdateClubPointsBlobs();
+        ui.UpdateFacilitiesBlobs();
+        ui.UpdateFacilitiesSideBarBlobs();
+        return true;
     }
 
     public static void ResetFacilities()

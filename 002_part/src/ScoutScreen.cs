@@ -53,7 +53,8 @@ public class ScoutScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// Each unlockable of the scouting network with its level.
+    /// Each unlockable of the scouting network with its level and its buy button; a purchase
+    /// hires the scouts a higher number of scouts allows.
     /// </summary>
     private void DrawTechTree()
     {
@@ -68,6 +69,12 @@ public class ScoutScreen : MonoBehaviour
                 Transform row = UIRows.ShowRow(list, "Facility" + unlockable.id);
                 UIRows.SetText(row, "Name", Translation.GetText(unlockable.nameKey));
                 UIRows.SetText(row, "Level", level + " / " + unlockable.maxLevel);
+                UIRows.SetText(row, "Cost", unlockable.cost + " " + Translation.GetText("club-points"));
+                UIRows.SetFacilityBuyButton(row, branch, unlockable, () =>
+                {
+                    Scouting.RefreshScouts();
+                    DrawTechTree();
+                });
             }
         }
     }

@@ -72,7 +72,8 @@ public static class UIRows
 
     /// <summary>
     /// A facility's tech tree: a row per branch (Branch{i}) and under it a row per unlockable
-    /// (Unlockable{id}) with its level bought, top level and cost in club points.
+    /// (Unlockable{id}) with its level bought, top level, cost in club points and its buy button,
+    /// which redraws the tree and the screen's upgrades count after a purchase.
     /// </summary>
     public static void DrawFacilityTree(Transform panel, int treeID)
     {
@@ -91,8 +92,28 @@ public static class UIRows
                 SetText(row, "Name", Translation.GetText(unlockable.nameKey));
                 SetText(row, "Level", Facilities.GetLevel(unlockable.id) + " / " + unlockable.maxLevel);
                 SetText(row, "Cost", unlockable.cost + " " + Translation.GetText("club-points"));
+                SetFacilityBuyButton(row, tree[i], unlockable, () =>
+                {
+                    SetText(panel.parent, "Upgrades", GetFacilityTreeLevelText(treeID));
+                    DrawFacilityTree(panel, treeID);
+                });
             }
         }
+    }
+
+    /// <summary>
+    /// The row's BuyBtn buys the next level of the unlockable (Facilities.Buy); after a purchase
+    /// onBought redraws.
+    /// </summary>
+    public static void SetFacilityBuyButton(Transform row, FacilityBranch branch, FacilityUnlockable unlockable, UnityAction onBought)
+    {
+        SetButton(row.Find("BuyBtn"), Translation.GetText("buy"), () =>
+        {
+            if (Facilities.Buy(branch, unlockable))
+            {
+                onBought();
+            }
+        });
     }
 
     /// <summary>
