@@ -70,5 +70,37 @@ namespace Tests
             Assert.Equal(0, Facilities.GetLevel(43));
             Assert.Equal(8, G.ClubPoints);
         }
+
+        // The north-east corner: a quarter of a stand's level of seats, paid at once, opened by the
+        // Continue that reaches its finish date.
+        [Fact]
+        public void AStadiumBuildTakesItsCostAndOpensItsSeatsOnItsFinishDate()
+        {
+            NewCareer();
+            const string Screen = "GameCanvas/StadiumScreen";
+            ManagedClub club = G.ManagedClub[0];
+            double balance = club.Balance;
+            int capacity = StadiumData.GetSize(Club.GetStadiumDataID(club.ClubID));
+            GameBoot.Run("click OverlayCanvas/SideBar/Menu/Panel/Facilities", "wait", "click OverlayCanvas/SideBar/FacilitiesTabs/Stadium", "wait",
+                "click " + Screen + "/ActivityBtn", "click " + Screen + "/ActivityPanel/Pieces/Piece4/BuildBtn");
+            string modal = Show("OverlayCanvas/ModalController");
+            string building = GameBoot.Run("click OverlayCanvas/ModalController/ConfirmModal(Clone)/ConfirmBtn", "show " + Screen + "/ActivityPanel");
+            DateTime finish = G.g_StadiumPieceConstructionFinish;
+            Assert.Contains("Build 1250 more seats in the North-east corner for £1.3M", modal);
+            Assert.Contains("Seats being built: 1250", building);
+            Assert.Contains("Level \"Level 3 (building)\"", building);
+            Assert.Equal(balance - 1250 * Stadium.BUILD_COST_PER_SEAT, club.Balance);
+            Assert.Contains("ThisWeek \"£1.3M\"", GameBoot.Run("click OverlayCanvas/SideBar/Menu/Panel/Club", "wait", "click OverlayCanvas/SideBar/ClubTabs/FinanceTab", "wait",
+                "show GameCanvas/ClubFinancesScreen/Expenditure/GroundMaintenance"));
+            for (int i = 0; i < 10 && G.CurrentDate < finish; i++)
+            {
+                Assert.Equal(0, G.g_AddedStadiumSeats);
+                GameBoot.Continue();
+            }
+            Assert.Equal(1250, G.g_AddedStadiumSeats);
+            Assert.Contains(club.messages, m => m.Type == Constants.CONST_MESSAGE_TYPE_STADIUM_EXPANSION_COMPLETION);
+            Assert.Contains("Capacity: " + (capacity + 1250), GameBoot.Run("click OverlayCanvas/SideBar/Menu/Panel/Facilities", "wait",
+                "click OverlayCanvas/SideBar/FacilitiesTabs/Stadium", "wait", "show " + Screen));
+        }
     }
 }

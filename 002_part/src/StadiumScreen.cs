@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -20,6 +21,7 @@ public class StadiumScreen : MonoBehaviour
     {
         int clubID = Game.GetCurrentUserClubID();
         DrawHeader(clubID);
+        UIRows.SetText(transform, "Capacity", Translation.GetText("capacity") + ": " + (StadiumData.GetSize(Club.GetStadiumDataID(clubID)) + Game.instance.g_AddedStadiumSeats));
         transform.Find("TechTreeBtn").gameObject.SetActive(true);
         transform.Find("ActivityBtn").gameObject.SetActive(true);
         UIRows.SetText(transform, "Upgrades", UIRows.GetFacilityTreeLevelText(TECH_TREE_ID));
@@ -40,7 +42,39 @@ public class StadiumScreen : MonoBehaviour
             UIRows.SetText(row, "Name", Translation.GetText(pieceKeys[i]));
             UIRows.SetText(row, "Seats", stadium[i].seats + " " + Translation.GetText("seats"));
             UIRows.SetText(row, "Level", Translation.GetText("level") + " " + stadium[i].level + (stadium[i].underConstruction ? " (" + Translation.GetText("building") + ")" : string.Empty));
+            int piece = i;
+            row.Find("BuildBtn").gameObject.SetActive(false);
+            if (Stadium.CanBuild(piece))
+            {
+                UIRows.SetButton(row.Find("BuildBtn"), Translation.GetText("build"), () => ShowBuildModal(piece));
+            }
         }
+    }
+
+    /// <summary>
+    /// The building work on a piece with its seats, cost and finish date; confirmed, it starts
+    /// (Stadium.StartBuild) unless the balance is short of the cost.
+    /// </summary>
+    private void ShowBuildModal(int piece)
+    {
+        string text = Translation.TemplateReplace(Translation.GetText("stadium-build-text"), new Dictionary<string, string>
+        {
+            { "Seats", Stadium.GetBuildSeats(piece).ToString() },
+            { "Piece", Translation.GetText(pieceKeys[piece]) },
+            { "Cost", Helpers.GetValueText(Stadium.GetBuildCost(piece), true) },
+            { "Date", Stadium.GetBuildFinish(piece).ToString("dd MMM yyyy") }
+        });
+        ModalController.Instance().ShowConfirmModal("stadium-build", text, () =>
+        {
+            ModalController.Instance().CloseAllModals();
+            if (!Stadium.StartBuild(piece))
+            {
+                Helpers.ShowToast(Translation.GetText("not-enough-money"));
+                return;
+            }
+            UI.GetInstance().UpdateTopBar();
+            drawStadiumScreen();
+        }, "build");
     }
 
     public void drawStadiumScreenUnmanaged(int clubID)
