@@ -102,5 +102,21 @@ namespace Tests
             Assert.Contains("Capacity: " + (capacity + 1250), GameBoot.Run("click OverlayCanvas/SideBar/Menu/Panel/Facilities", "wait",
                 "click OverlayCanvas/SideBar/FacilitiesTabs/Stadium", "wait", "show " + Screen));
         }
+
+        [Fact]
+        public void TheLevelStarOpensTheProgressionPageWithEachLevel()
+        {
+            NewCareer();
+            string page = GameBoot.Run("click " + TopBar + "/ClubPoints", "wait", "show GameCanvas/ManagerTraitsScreen");
+            Assert.Contains("Level \"Level 1\"", page);
+            Assert.Contains("Points \"Points: 0 / 100\"", page);
+            for (int level = 1; level <= Constants.CONST_MANAGER_LEVEL_POINTS.Length; level++)
+            {
+                string row = Show("GameCanvas/ManagerTraitsScreen/Levels/Level" + level);
+                Assert.Contains("Points \"" + Constants.CONST_MANAGER_LEVEL_POINTS[level - 1] + " XP\"", row);
+                Assert.Contains("Reward \"+" + Constants.CONST_MANAGER_LEVEL_REWARDS[level].ClubPoints + " Club points\"", row);
+            }
+            Assert.Contains("State \"Current level\"", Show("GameCanvas/ManagerTraitsScreen/Levels/Level1"));
+        }
     }
 }

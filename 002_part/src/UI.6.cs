@@ -317,6 +317,9 @@ public partial class UI : MonoBehaviour {
 
                 stadiumScreen.drawStadiumScreen();
                 break;
+            case Constants.MANAGER_TRAITS_SCREEN:
+                managerTraitsScreen.DrawManagerTraitsScreen();
+                break;
             case Constants.SCREEN_ID_YOUTH:
                 youthScreen.RedrawAllUnlockedUnlockables(false);
 
