@@ -16,4 +16,6 @@ public class BalanceSheet
     public double Sponsor;
     public double Merchandise;
     public double OtherIncome;
+    public double TransferIncome;
+    public double TransferFees;
 }

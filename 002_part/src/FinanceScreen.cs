@@ -9,8 +9,8 @@ using UnityEngine.UI;
 /// </summary>
 public class FinanceScreen : MonoBehaviour
 {
-    private static readonly string[] IncomeRows = { "GateReceipts", "SeasonTicketReceipts", "TVRevenue", "Sponsor", "Merchandise", "OtherIncome" };
-    private static readonly string[] ExpenditureRows = { "PlayerWages", "StaffWages", "TrainingGround", "YouthAcademy", "Administration", "Overheads", "GroundMaintenance" };
+    private static readonly string[] IncomeRows = { "GateReceipts", "SeasonTicketReceipts", "TVRevenue", "Sponsor", "Merchandise", "OtherIncome", "TransferIncome" };
+    private static readonly string[] ExpenditureRows = { "PlayerWages", "StaffWages", "TrainingGround", "YouthAcademy", "Administration", "Overheads", "GroundMaintenance", "TransferFees" };
 
     public void drawFinanceScreen()
     {
@@ -64,11 +64,11 @@ public class FinanceScreen : MonoBehaviour
 
     private static double[] GetIncome(BalanceSheet sheet)
     {
-        return new[] { sheet.GateReceipts, sheet.SeasonTicketReceipts, sheet.TVRevenue, sheet.Sponsor, sheet.Merchandise, sheet.OtherIncome };
+        return new[] { sheet.GateReceipts, sheet.SeasonTicketReceipts, sheet.TVRevenue, sheet.Sponsor, sheet.Merchandise, sheet.OtherIncome, sheet.TransferIncome };
     }
 
     private static double[] GetExpenditure(BalanceSheet sheet)
     {
-        return new[] { sheet.PlayerWages, sheet.StaffWages, sheet.TrainingGround, sheet.YouthAcademy, sheet.Administration, sheet.Overheads, sheet.GroundMaintenance };
+        return new[] { sheet.PlayerWages, sheet.StaffWages, sheet.TrainingGround, sheet.YouthAcademy, sheet.Administration, sheet.Overheads, sheet.GroundMaintenance, sheet.TransferFees };
     }
 }

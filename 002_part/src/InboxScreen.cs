@@ -96,8 +96,9 @@ public class InboxScreen : MonoBehaviour
 
     /// <summary>
     /// The manager's answer to a question: the question is closed with the answer under it, its
-    /// reaction message arrives with the question's params, and the last discipline answer (the
-    /// one a listed player is not offered) puts the player on the transfer list.
+    /// reaction message arrives with the question's params, the last discipline answer (the
+    /// one a listed player is not offered) puts the player on the transfer list, and a club's bid
+    /// for the user's player is accepted (the first answer) or rejected.
     /// </summary>
     public static void Answer(Message message, QuestionDetails answer)
     {
@@ -108,6 +109,10 @@ public class InboxScreen : MonoBehaviour
         if (Reactions.TryGetValue(answer.msgType + "-" + answer.qType + "-" + answer.i, out reaction))
         {
             Messages.Add(reaction, message.Params);
+        }
+        if (message.Type == Constants.CONST_MESSAGE_TYPE_TRANSFER_BID_RECEIVED || message.Type == Constants.CONST_MESSAGE_TYPE_LOAN_BID_RECEIVED)
+        {
+            Transfers.AnswerBid(Convert.ToInt32(message.Params[1]), Convert.ToInt32(message.Params[0]), answer.i == 0);
         }
         if (answer.i == 5 && (message.Type == Constants.CONST_MESSAGE_RANDEV_DISCIPLINE_TRAINING || message.Type == Constants.CONST_MESSAGE_RANDEV_DISCIPLINE_NIGHTCLUB))
         {

@@ -321,6 +321,37 @@ public class ModalController : MonoBehaviour
     }
 
     /// <summary>
+    /// The fee of the user's transfer bid for the player, in whole pounds (his value to begin
+    /// with); OK sends the bid and runs onSent.
+    /// </summary>
+    public void ShowTransferBidModal(int playerID, UnityAction onSent)
+    {
+        GameObject modal = OpenModal("TransferBidModal", "make-bid", "bid-fee-text");
+        modal.transform.Find("Text").GetComponent<Text>().text = Player.GetName(playerID) + " (" + Helpers.GetValueText(Player.GetValue(playerID), true) + "): " + Translation.GetText("bid-fee-text");
+        InputField input = modal.transform.Find("InputField").GetComponent<InputField>();
+        input.text = Player.GetValue(playerID).ToString();
+        GameObject error = modal.transform.Find("ErrorText").gameObject;
+        error.SetActive(false);
+        SetModalButton(modal, "OkBtn", "make-bid", () =>
+        {
+            long fee;
+            if (!long.TryParse(input.text.Trim().Replace(",", string.Empty), out fee) || fee <= 0)
+            {
+                error.GetComponent<Text>().text = Translation.GetText("bid-invalid");
+                error.SetActive(true);
+                return;
+            }
+            CloseModal(modal);
+            if (Transfers.MakeBid(playerID, fee))
+            {
+                Helpers.ShowToast(Translation.GetText("bid-sent"));
+                onSent();
+            }
+        });
+        SetModalButton(modal, "CloseBtn", "close", () => CloseModal(modal));
+    }
+
+    /// <summary>
     /// A question with the confirming button (which runs onConfirm) and Cancel, which closes it.
     /// </summary>
     public void ShowConfirmModal(string title, string text, UnityAction onConfirm, string confirmText)

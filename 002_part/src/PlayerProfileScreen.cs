@@ -1,9 +1,12 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
 /// A player's profile, in the profile modal or as the smaller card (name, position, age, rating,
-/// value). clubID is the viewer's club: a player of another club gets a button to his club.
+/// value). clubID is the viewer's club: a player of another club gets a button to his club, and
+/// the profile offers the user's transfer actions.
 /// </summary>
 public class PlayerProfileScreen : MonoBehaviour
 {
@@ -47,5 +50,121 @@ public class PlayerProfileScreen : MonoBehaviour
                 UI.GetInstance().DrawClubScreen(playerClubID);
             });
         }
+        DrawTransferButtons(details, playerID, playerClubID, clubID);
+    }
+
+    /// <summary>
+    /// The transfer actions: for another club's player a bid (its fee asked in a modal) or a loan
+    /// bid, the contract offer once his club has accepted, withdrawing, and the shortlist; for the
+    /// user's own player the transfer and loan lists and his release.
+    /// </summary>
+    private void DrawTransferButtons(Transform details, int playerID, int playerClubID, int clubID)
+    {
+        foreach (string name in new[] { "BidBtn", "LoanBidBtn", "ContractBtn", "WithdrawBtn", "ShortlistBtn", "TransferListBtn", "LoanListBtn", "ReleaseBtn" })
+        {
+            details.Find(name).gameObject.SetActive(false);
+        }
+        if (clubID == 0 || playerClubID == 0)
+        {
+            return;
+        }
+        UnityAction redraw = () => InitPlayerProfileScreenCard(false, playerID, clubID);
+        if (playerClubID != clubID)
+        {
+            TransferBid bid = Transfers.GetBid(playerID, clubID);
+            if (bid == null)
+            {
+                UIRows.SetButton(details.Find("BidBtn"), Translation.GetText("make-bid"), () =>
+                {
+                    if (WindowOpen())
+                    {
+                        ModalController.Instance().ShowTransferBidModal(playerID, redraw);
+                    }
+                });
+                UIRows.SetButton(details.Find("LoanBidBtn"), Translation.GetText("loan-bid"), () =>
+                {
+                    if (WindowOpen() && Transfers.MakeBid(playerID, Constants.CONST_TRANSFER_LOAN_AMOUNT))
+                    {
+                        Helpers.ShowToast(Translation.GetText("bid-sent"));
+                        redraw();
+                    }
+                });
+            }
+            else if (bid.status == Constants.CONST_TRANSFER_PROCESSED_ACCEPTED)
+            {
+                UIRows.SetButton(details.Find("ContractBtn"), Translation.GetText(Constants.CONST_STRING_NEGOTIATE_CONTRACT), () => { Transfers.OfferContract(playerID); redraw(); });
+            }
+            if (bid != null && bid.status != Constants.CONST_TRANSFER_PROCESSED_ACCEPTED_TRANSFER_SOON)
+            {
+                UIRows.SetButton(details.Find("WithdrawBtn"), Translation.GetText("withdraw-bid"), () => { Transfers.WithdrawBid(playerID); redraw(); });
+            }
+            List<int> shortlist = Game.instance.ManagedClub[Game.instance.g_currUser].PlayerShortlist;
+            bool shortlisted = shortlist.Contains(playerID);
+            UIRows.SetButton(details.Find("ShortlistBtn"), Translation.GetText(shortlisted ? Constants.CONST_STRING_REMOVE_FROM_SHORTLIST : Constants.CONST_STRING_ADD_TO_SHORTLIST), () =>
+            {
+                if (shortlisted)
+                {
+                    shortlist.Remove(playerID);
+                }
+                else
+                {
+                    shortlist.Add(playerID);
+                }
+                Helpers.ShowToast(Translation.GetText(shortlisted ? Constants.CONST_STRING_DIALOG_REMOVED_FROM_SHORTLIST : Constants.CONST_STRING_DIALOG_ADDED_TO_SHORTLIST));
+                redraw();
+            });
+            return;
+        }
+
+        bool transferListed = Transfers.IsPlayerOnTransferList(playerID, false);
+        bool loanListed = Transfers.isPlayerOnLoanList(playerID);
+        UIRows.SetButton(details.Find("TransferListBtn"), Translation.GetText(transferListed ? "transfer-list-remove" : "transfer-list-add"), () =>
+        {
+            Transfers.RemoveFromTransferList(playerID);
+            if (!transferListed)
+            {
+                Transfers.removePlayerFromLoanList(playerID);
+                if (!Game.instance.g_clubdata_transferlist.ContainsKey(clubID))
+                {
+                    Game.instance.g_clubdata_transferlist.Add(clubID, new ListInt());
+                }
+                Game.instance.g_clubdata_transferlist[clubID].Add(playerID);
+            }
+            redraw();
+        });
+        UIRows.SetButton(details.Find("LoanListBtn"), Translation.GetText(loanListed ? "loan-list-remove" : "loan-list-add"), () =>
+        {
+            Transfers.removePlayerFromLoanList(playerID);
+            if (!loanListed)
+            {
+                Transfers.RemoveFromTransferList(playerID);
+                Transfers.GetInstance().loanList.Add(playerID);
+            }
+            redraw();
+        });
+        UIRows.SetButton(details.Find("ReleaseBtn"), Translation.GetText("release"), () =>
+            ModalController.Instance().ShowConfirmModal("release", "release-confirm", () =>
+            {
+                string result = Transfers.ReleasePlayer(playerID);
+                if (result == Constants.CONST_STRING_DIALOG_PLAYER_RELEASED)
+                {
+                    ModalController.Instance().CloseAllModals();
+                }
+                else
+                {
+                    ModalController.Instance().CloseModal();
+                }
+                Helpers.ShowToast(Translation.GetText(result));
+            }, "release"));
+    }
+
+    private static bool WindowOpen()
+    {
+        if (!Transfers.IsTransferWindowOpen())
+        {
+            Helpers.ShowToast(Translation.GetText("transfer-window-closed"));
+            return false;
+        }
+        return true;
     }
 }

@@ -1,8 +1,9 @@
 using System;
 
 /// <summary>
-/// A bid by clubID to sign id (a member of staff in Game.g_stafftransferbids) for amount, made on
-/// date; status is one of the CONST_STAFFTRANSFER_* states.
+/// A bid by clubID to sign id (a member of staff in Game.g_stafftransferbids, status one of the
+/// CONST_STAFFTRANSFER_* states; or a player in Transfers.bids, status one of the CONST_TRANSFER_*
+/// states) for amount, made on date.
 /// </summary>
 [Serializable]
 public class TransferBid
