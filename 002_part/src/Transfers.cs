@@ -60,8 +60,9 @@ public class Transfers
     }
 
     /// <summary>
-    /// The day's transfer business: loans that have run their time end; in every chosen
-    /// association whose window is open the clubs buy and borrow (the managed club excepted); and
+    /// The day's transfer business: loans that have run their time end; the open bids are dealt
+    /// with; in every chosen association whose window is open the clubs buy and borrow (from the
+    /// managed club by a bid the user answers); and
     /// the managed club's association's window messages go out once a day. True when the user got
     /// a message.
     /// </summary>
@@ -72,6 +73,7 @@ public class Transfers
         DateTime today = game.CurrentDate.Date;
         bool messageSent = ReturnLoans(today);
         messageSent |= ProcessBids(game.CurrentDate);
+        int messages = game.ManagedClub[game.g_currUser].messages.Count;
         foreach (int associationID in game.ChosenCountries)
         {
             DateTime open, close;
@@ -81,6 +83,7 @@ public class Transfers
                 ProcessMarket(associationID, open, close);
             }
         }
+        messageSent |= game.ManagedClub[game.g_currUser].messages.Count != messages;
         if (transfers.lastWindowMessageDate != today)
         {
             transfers.lastWindowMessageDate = today;
