@@ -146,13 +146,15 @@ public class PlayerProfileScreen : MonoBehaviour
             ModalController.Instance().ShowConfirmModal("release", "release-confirm", () =>
             {
                 string result = Transfers.ReleasePlayer(playerID);
+                ModalController.Instance().CloseModal();
                 if (result == Constants.CONST_STRING_DIALOG_PLAYER_RELEASED)
                 {
-                    ModalController.Instance().CloseAllModals();
-                }
-                else
-                {
                     ModalController.Instance().CloseModal();
+                    Squad squad = UI.GetInstance().squadScreen;
+                    if (squad != null && squad.gameObject.activeInHierarchy)
+                    {
+                        squad.DrawSquad(clubID);
+                    }
                 }
                 Helpers.ShowToast(Translation.GetText(result));
             }, "release"));
