@@ -125,7 +125,8 @@ public class Transfers
     /// position group they are shortest of, from another of the association's clubs: transfer-listed
     /// players first, then the best whose rating is within three of the buyer's top fifteen and
     /// whose club can spare him and who has not moved in CONST_TRANSFERS_PLAYER_TRANSFER_BAN_DAYS, for
-    /// his value. Now and then a lower-division club borrows a young
+    /// his value; the managed club's player (CanBidForManagedPlayer) draws a bid of his asking price
+    /// instead, and its listed players draw bids (BidForListedPlayers). Now and then a lower-division club borrows a young
     /// player from a higher division who is not among his club's best sixteen, until the next
     /// window opens.
     /// </summary>
@@ -539,7 +540,7 @@ public class Transfers
     }
 
     /// <summary>
-    /// Drops the club's open business: its interest in players and its unprocessed staff bids;
+    /// Drops the club's open business: its interest in players, its player bids and its unprocessed staff bids;
     /// for the managed club also its shortlist.
     /// </summary>
     public static void RemovePendingTransfersForClub(int clubID, bool managedClub)
