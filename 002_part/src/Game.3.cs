@@ -157,6 +157,8 @@ public partial class Game : MonoBehaviour
                             return Ninja.JumpToUnity;
                             TeamOfTheMonth();
                             TeamOfTheSeason(true);
+                            BestPlayerOfTheMonth();
+                            managerOfTheMonth();
                             yield
                             return Ninja.JumpBack;
                         }

@@ -669,10 +669,9 @@ public partial class Game : MonoBehaviour
             }
         }
 
-        Manager man = new Manager();
-
         foreach (int leagueId in results.Keys)
         {
+            Manager man = new Manager();
             int pointsTemp = 0;
             foreach (int clubId in results[leagueId].Keys)
             {

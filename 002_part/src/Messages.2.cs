@@ -3018,16 +3018,15 @@ public partial class Messages {
 
                 case 902:
                     message.Text = Translation.GetText("msg-manager-of-the-month-title");
-                    Dictionary<int, ManagerList> dictionary = (Dictionary<int, ManagerList>)message.Params[0];
-                    for (int i = 0; i < dictionary.Count; i++) {
-                        // The i-th list is indexed at position i within itself, so each league's
-                        // list needs at least i+1 entries. The club's league gives the heading.
-                        int leagueDataID = Club.GetLeagueDataId((short)(from kvp in dictionary.ElementAt(i).Value.List select kvp).ElementAt(i).clubID);
+                    ManagerList dictionary = (ManagerList)message.Params[0];
+                    for (int i = 0; i < dictionary.List.Count; i++) {
+                        // One entry a league; the club's league gives the heading.
+                        int leagueDataID = Club.GetLeagueDataId((short)(from kvp in dictionary.List select kvp).ElementAt(i).clubID);
                         string leagueName = LeagueData.GetName(leagueDataID);
                         message.FullText = (message.FullText + Environment.NewLine) + Environment.NewLine + Translation.TemplateReplace(Translation.GetText("msg-manager-of-the-month-league"), new Dictionary<string, string> { { "League", leagueName } });
                         message.FullText = (message.FullText + Environment.NewLine) + Environment.NewLine + Translation.TemplateReplace(Translation.GetText("msg-manager-of-the-month-awarded-to"), new Dictionary<string, string> {
-                            { "Manager", (from kvp in dictionary.ElementAt(i).Value.List select kvp).ElementAt(i).managerName },
-                            { "Club", Club.GetName((from kvp in dictionary.ElementAt(i).Value.List select kvp).ElementAt(i).clubID) }
+                            { "Manager", (from kvp in dictionary.List select kvp).ElementAt(i).managerName },
+                            { "Club", Club.GetName((from kvp in dictionary.List select kvp).ElementAt(i).clubID) }
                         });
                         message.FullText += Environment.NewLine + Environment.NewLine + "\n";
                     }
