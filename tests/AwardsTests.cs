@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -8,6 +9,12 @@ namespace Tests
     {
         static Game G => Game.instance;
         static ManagedClub User => Game.instance.ManagedClub[0];
+        const string Rate = "OverlayCanvas/ModalController/RateAppModal(Clone)";
+
+        static void NewCareer() { GameBoot.Start(); GameBoot.Run(NewCareerTests.NewCareer); }
+        static bool RateShown => GameBoot.Run("show " + Rate).Contains("NoThanks");
+        static int Wins => G.g_season.Schedule.schedule.Sets.SelectMany(s => s.Fixtures).Count(f => Fixture.IsFixtureForClub(f, User.ClubID) && f.possession[0] > 0
+            && f.score[f.clubid[0] == User.ClubID ? 0 : 1] > f.score[f.clubid[0] == User.ClubID ? 1 : 0]);
 
         static void ContinueUntil(Func<bool> done)
         {
@@ -17,8 +24,7 @@ namespace Tests
         [Fact]
         public void AMonthsFirstDayBringsPlayerAndManagerOfTheMonth()
         {
-            GameBoot.Start();
-            GameBoot.Run(NewCareerTests.NewCareer);
+            NewCareer();
             ContinueUntil(() => G.CurrentDate >= new DateTime(2017, 10, 1, 1, 0, 0));
             // one manager a league, each named with his club under the league's heading
             Manager[] managers = G.g_ManagersOfTheMonth[9].List.ToArray();
@@ -29,6 +35,20 @@ namespace Tests
             text = User.messages.Single(m => m.Type == Message.AWARD_PLAYEROFTHEMONTH).FullText;
             Assert.NotEmpty(players);
             Assert.All(players, p => Assert.Contains(p.leagueName + Environment.NewLine + Player.GetName(p.playerID, false) + " of " + Club.GetName(p.clubID), text));
+        }
+
+        [Fact]
+        public void ANewJobAfterTheSackStartsTheBoardAfresh()
+        {
+            NewCareer();
+            // the old club's board at the sacking
+            G.g_boardConfidencePercentage = 1;
+            G.ManagedProfile.resultsConfidence = 0;
+            User.sacked = true;
+            GameBoot.Run("call OverlayCanvas/ModalController ModalController showSackedJobOffersModal", "wait",
+                "click OverlayCanvas/ModalController/JobOffersModal(Clone)/List/Offer0", "wait", "click OverlayCanvas/TopBar/ClubPoints/managerName");
+            Assert.Contains("Board confidence: 60%", GameBoot.Run("show GameCanvas/ManagerScreen/BoardConfidence"));
+            Assert.Equal(new ManagerProfile().resultsConfidence, G.ManagedProfile.resultsConfidence);
         }
     }
 }

@@ -599,6 +599,10 @@ public partial class Game : MonoBehaviour
 
         AddTrophies();
 
+        // The new club's board starts as a new career's does.
+        g_boardConfidencePercentage = 60;
+        instance.ManagedProfile.resultsConfidence = 50;
+
 		GameObject topBarLogo = GameObject.Find("OverlayCanvas/TopBar/ClubLogo");
 		GameObject topBarText = GameObject.Find("OverlayCanvas/TopBar/TeamName");
 		Club clubData = instance.g_ClubData[managedClubDataId];
