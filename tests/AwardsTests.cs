@@ -50,5 +50,18 @@ namespace Tests
             Assert.Contains("Board confidence: 60%", GameBoot.Run("show GameCanvas/ManagerScreen/BoardConfidence"));
             Assert.Equal(new ManagerProfile().resultsConfidence, G.ManagedProfile.resultsConfidence);
         }
+
+        [Fact]
+        public void AWinBringsTheRatePromptOnAContinueUntilNoThanks()
+        {
+            NewCareer();
+            ContinueUntil(() => RateShown);
+            Assert.True(RateShown && Wins > 0);
+            GameBoot.Run("click " + Rate + "/BottomPanel/NoThanks", "wait");
+            int wins = Wins;
+            ContinueUntil(() => Wins > wins);
+            GameBoot.Continue();
+            Assert.False(RateShown);
+        }
     }
 }

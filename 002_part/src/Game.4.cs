@@ -278,6 +278,7 @@ public partial class Game : MonoBehaviour
                 if (fixture.score[clubnum] > fixture.score[otherclub])
                 {
                     instance.g_boardConfidencePercentage += instance.Random.GetRand(1, 10);
+                    instance.showRateAppModalOnContinue = true;
                 }
                 else if (fixture.score[clubnum] < fixture.score[otherclub])
                 {
