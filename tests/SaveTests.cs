@@ -12,7 +12,7 @@ namespace Tests
     public class SaveTests
     {
         const string Modal = "OverlayCanvas/ModalController/SaveLoadModal(Clone)";
-        const string StartMenu = "GameCanvas/StartScreen/BackPanel";
+        const string StartMenu = "GameCanvas/StartScreen/BackPanel", Settings = "OverlayCanvas/ModalController/SettingsModal(Clone)";
 
         static string SlotFile(int slot) { return Path.Combine(Application.persistentDataPath, "SM2018_save_" + slot); }
         static string Show(string path) { return GameBoot.Run("show " + path); }
@@ -32,12 +32,10 @@ namespace Tests
             GameBoot.Run("click GameCanvas/CupDrawScreen/CloseBtn", "wait");
         }
 
-        // The save modal of a career (no menu button opens it yet), or the load modal. The overlay's
-        // modal controller is made when first asked for, as after the match scene.
+        // The save modal of a career, or the load modal, from the settings that the side bar opens.
         static void OpenModal(bool loading = false)
         {
-            ModalController.Instance();
-            GameBoot.Run("call OverlayCanvas/ModalController ModalController ShowSaveLoadModal " + loading + " false", "wait");
+            GameBoot.Run("click OverlayCanvas/SideBar/Menu/Settings", "wait", "click " + Settings + (loading ? "/LoadBtn" : "/SaveBtn"), "wait");
         }
         static string Click(string row) { return GameBoot.Run("click " + Modal + "/" + row, "wait", "show OverlayCanvas", "show GameCanvas/Toast"); }
 
@@ -212,6 +210,19 @@ namespace Tests
             GameBoot.Run("click " + StartMenu + "/LoadGameButton", "wait", "click " + Modal + "/Slots/Slot1/ActionBtn", "wait");
 
             Assert.Equal(saved, GameState());
+        }
+
+        [Fact]
+        public void SettingsSaveAndLoadOnlyInsideACareer()
+        {
+            GameBoot.Start();
+            string menu = GameBoot.Run("wait", "click " + StartMenu + "/SettingsBtn", "wait", "show " + Settings);
+            Career();
+            string career = GameBoot.Run("click OverlayCanvas/SideBar/Menu/Settings", "wait", "show " + Settings);
+
+            Assert.True(menu.Contains("BugReportBtn") && !menu.Contains("SaveBtn") && !menu.Contains("LoadBtn"));
+            Assert.Contains("SaveBtn [Button]\n    Text \"Save Game\"", career);
+            Assert.Contains("LoadBtn [Button]\n    Text \"Load Game\"", career);
         }
 
         [Fact]

@@ -174,11 +174,17 @@ public class ModalController : MonoBehaviour
     }
 
     /// <summary>
-    /// The username and the data pack (names of clubs and players).
+    /// The username and the data pack (names of clubs and players); inside a career also saving to
+    /// a slot and loading one.
     /// </summary>
     public void ShowSettingsModal()
     {
         GameObject modal = OpenModal("SettingsModal", "settings", "settings-text");
+        bool inCareer = Game.GetCurrentUserClubID() != 0;
+        SetModalButton(modal, "SaveBtn", "save-game", () => ShowSaveLoadModal(false, false));
+        SetModalButton(modal, "LoadBtn", "load-game", () => ShowSaveLoadModal(true, false));
+        modal.transform.Find("SaveBtn").gameObject.SetActive(inCareer);
+        modal.transform.Find("LoadBtn").gameObject.SetActive(inCareer);
         SetModalButton(modal, "UsernameBtn", "change-username", () => ShowUsernameChangeModal(false));
         SetModalButton(modal, "DataPackBtn", "datapack", () => ShowDataPackModal(true));
         SetModalButton(modal, "BugReportBtn", "report-bug", ShowBugReportModal);
