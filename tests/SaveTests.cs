@@ -146,6 +146,17 @@ namespace Tests
         }
 
         [Fact]
+        public void TwoSlotsAreCopiedToTheCloudOneAfterTheOther()
+        {
+            Career();
+            OpenModal();
+            Click("Slots/Slot1/ActionBtn");
+            Click("Slots/Slot0/CloudBtn");
+            Assert.DoesNotContain("not interactable", Click("Slots/Slot1/CloudBtn"));
+            Assert.Contains("Name \"" + ClubName + "\"", Show(Modal + "/CloudSlots/Slot1"));
+        }
+
+        [Fact]
         public void TicketUploadSendsTheSlotFile()
         {
             Career();

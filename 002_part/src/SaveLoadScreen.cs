@@ -53,6 +53,7 @@ public class SaveLoadScreen : MonoBehaviour
             SaveMetadata md;
             cloudData.TryGetValue(slot, out md);
             Transform row = transform.Find("CloudSlots/Slot" + slot);
+            transform.Find("Slots/Slot" + slot + "/CloudBtn").GetComponent<Button>().interactable = true;
             DrawSlotInfo(row, md, md != null && Game.instance.g_ClubData.ContainsKey(md.clubId) ? Club.GetName(md.clubId) : null);
             SetButton(row, "GetBtn", "get-from-cloud", md != null, () => Confirm(() => Save.GetFileFromCloud(slot, slot)));
             SetButton(row, "DeleteBtn", "delete", md != null, () => Confirm(() =>
