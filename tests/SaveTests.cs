@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using Newtonsoft.Json;
+using ServerStandIn;
 using UnityEngine;
 using Xunit;
 
@@ -154,6 +155,31 @@ namespace Tests
             Click("Slots/Slot0/CloudBtn");
             Assert.DoesNotContain("not interactable", Click("Slots/Slot1/CloudBtn"));
             Assert.Contains("Name \"" + ClubName + "\"", Show(Modal + "/CloudSlots/Slot1"));
+        }
+
+        [Fact]
+        public void TheChosenPackAndTheCloudSavesOutliveTheServersRestart()
+        {
+            Career();
+            GameBoot.Run("click OverlayCanvas/SideBar/Menu/Settings", "wait", "click " + Settings + "/DataPackBtn", "wait",
+                "click OverlayCanvas/ModalController/DataPackModal(Clone)/BottomPanel/ScrollView/Content/11", "wait");
+            OpenModal();
+            Click("Slots/Slot0/CloudBtn");
+            string date = Date(Game.instance.CurrentDate);
+
+            GameBoot.Run("quit");
+            GameBoot.Start(keepData: true);
+            GameServer restarted = Boot.StartServer();
+            try
+            {
+                GameBoot.Run("wait", "click " + StartMenu + "/LoadGameButton", "wait");
+                Assert.Equal(11, PlayerPrefs.GetInt("selectednamepackid"));
+                Assert.Contains(date, Show(Modal + "/CloudSlots/Slot0"));
+            }
+            finally
+            {
+                restarted.Stop();
+            }
         }
 
         [Fact]

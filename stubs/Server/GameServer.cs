@@ -1,5 +1,7 @@
 // Stand-in for the game's server: answers the actions the game posts, over HTTP on 127.0.0.1,
-// with plain replies built from each request and its own small in-memory state.
+// with plain replies built from each request and its own small state. Its customers and cloud
+// saves are kept, as a server keeps them, in a file in the data folder in force (GAME_DATA_PATH):
+// read when a request first comes under that folder, written on each change.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -40,6 +42,16 @@ namespace ServerStandIn
             public NameValueCollection Meta;
         }
 
+        class SavedState
+        {
+            public List<Customer> Customers;
+            public Dictionary<string, byte[]> CloudData;
+            public Dictionary<string, Dictionary<string, string>> CloudMeta;
+        }
+
+        const string StateFile = "server-stand-in.json";
+        string stateFolder;
+
         readonly HttpListener listener = new HttpListener();
         readonly object gate = new object();
         readonly Dictionary<string, Customer> customers = new Dictionary<string, Customer>();
@@ -51,6 +63,44 @@ namespace ServerStandIn
         readonly List<Ticket> tickets = new List<Ticket>();
         bool acceptCreditPurchases;
         int creditBalance;
+
+        // Under the gate: the customers and cloud saves of the data folder in force.
+        void LoadState()
+        {
+            string folder = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+            if (string.IsNullOrEmpty(folder) || folder == stateFolder) return;
+            stateFolder = folder;
+            customers.Clear();
+            sessions.Clear();
+            cloud.Clear();
+            string file = Path.Combine(folder, StateFile);
+            if (!File.Exists(file)) return;
+            var state = JsonConvert.DeserializeObject<SavedState>(File.ReadAllText(file));
+            foreach (Customer customer in state.Customers)
+            {
+                customers[customer.PlatformId] = customer;
+                sessions[customer.Session] = customer;
+            }
+            foreach (var slot in state.CloudData)
+            {
+                var meta = new NameValueCollection();
+                foreach (var field in state.CloudMeta[slot.Key]) meta[field.Key] = field.Value;
+                cloud[slot.Key] = new CloudSlot { Data = slot.Value, Meta = meta };
+            }
+        }
+
+        // Under the gate, after a change.
+        void SaveState()
+        {
+            if (stateFolder == null) return;
+            var state = new SavedState
+            {
+                Customers = customers.Values.ToList(),
+                CloudData = cloud.ToDictionary(p => p.Key, p => p.Value.Data),
+                CloudMeta = cloud.ToDictionary(p => p.Key, p => p.Value.Meta.AllKeys.ToDictionary(k => k, k => p.Value.Meta[k])),
+            };
+            File.WriteAllText(Path.Combine(stateFolder, StateFile), JsonConvert.SerializeObject(state));
+        }
 
         public string BaseUrl { get; private set; }
         public IReadOnlyList<string> ErrorReports { get { lock (gate) return errorReports.ToList(); } }
@@ -142,6 +192,7 @@ namespace ServerStandIn
                 body = ms.ToArray();
             }
             string path = request.Url.AbsolutePath;
+            lock (gate) LoadState();
 
             if (path.EndsWith("sp-name-pack-download.php"))
             {
@@ -155,6 +206,7 @@ namespace ServerStandIn
                     {
                         customer.DataPackID = id;
                         customer.DataPackName = pack.Substring(0, pack.IndexOf('\n'));
+                        SaveState();
                     }
                 }
                 if (pack == null) { Reply(context, 404, "text/plain", new byte[0]); return; }
@@ -212,6 +264,7 @@ namespace ServerStandIn
                         if (!sessions.TryGetValue(SessionOf(request), out customer))
                             customer = customers.Values.FirstOrDefault(c => c.Id.ToString() == form["custid"]);
                         if (customer != null) customer.Name = form["username"];
+                        SaveState();
                         Json(context, new { success = customer != null });
                     }
                     break;
@@ -223,7 +276,7 @@ namespace ServerStandIn
                     Json(context, new { Slots = CloudMeta(form["custid"]) });
                     break;
                 case "deleteCloudSlot":
-                    lock (gate) cloud.Remove(form["custid"] + "/" + form["slotnum"]);
+                    lock (gate) { cloud.Remove(form["custid"] + "/" + form["slotnum"]); SaveState(); }
                     Json(context, new { success = true });
                     break;
                 case "reportSaveError":
@@ -263,6 +316,7 @@ namespace ServerStandIn
                     sessions[customer.Session] = customer;
                 }
                 if (form["lang"] != null) customer.Language = form["lang"];
+                SaveState();
             }
             context.Response.Headers.Add("Set-Cookie", "session=" + customer.Session + "; path=/");
             return new
@@ -349,6 +403,7 @@ namespace ServerStandIn
                     var meta = new NameValueCollection(query);
                     meta["savedate"] = DateTime.UtcNow.ToString("s");
                     cloud[query["custid"] + "/" + query["slotnum"]] = new CloudSlot { Data = body, Meta = meta };
+                    SaveState();
                 }
             }
             Json(context, new { success = true });
