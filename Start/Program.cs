@@ -48,8 +48,12 @@ public static class Boot
 		Application.identifier = Constants.APP_ID_DEFAULT;
 		EngineHost.RegisterScene(FIRST_SCENE, delegate
 		{
-			new GameObject("AdPayCallback").AddComponent<AdPayCallback>();
-			new GameObject("AdVedioCallBack").AddComponent<AdVedioCallBack>();
+			// The platform's callback objects are kept across scenes: made once, as a boot scene would.
+			if (UnityEngine.Object.FindObjectOfType<AdPayCallback>() == null)
+			{
+				new GameObject("AdPayCallback").AddComponent<AdPayCallback>();
+				new GameObject("AdVedioCallBack").AddComponent<AdVedioCallBack>();
+			}
 			new GameObject("AudioController").AddComponent<AudioController>();
 			new GameObject("UI").AddComponent<UI>();
 			new GameObject("GameContainer").AddComponent<Game>();

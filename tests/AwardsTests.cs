@@ -13,8 +13,8 @@ namespace Tests
 
         static void NewCareer() { GameBoot.Start(); GameBoot.Run(NewCareerTests.NewCareer); }
         static bool RateShown => GameBoot.Run("show " + Rate).Contains("NoThanks");
-        static int Wins => G.g_season.Schedule.schedule.Sets.SelectMany(s => s.Fixtures).Count(f => Fixture.IsFixtureForClub(f, User.ClubID) && f.possession[0] > 0
-            && f.score[f.clubid[0] == User.ClubID ? 0 : 1] > f.score[f.clubid[0] == User.ClubID ? 1 : 0]);
+        static IEnumerable<Fixture> Played => G.g_season.Schedule.schedule.Sets.SelectMany(s => s.Fixtures).Where(f => Fixture.IsFixtureForClub(f, User.ClubID) && f.possession[0] > 0);
+        static int Wins => Played.Count(f => f.score[f.clubid[0] == User.ClubID ? 0 : 1] > f.score[f.clubid[0] == User.ClubID ? 1 : 0]);
 
         static void ContinueUntil(Func<bool> done)
         {
@@ -62,6 +62,18 @@ namespace Tests
             ContinueUntil(() => Wins > wins);
             GameBoot.Continue();
             Assert.False(RateShown);
+        }
+
+        [Fact]
+        public void ARewardedVideoAfterAMatchPaysOnce()
+        {
+            NewCareer();
+            ContinueUntil(() => Played.Any());
+            GameBoot.Run("click OverlayCanvas/SideBar/Menu/Panel/Shop", "wait", "click OverlayCanvas/SideBar/ShopTabs/Credits", "click GameCanvas/ShopScreen/Products/Video/BuyBtn", "wait");
+            int credits = G.SMCredits;
+            // the platform's reports reach the callback object by its name
+            GameBoot.Run("call AdVedioCallBack AdVedioCallBack handleResult 1,10,video", "call AdVedioCallBack AdVedioCallBack handleResult 1,10,video");
+            Assert.Equal(credits + 100, G.SMCredits);
         }
     }
 }
