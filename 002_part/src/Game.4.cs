@@ -279,6 +279,7 @@ public partial class Game : MonoBehaviour
                 {
                     instance.g_boardConfidencePercentage += instance.Random.GetRand(1, 10);
                     instance.AddManagerPoints(Constants.CONST_MANAGER_REWARD_WIN_MATCH);
+                    instance.showRateAppModalOnContinue = true;
                 }
                 else if (fixture.score[clubnum] < fixture.score[otherclub])
                 {
@@ -670,10 +671,9 @@ public partial class Game : MonoBehaviour
             }
         }
 
-        Manager man = new Manager();
-
         foreach (int leagueId in results.Keys)
         {
+            Manager man = new Manager();
             int pointsTemp = 0;
             foreach (int clubId in results[leagueId].Keys)
             {
