@@ -157,6 +157,9 @@ namespace Tests
             // the user's club wins the cup final on penalties
             Cup cup = G.g_season.GetCup(User.AssociationID, 0);
             cup.InCup = new List<int> { 17, User.ClubID };
+            // wins before October have added points: the trophy's 100 reach level 2 from level 1
+            G.ManagerLevel = 1;
+            G.ManagerPoints = 0;
             int level = G.ManagerLevel, clubPoints = G.ClubPoints;
             double balance = User.Balance;
             Cup.PostFixture(new Fixture { countryid = User.AssociationID, competitiontype = CompetitionType.Cup, clubid = cup.InCup.ToArray(), score = new[] { 1, 1 }, pen = new[] { 3, 4 } }, G.CurrentDate, false);
