@@ -33,7 +33,7 @@ namespace Tests
             Assert.All(managers, m => Assert.Contains(LeagueData.GetName(Club.GetLeagueDataId((short)m.clubID)) + Environment.NewLine + Environment.NewLine + m.managerName + " of " + Club.GetName(m.clubID), text));
             BestPlayer[] players = G.g_playersOfTheMonth[9].List.Values.ToArray();
             text = User.messages.Single(m => m.Type == Message.AWARD_PLAYEROFTHEMONTH).FullText;
-            Assert.NotEmpty(players);
+            Assert.Equal(G.g_season.Leagues.Count, players.Length);
             Assert.All(players, p => Assert.Contains(p.leagueName + Environment.NewLine + Player.GetName(p.playerID, false) + " of " + Club.GetName(p.clubID), text));
         }
 

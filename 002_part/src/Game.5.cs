@@ -333,14 +333,12 @@ public partial class Game : MonoBehaviour {
 			                    best.clubID = clubID;
 			                    best.averagePoints = oldPoints;
 			                    best.leagueName = leagueName;
-			                    // The key is the sum of division and association id. Two leagues
-			                    // whose sums match share one slot, and the later league overwrites
-			                    // the earlier one.
-			                    if (!bestPlayers.ContainsKey(thisLeague.Division + thisLeague.AssocID))
+			                    // One entry a league.
+			                    if (!bestPlayers.ContainsKey(thisLeague.LeagueDataID))
 			                    {
-			                        bestPlayers.Add(thisLeague.Division + thisLeague.AssocID, new BestPlayer());
+			                        bestPlayers.Add(thisLeague.LeagueDataID, new BestPlayer());
 			                    }
-			                    bestPlayers[thisLeague.Division + thisLeague.AssocID] = best;
+			                    bestPlayers[thisLeague.LeagueDataID] = best;
 			                    bestOldPoints = oldPoints;
 			                }
 		            	}
