@@ -81,6 +81,8 @@ namespace Tests
             Assert.Single(Messages(Constants.CONST_MESSAGE_TYPE_PENDING_TRANSFER_COMPLETED));
             Assert.Contains(player, ClubPlayer.GetPlayers(UserClub));
             Assert.DoesNotContain(player, ClubPlayer.GetPlayers(club));
+            Assert.Contains("Player" + player, Run("click OverlayCanvas/SideBar/Menu/Panel/Club", "click OverlayCanvas/SideBar/ClubTabs/TacticsTab", "wait",
+                "show GameCanvas/TacticsScreen/SquadContainer"));
             Assert.Equal(2000000, User.BalanceSheet.Sum(s => s.TransferFees));
             Assert.True(User.Balance < balance - 1900000);
             Assert.Contains("Transfer fees", Run("click OverlayCanvas/SideBar/Menu/Panel/Club", "click OverlayCanvas/SideBar/ClubTabs/FinanceTab",

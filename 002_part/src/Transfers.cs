@@ -265,7 +265,8 @@ public class Transfers
         }
         game.g_ClubPlayer[toClubID].AddPlayerNonStatic(toClubID, playerID, date);
         game.g_playerclub[playerID] = toClubID;
-        Player.GetStatus(playerID).firstTeam = false;
+        // The user's signings join his first team, where the tactics screen lists them.
+        Player.GetStatus(playerID).firstTeam = toClubID == Game.GetCurrentUserClubID();
         RemoveFromTransferList(playerID);
         LeaveManagedLineup(playerID, fromClubID);
 
