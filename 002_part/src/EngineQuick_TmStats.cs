@@ -350,11 +350,15 @@ public class EngineQuick_TmStats
     {
         if (InternationalGame.Instance != null)
         {
-            InternationalCup cup = InternationalGame.Instance.Competition.cup;
-            int turn = InternationalGame.Instance.Competition.Status == InternationalCompStatus.GroupStage ? -1 : cup.Turn.FindIndex(t => t.Fixture.Contains(fixture));
-            Fixture firstLeg = turn == 1 && cup.NumRounds > 1 ? cup.Turn[0].Fixture.Find(f => f.clubid[0] == fixture.clubid[1] && f.clubid[1] == fixture.clubid[0]) : null;
-            return turn != -1 && !(turn == 0 && cup.NumRounds > 1) && (firstLeg == null ? fixture.score[0] == fixture.score[1]
-                : firstLeg.score[0] + fixture.score[1] == firstLeg.score[1] + fixture.score[0] && fixture.score[1] == firstLeg.score[1]);
+            InternationalComp tournament = InternationalGame.Instance.Competition;
+            Fixture firstLeg;
+            int turn = Matchday.GetInternationalTie(tournament, fixture, out firstLeg);
+            if (turn == -1 || (turn == 0 && tournament.cup.NumRounds > 1))
+            {
+                return false;
+            }
+            return firstLeg == null ? fixture.score[0] == fixture.score[1]
+                : firstLeg.score[0] + fixture.score[1] == firstLeg.score[1] + fixture.score[0] && fixture.score[1] == firstLeg.score[1];
         }
         if (fixture.competitiontype == CompetitionType.Cup)
         {

@@ -300,6 +300,17 @@ public static class Matchday
     }
 
     /// <summary>
+    /// The knockout turn of the international tournament that the fixture is in (-1 in the group
+    /// stage) and, for a second leg of a two-legged first round, its first leg (else null).
+    /// </summary>
+    internal static int GetInternationalTie(InternationalComp comp, Fixture fixture, out Fixture firstLeg)
+    {
+        int turn = comp.Status == InternationalCompStatus.GroupStage ? -1 : comp.cup.Turn.FindIndex(t => t.Fixture.Contains(fixture));
+        firstLeg = turn == 1 && comp.cup.NumRounds > 1 ? comp.cup.Turn[0].Fixture.Find(f => f.clubid[0] == fixture.clubid[1] && f.clubid[1] == fixture.clubid[0]) : null;
+        return turn;
+    }
+
+    /// <summary>
     /// A group result refreshes the tables; the last one completes the group stage (its tables go
     /// to the log). In the knockout a first-round first leg decides nothing; a second leg is won on
     /// aggregate, then away goals, any other tie on the score; then on penalties, else by lot. The
@@ -331,12 +342,12 @@ public static class Matchday
         }
 
         List<Turn> turns = comp.cup.Turn;
-        int turn = turns.FindIndex(t => t.Fixture.Contains(fixture));
+        Fixture firstLeg;
+        int turn = GetInternationalTie(comp, fixture, out firstLeg);
         if (turn == 0 && comp.cup.NumRounds > 1)
         {
             return;
         }
-        Fixture firstLeg = turn == 1 && comp.cup.NumRounds > 1 ? turns[0].Fixture.Find(f => f.clubid[0] == fixture.clubid[1] && f.clubid[1] == fixture.clubid[0]) : null;
         int home = fixture.score[0] + (firstLeg != null ? firstLeg.score[1] : 0);
         int away = fixture.score[1] + (firstLeg != null ? firstLeg.score[0] : 0);
         if (home == away && firstLeg != null)
