@@ -116,13 +116,7 @@ public class InboxScreen : MonoBehaviour
         }
         if (answer.i == 5 && (message.Type == Constants.CONST_MESSAGE_RANDEV_DISCIPLINE_TRAINING || message.Type == Constants.CONST_MESSAGE_RANDEV_DISCIPLINE_NIGHTCLUB))
         {
-            int playerId = Convert.ToInt32(message.Params[0]);
-            int clubId = Player.GetClubID(playerId);
-            if (!Game.instance.g_clubdata_transferlist.ContainsKey(clubId))
-            {
-                Game.instance.g_clubdata_transferlist.Add(clubId, new ListInt());
-            }
-            Game.instance.g_clubdata_transferlist[clubId].Add(playerId);
+            Transfers.AddToTransferList(Convert.ToInt32(message.Params[0]));
         }
         InboxScreen inbox = UI.GetInstance().inboxScreen;
         if (inbox != null && inbox.gameObject.activeInHierarchy)

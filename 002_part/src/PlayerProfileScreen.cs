@@ -124,11 +124,7 @@ public class PlayerProfileScreen : MonoBehaviour
             if (!transferListed)
             {
                 Transfers.removePlayerFromLoanList(playerID);
-                if (!Game.instance.g_clubdata_transferlist.ContainsKey(clubID))
-                {
-                    Game.instance.g_clubdata_transferlist.Add(clubID, new ListInt());
-                }
-                Game.instance.g_clubdata_transferlist[clubID].Add(playerID);
+                Transfers.AddToTransferList(playerID);
             }
             redraw();
         });

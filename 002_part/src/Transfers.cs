@@ -500,6 +500,19 @@ public class Transfers
         return GetInstance().loanList.Contains(playerID);
     }
 
+    /// <summary>
+    /// Puts the player on his club's transfer list.
+    /// </summary>
+    public static void AddToTransferList(int playerID)
+    {
+        int clubID = Player.GetClubID(playerID);
+        if (!Game.instance.g_clubdata_transferlist.ContainsKey(clubID))
+        {
+            Game.instance.g_clubdata_transferlist.Add(clubID, new ListInt());
+        }
+        Game.instance.g_clubdata_transferlist[clubID].Add(playerID);
+    }
+
     public static void RemoveFromTransferList(int playerID)
     {
         foreach (ListInt transferList in Game.instance.g_clubdata_transferlist.Values)
