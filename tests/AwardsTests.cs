@@ -14,7 +14,6 @@ namespace Tests
         static void NewCareer() { GameBoot.Start(); GameBoot.Run(NewCareerTests.NewCareer); }
         static bool RateShown => GameBoot.Run("show " + Rate).Contains("NoThanks");
         static IEnumerable<Fixture> Played => G.g_season.Schedule.schedule.Sets.SelectMany(s => s.Fixtures).Where(f => Fixture.IsFixtureForClub(f, User.ClubID) && f.possession[0] > 0);
-        static int Wins => Played.Count(f => f.score[f.clubid[0] == User.ClubID ? 0 : 1] > f.score[f.clubid[0] == User.ClubID ? 1 : 0]);
 
         static void ContinueUntil(Func<bool> done)
         {
@@ -56,10 +55,10 @@ namespace Tests
         {
             NewCareer();
             ContinueUntil(() => RateShown);
-            Assert.True(RateShown && Wins > 0);
+            Assert.True(RateShown && GameBoot.UserWins() > 0);
             GameBoot.Run("click " + Rate + "/BottomPanel/NoThanks", "wait");
-            int wins = Wins;
-            ContinueUntil(() => Wins > wins);
+            int wins = GameBoot.UserWins();
+            ContinueUntil(() => GameBoot.UserWins() > wins);
             GameBoot.Continue();
             Assert.False(RateShown);
         }

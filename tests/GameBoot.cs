@@ -96,6 +96,14 @@ namespace Tests
 
         static bool InMatch { get { return SceneManager.GetActiveScene().name == Matchday.MATCH_SCENE; } }
 
+        // The user's club's played fixtures that it won.
+        public static int UserWins()
+        {
+            int club = Game.GetCurrentUserClubID();
+            return Game.instance.g_season.Schedule.schedule.Sets.SelectMany(s => s.Fixtures).Count(f => f.possession[0] != 0 && Fixture.IsFixtureForClub(f, club)
+                && f.score[f.clubid[0] == club ? 0 : 1] > f.score[f.clubid[0] == club ? 1 : 0]);
+        }
+
         // The loaded match played in short highlights, each pause (half time, injury, red card)
         // confirmed; once the outro shows the score, its
         // Continue back to the match report, then the report's Continue once that is enabled.

@@ -19,18 +19,10 @@ namespace Tests
                 "click OverlayCanvas/Tutorial/Panel/SkipBtn");
         }
 
-        // The user's club's played fixtures that it won.
-        static int Wins()
-        {
-            int club = Game.GetCurrentUserClubID();
-            return G.g_season.Schedule.schedule.Sets.SelectMany(s => s.Fixtures).Count(f => f.possession[0] != 0 && Fixture.IsFixtureForClub(f, club)
-                && f.score[f.clubid[0] == club ? 0 : 1] > f.score[f.clubid[0] == club ? 1 : 0]);
-        }
-
         static void ContinueToWins(int wins)
         {
-            for (int i = 0; i < 80 && Wins() < wins; i++) GameBoot.Continue();
-            Assert.Equal(wins, Wins());
+            for (int i = 0; i < 80 && GameBoot.UserWins() < wins; i++) GameBoot.Continue();
+            Assert.Equal(wins, GameBoot.UserWins());
         }
 
         [Fact]
