@@ -133,6 +133,13 @@ public static class Matchday
         Team own = Game.instance.g_tm[fixture.clubid[0] == managedClub.ClubID ? 0 : 1];
         Array.Copy(own.lineup, managedClub.Lineup, Team.NUM_LINEUP_SLOTS);
         managedClub.FormationID = own.formationid;
+        // each role's slot follows its player to where the pick put him
+        Func<int, int, int> slot = (id, was) => { int i = Array.IndexOf(managedClub.Lineup, id, 0, 11); return i < 0 ? was : i; };
+        managedClub.Captain = slot(managedClub.CaptainID, managedClub.Captain);
+        managedClub.PenaltyTaker = slot(managedClub.PenaltyTakerID, managedClub.PenaltyTaker);
+        managedClub.DeadballTaker = slot(managedClub.DeadballTakerID, managedClub.DeadballTaker);
+        managedClub.CornerTaker = slot(managedClub.CornerTakerID, managedClub.CornerTaker);
+        managedClub.Playmaker = slot(managedClub.PlaymakerID, managedClub.Playmaker);
     }
 
     /// <summary>
