@@ -134,7 +134,7 @@ public static class Matchday
         Array.Copy(own.lineup, managedClub.Lineup, Team.NUM_LINEUP_SLOTS);
         managedClub.FormationID = own.formationid;
         // each role's slot follows its player to where the pick put him
-        Func<int, int, int> slot = (id, was) => { int i = Array.IndexOf(managedClub.Lineup, id, 0, 11); return i < 0 ? was : i; };
+        Func<int, int, int> slot = (id, was) => { int i = Array.IndexOf(managedClub.Lineup, id, 0, Team.NUM_STARTERS); return i < 0 ? was : i; };
         managedClub.Captain = slot(managedClub.CaptainID, managedClub.Captain);
         managedClub.PenaltyTaker = slot(managedClub.PenaltyTakerID, managedClub.PenaltyTaker);
         managedClub.DeadballTaker = slot(managedClub.DeadballTakerID, managedClub.DeadballTaker);
