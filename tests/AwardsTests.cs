@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 namespace Tests
@@ -34,6 +35,15 @@ namespace Tests
             text = User.messages.Single(m => m.Type == Message.AWARD_PLAYEROFTHEMONTH).FullText;
             Assert.Equal(G.g_season.Leagues.Count, players.Length);
             Assert.All(players, p => Assert.Contains(p.leagueName + Environment.NewLine + Player.GetName(p.playerID, false) + " of " + Club.GetName(p.clubID), text));
+        }
+
+        // the month before the first league matchday
+        [Fact]
+        public void AMonthWithNoLeagueGameBringsNoManagerOfTheMonth()
+        {
+            NewCareer();
+            typeof(Game).GetMethod("managerOfTheMonth", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(G, null);
+            Assert.DoesNotContain(User.messages, m => m.Type == 902);
         }
 
         [Fact]

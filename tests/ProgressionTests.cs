@@ -92,7 +92,16 @@ namespace Tests
             Assert.Equal(1250, G.g_AddedStadiumSeats);
             Assert.Contains(club.messages, m => m.Type == Constants.CONST_MESSAGE_TYPE_STADIUM_EXPANSION_COMPLETION);
             Assert.Contains("Capacity: " + (capacity + 1250), GameBoot.Run("click OverlayCanvas/SideBar/Menu/Panel/Facilities", "wait",
-                "click OverlayCanvas/SideBar/FacilitiesTabs/Stadium", "wait", "show " + Screen));
+                "show GameCanvas/FacilitiesOverviewScreen/Facilities/Stadium"));
+            Assert.Contains("Capacity: " + (capacity + 1250), GameBoot.Run("click OverlayCanvas/SideBar/FacilitiesTabs/Stadium", "wait", "show " + Screen));
+            // the new seats hold spectators: the next home league game's crowd is above the old capacity
+            Func<Fixture> home = () => G.g_season.Schedule.schedule.Sets.Where(s => s.Date > finish).SelectMany(s => s.Fixtures)
+                .FirstOrDefault(f => f.clubid[0] == club.ClubID && Fixture.IsLeague(f) && f.possession[0] > 0);
+            for (int i = 0; i < 30 && home() == null; i++)
+            {
+                GameBoot.Continue();
+            }
+            Assert.InRange(home().attendance, capacity + 1, capacity + 1250);
         }
 
         [Fact]

@@ -77,7 +77,7 @@ public class ClubSearchScreen : MonoBehaviour {
         playersearchcreate.transform.Find("ResetBtn/Text").GetComponent<Text>().text = Translation.GetText("reset");
 
         // Apply event handlers to all search button options
-        Button[] playerSearchOptions = container.transform.Find("Panel").GetComponentsInChildren<Button>();
+        Button[] playerSearchOptions = container.transform.Find("Panel").GetComponentsInChildren<Button>(true);
         foreach (Button button in playerSearchOptions)
         {
             button.onClick.RemoveAllListeners();

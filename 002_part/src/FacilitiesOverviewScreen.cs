@@ -17,7 +17,7 @@ public class FacilitiesOverviewScreen : MonoBehaviour
         DrawFacility(list, "Youth", "youth-academy", Constants.SCREEN_ID_YOUTH,
             UIRows.GetFacilityTreeLevelText(1) + ", " + Translation.GetText("new-youth-players") + ": " + YouthAcademy.GetNumUnviewedYouthPlayers());
         DrawFacility(list, "Stadium", "stadium", Constants.SCREEN_ID_STADIUM,
-            UIRows.GetFacilityTreeLevelText(0) + ", " + Translation.GetText("capacity") + ": " + StadiumData.GetSize(Club.GetStadiumDataID(Game.GetCurrentUserClubID())));
+            UIRows.GetFacilityTreeLevelText(0) + ", " + Translation.GetText("capacity") + ": " + (StadiumData.GetSize(Club.GetStadiumDataID(Game.GetCurrentUserClubID())) + Game.instance.g_AddedStadiumSeats));
         DrawFacility(list, "Medical", "medical", Constants.SCREEN_ID_MEDICAL, Translation.GetText("physio-level") + ": " + Physio.GetPhysioLevel());
     }
 

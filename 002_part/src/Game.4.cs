@@ -692,6 +692,7 @@ public partial class Game : MonoBehaviour
             }
             g_ManagersOfTheMonth[month].Add(man);
         }
+        if (results.Count == 0) { return; }
         Messages.Add(902, g_ManagersOfTheMonth[month]);
     }
 

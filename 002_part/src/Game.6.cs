@@ -339,6 +339,10 @@ public partial class Game : MonoBehaviour
 
         fixture.attendance = (int)(Club.GetAttendance(fixture.clubid[0], fixturetime) * 1.4);
         int iStadiumSize = StadiumData.GetSize(fixture.stadiumid);
+        if (fixture.stadiumid == Club.GetStadiumDataID(GetCurrentUserClubID()))
+        {
+            iStadiumSize += instance.g_AddedStadiumSeats;
+        }
         int awayAttendance = Club.GetAttendance(fixture.clubid[1], fixturetime);
         if (awayAttendance > fixture.attendance)
         {

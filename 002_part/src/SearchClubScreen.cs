@@ -56,7 +56,7 @@ public class SearchClubScreen : MonoBehaviour
             resetSearch();
             resetInput();
         }
-        else if (searched && searchTerm.Length == 2)
+        else if (searched && searchTerm.Length < 3)
         {
             searched = false;
             resetSearch();

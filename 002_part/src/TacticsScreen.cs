@@ -1484,7 +1484,7 @@ public class TacticsScreen : MonoBehaviour
         playMakerIndex = lineupList.IndexOf(playmakerID);
 
         // A role whose player is no longer in the lineup falls back to a fixed slot. Captain goes
-        // to slot 0, penalty taker to the last lineup entry, and the other roles to slot 6. Only
+        // to slot 0, penalty taker to the last starter's slot, and the other roles to slot 6. Only
         // the displayed name and the local index change here; the stored club values stay until a
         // button is pressed.
         if (capIndex == -1)
@@ -1494,7 +1494,7 @@ public class TacticsScreen : MonoBehaviour
         }
         if (penaltyIndex == -1)
         {
-            penaltyIndex = lineupList.Count - 1;
+            penaltyIndex = Team.NUM_STARTERS - 1;
             penaltyTakerID = lineupList[penaltyIndex];
         }
         if (freeKickIndex == -1)

@@ -486,6 +486,7 @@ public partial class UI : MonoBehaviour {
                 break;
             case Constants.CLUB_SEARCH_SCREEN:
                 searchClubScreen.drawSearchClubScreen();
+                if (!Game.isDesktop) { ((TabsBlue)secondSideBars[currentSideBar].GetComponent("TabsBlue")).TabSelectedIndex(2); }
                 break;
             case Constants.SCREEN_ID_MATCH_REPORT:
                 if (opts != null)

@@ -234,6 +234,10 @@ public partial class UI : MonoBehaviour
                 AddHiddenRows(screen.transform.Find("SearchResults/ResultsContainer/ScrollView/Panel"), "ClubRow", "NoClubRow");
                 screen.transform.Find("SearchBtn/LoadSpin").gameObject.SetActive(false);
                 break;
+            case Constants.TACTICS_SCREEN:
+                Transform formationPanel = screen.transform.Find("FormationOptions/FormationContent/ScrollView/FormationPanel");
+                formationPanel.Find("FormationBox").GetComponent<Toggle>().group = formationPanel.GetComponent<ToggleGroup>();
+                break;
             case Constants.STADIUM_SCREEN:
             case Constants.UNMANAGED_STADIUM_SCREEN:
                 Transform builder = screen.transform.Find("StadiumBuilder");
