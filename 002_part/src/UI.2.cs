@@ -404,8 +404,8 @@ public partial class UI: MonoBehaviour
 
     /// <summary>
     /// Loads a save slot on a background task while the ClubPickerScreen loading panel shows
-    /// progress. On failure it goes back to the start screen, and on success it draws the in-game
-    /// UI and the inbox.
+    /// progress. On failure it goes back to the start screen (a career stays on screen), and on
+    /// success it draws the in-game UI and the inbox.
     /// </summary>
     public IEnumerator LoadSaveGameButtonClickHandler(int slotID)
     {
@@ -457,7 +457,7 @@ public partial class UI: MonoBehaviour
             Save.LoadGameFailure = false;
             Helpers.ShowToast(Translation.GetText("load-game-failed"));
             loadingPanel.SetActive(false);
-            screens[Constants.ScreenType.StartScreen].SetActive(true);
+            screens[Constants.ScreenType.StartScreen].SetActive(Save.currentSlot == -1);
             screens[Constants.ScreenType.LoadingScreen].SetActive(false);
         }
         else
