@@ -338,7 +338,6 @@ public partial class UI: MonoBehaviour
         {
             CreateScreen(Constants.ScreenType.LoadingScreen);
         }
-        clubPickerScreen.DrawCountryList();
         screens[Constants.ScreenType.StartScreen].SetActive(false);
         screens[Constants.ScreenType.LoadingScreen].SetActive(true);
         screens[Constants.ScreenType.LoadingScreen].transform.Find("BackBtn").gameObject.SetActive(false);
@@ -367,6 +366,7 @@ public partial class UI: MonoBehaviour
             }
         }
 
+        clubPickerScreen.DrawCountryList();
         screens[Constants.ScreenType.LoadingScreen].SetActive(false);
     }
 
@@ -385,7 +385,6 @@ public partial class UI: MonoBehaviour
         {
             CreateScreen(Constants.ScreenType.LoadingScreen);
         }
-        clubPickerScreen.DrawCountryList();
         screens[Constants.ScreenType.StartScreen].SetActive(false);
         screens[Constants.ScreenType.LoadingScreen].SetActive(true);
         screens[Constants.ScreenType.LoadingScreen].transform.Find("BackBtn").gameObject.SetActive(false);
@@ -399,6 +398,7 @@ public partial class UI: MonoBehaviour
             Game.instance.ChangeNamePack(Game.instance.DatabaseNamePackID);
         }
 
+        clubPickerScreen.DrawCountryList();
         screens[Constants.ScreenType.LoadingScreen].SetActive(false);
     }
 
