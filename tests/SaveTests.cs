@@ -111,6 +111,26 @@ namespace Tests
         }
 
         [Fact]
+        public void LoadingASaveKeepsTheDevicesCredits()
+        {
+            Career();
+            OpenModal();
+            Click("Slots/Slot1/ActionBtn");
+            Click("CloseBtn");
+            OpenModal(loading: true);
+            Click("Slots/Slot0/ActionBtn");
+            // a rewarded video's 100 credits, earned after slot 1 was saved (the grant saves slot 0)
+            int credits = Game.instance.SMCredits;
+            GameBoot.Run("click OverlayCanvas/SideBar/Menu/Panel/Shop", "wait", "click OverlayCanvas/SideBar/ShopTabs/Credits",
+                "click GameCanvas/ShopScreen/Products/Video/BuyBtn", "wait", "call AdVedioCallBack AdVedioCallBack handleResult 1,10,video");
+
+            OpenModal(loading: true);
+            Click("Slots/Slot1/ActionBtn");
+            Assert.Equal(credits + 100, Game.instance.SMCredits);
+            Assert.Contains("CoinAmount \"" + (credits + 100) + "\"", Show("OverlayCanvas/TopBar/CurrencyBar/SMCredits"));
+        }
+
+        [Fact]
         public void DeleteOnTheStartMenuEmptiesTheSlotAndHidesContinue()
         {
             Career();

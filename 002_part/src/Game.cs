@@ -165,6 +165,7 @@ public partial class Game : MonoBehaviour{
 	public int ManagerLevel = 1;
 	
 	int clubPoints = 10;
+	[NonSerialized] // the device's balance, kept under its own key: no save holds it
 	public int smCredits = -1;
 
 	public Dictionary<string, Trophy> g_trophies = new Dictionary<string, Trophy>();
