@@ -195,10 +195,13 @@ public partial class Game : MonoBehaviour
             }
         }
 
-        // In a career the top bar and the screen shown are drawn again with the new names.
+        // In a career the top bar, the competition tabs, the messages and the screen shown are drawn
+        // again with the new names.
         UI ui = UI.GetInstance();
         if (ui.topBar != null && ui.topBar.activeInHierarchy && screenStack.Count > 0 && screenStack[screenStack.Count - 1] == ui.g_currentscreen)
         {
+            Messages.RefreshMessageContent();
+            ui.ChangeCompMenuToMatchCountry(Club.GetCountryDataID(GetCurrentUserClubID()), Club.GetLeagueDataId((short)GetCurrentUserClubID()));
             ui.UpdateTopBar();
             ui.ScreenSpecifics(ui.g_currentscreen, screenStackOpts[screenStackOpts.Count - 1]);
         }
