@@ -338,7 +338,6 @@ public partial class UI: MonoBehaviour
         {
             CreateScreen(Constants.ScreenType.LoadingScreen);
         }
-        clubPickerScreen.DrawCountryList();
         screens[Constants.ScreenType.StartScreen].SetActive(false);
         screens[Constants.ScreenType.LoadingScreen].SetActive(true);
         screens[Constants.ScreenType.LoadingScreen].transform.Find("BackBtn").gameObject.SetActive(false);
@@ -367,6 +366,7 @@ public partial class UI: MonoBehaviour
             }
         }
 
+        clubPickerScreen.DrawCountryList();
         screens[Constants.ScreenType.LoadingScreen].SetActive(false);
     }
 
@@ -385,7 +385,6 @@ public partial class UI: MonoBehaviour
         {
             CreateScreen(Constants.ScreenType.LoadingScreen);
         }
-        clubPickerScreen.DrawCountryList();
         screens[Constants.ScreenType.StartScreen].SetActive(false);
         screens[Constants.ScreenType.LoadingScreen].SetActive(true);
         screens[Constants.ScreenType.LoadingScreen].transform.Find("BackBtn").gameObject.SetActive(false);
@@ -399,13 +398,14 @@ public partial class UI: MonoBehaviour
             Game.instance.ChangeNamePack(Game.instance.DatabaseNamePackID);
         }
 
+        clubPickerScreen.DrawCountryList();
         screens[Constants.ScreenType.LoadingScreen].SetActive(false);
     }
 
     /// <summary>
     /// Loads a save slot on a background task while the ClubPickerScreen loading panel shows
-    /// progress. On failure it goes back to the start screen, and on success it draws the in-game
-    /// UI and the inbox.
+    /// progress. On failure it goes back to the start screen (a career stays on screen), and on
+    /// success it draws the in-game UI and the inbox.
     /// </summary>
     public IEnumerator LoadSaveGameButtonClickHandler(int slotID)
     {
@@ -457,7 +457,7 @@ public partial class UI: MonoBehaviour
             Save.LoadGameFailure = false;
             Helpers.ShowToast(Translation.GetText("load-game-failed"));
             loadingPanel.SetActive(false);
-            screens[Constants.ScreenType.StartScreen].SetActive(true);
+            screens[Constants.ScreenType.StartScreen].SetActive(Save.currentSlot == -1);
             screens[Constants.ScreenType.LoadingScreen].SetActive(false);
         }
         else
