@@ -89,6 +89,36 @@ namespace Tests
                 "show GameCanvas/ClubFinancesScreen/Expenditure/TransferFees"));
         }
 
+        // A released player signed back from the Free agents tab: personal terms, then the
+        // contract, for a signing fee of half his value and no fee to a club.
+        [Fact]
+        public void FreeAgentSignsForASigningFee()
+        {
+            GameBoot.Start();
+            Run(NewCareerTests.NewCareer);
+            int player = ClubPlayer.GetPlayers(UserClub).Where(p => Player.GetAge(p) < 30).OrderByDescending(Rating).First();
+            long fee = Player.GetValue(player) * Constants.CONST_TRANSFERS_FREE_AGENT_SIGNING_FEE_PERCENTAGE / 100;
+            Run("click OverlayCanvas/SideBar/Menu/Panel/Club", "click GameCanvas/SquadScreen/Players/Player" + player,
+                "click " + Profile + "Details/ReleaseBtn", "click OverlayCanvas/ModalController/ConfirmModal(Clone)/ConfirmBtn");
+            Run("click OverlayCanvas/SideBar/Menu/Panel/Transfers", "click OverlayCanvas/SideBar/TransfersTabs/FreeTransfer", "wait",
+                "click GameCanvas/TransferScreen/Players/Player" + player, "click " + Profile + "Details/ContractBtn", "click " + Profile + "CloseBtn");
+
+            Next();
+            Assert.Empty(Messages(Constants.CONST_MESSAGE_TYPE_TRANSFER_BID_ACCEPTED));
+            OpenMessage(Constants.CONST_MESSAGE_TYPE_TRANSFER_CONTRACT_NEGOTIATIONS);
+            Run("click " + MessageModal + "InfoBox/Player" + player, "click " + Profile + "Details/ContractBtn",
+                "click " + Profile + "CloseBtn", "click " + MessageModal + "CloseBtn");
+            double balance = User.Balance;
+
+            Next();
+            Assert.Single(Messages(Constants.CONST_MESSAGE_TYPE_TRANSFER_CONTRACT_ACCEPTED));
+            Assert.Equal(UserClub, Player.GetClubID(player));
+            Assert.Contains("Player" + player + "\n", Run("click OverlayCanvas/SideBar/Menu/Panel/Club", "click OverlayCanvas/SideBar/ClubTabs/TacticsTab", "wait",
+                "show GameCanvas/TacticsScreen"));
+            Assert.Equal(fee, User.BalanceSheet.Sum(s => s.TransferFees));
+            Assert.True(User.Balance < balance - fee * 0.9);
+        }
+
         // Too low (with the asking price), the club's last goalkeeper kept, a fee above the balance.
         [Fact]
         public void RefusedBidsGiveTheirReasonAndABidAboveTheBalanceFails()

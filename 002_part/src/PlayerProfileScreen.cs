@@ -55,8 +55,9 @@ public class PlayerProfileScreen : MonoBehaviour
 
     /// <summary>
     /// The transfer actions: for another club's player a bid (its fee asked in a modal) or a loan
-    /// bid, the contract offer once his club has accepted, withdrawing, and the shortlist; for the
-    /// user's own player the transfer and loan lists and his release.
+    /// bid, the contract offer once his club has accepted (to a free agent at once), withdrawing,
+    /// and the shortlist; for the user's own player the transfer and loan lists (not for a loanee)
+    /// and his release.
     /// </summary>
     private void DrawTransferButtons(Transform details, int playerID, int playerClubID, int clubID)
     {
@@ -64,7 +65,7 @@ public class PlayerProfileScreen : MonoBehaviour
         {
             details.Find(name).gameObject.SetActive(false);
         }
-        if (clubID == 0 || playerClubID == 0)
+        if (clubID == 0 || PlayerData.GetRetired(playerID))
         {
             return;
         }
@@ -72,7 +73,7 @@ public class PlayerProfileScreen : MonoBehaviour
         if (playerClubID != clubID)
         {
             TransferBid bid = Transfers.GetBid(playerID, clubID);
-            if (bid == null)
+            if (bid == null && playerClubID != 0)
             {
                 UIRows.SetButton(details.Find("BidBtn"), Translation.GetText("make-bid"), () =>
                 {
@@ -90,7 +91,7 @@ public class PlayerProfileScreen : MonoBehaviour
                     }
                 });
             }
-            else if (bid.status == Constants.CONST_TRANSFER_PROCESSED_ACCEPTED)
+            else if (bid == null || bid.status == Constants.CONST_TRANSFER_PROCESSED_ACCEPTED)
             {
                 UIRows.SetButton(details.Find("ContractBtn"), Translation.GetText(Constants.CONST_STRING_NEGOTIATE_CONTRACT), () => { Transfers.OfferContract(playerID); redraw(); });
             }
@@ -138,6 +139,8 @@ public class PlayerProfileScreen : MonoBehaviour
             }
             redraw();
         });
+        details.Find("TransferListBtn").gameObject.SetActive(!PlayerData.GetOnLoan(playerID));
+        details.Find("LoanListBtn").gameObject.SetActive(!PlayerData.GetOnLoan(playerID));
         UIRows.SetButton(details.Find("ReleaseBtn"), Translation.GetText("release"), () =>
             ModalController.Instance().ShowConfirmModal("release", "release-confirm", () =>
             {

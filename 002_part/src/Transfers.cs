@@ -826,12 +826,17 @@ public class Transfers
 
     /// <summary>
     /// The user offers the player whose club accepted his bid a contract (212); the player answers
-    /// on the next transfer run.
+    /// on the next transfer run. A free agent is first offered personal terms, in or out of the
+    /// window, for a signing fee of CONST_TRANSFERS_FREE_AGENT_SIGNING_FEE_PERCENTAGE of his value.
     /// </summary>
     public static void OfferContract(int playerID)
     {
         TransferBid bid = GetBid(playerID, Game.GetCurrentUserClubID());
-        if (bid != null && bid.status == Constants.CONST_TRANSFER_PROCESSED_ACCEPTED)
+        if (bid == null && Player.GetClubID(playerID) == 0)
+        {
+            PlaceBid(Game.GetCurrentUserClubID(), playerID, Player.GetValue(playerID) * Constants.CONST_TRANSFERS_FREE_AGENT_SIGNING_FEE_PERCENTAGE / 100);
+        }
+        else if (bid != null && bid.status == Constants.CONST_TRANSFER_PROCESSED_ACCEPTED)
         {
             bid.status = Constants.CONST_TRANSFER_PROCESSED_ACCEPTED_TRANSFER_NOW;
             bid.date = Game.instance.CurrentDate;
@@ -908,7 +913,7 @@ public class Transfers
             {
                 continue;
             }
-            if (!PlayerData.PlayerExists(bid.id) || Player.GetClubID(bid.id) == bid.clubID || Player.GetClubID(bid.id) == 0
+            if (!PlayerData.PlayerExists(bid.id) || Player.GetClubID(bid.id) == bid.clubID || PlayerData.GetRetired(bid.id)
                 || (bid.clubID != managedClubID && Player.GetClubID(bid.id) != managedClubID))
             {
                 transfers.bids.Remove(bid);
@@ -921,7 +926,8 @@ public class Transfers
 
     /// <summary>
     /// The user's bid, by its state: the selling club answers (GetClubRefusal; a fee the user
-    /// cannot pay fails, 230); an accepted loan is made at once (231) if the player agrees (232),
+    /// cannot pay fails, 230; a free agent's signing fee goes straight to personal terms); an
+    /// accepted loan is made at once (231) if the player agrees (232),
     /// an accepted transfer (201) goes to personal terms (208) if the player will talk (214); the
     /// player answers the contract (209, or 211 when he would not be among the user's
     /// CONST_TRANSFERS_NUMBER_OF_TOP_PLAYERS best); the move is made, or waits for the next window
@@ -939,7 +945,7 @@ public class Transfers
         {
             case Constants.CONST_TRANSFER_UNPROCESSED:
                 bids.Remove(bid);
-                int reason = GetClubRefusal(playerID, sellerID, bid.amount);
+                int reason = sellerID == 0 ? 0 : GetClubRefusal(playerID, sellerID, bid.amount);
                 if (loan && reason == 0 && GetPlayerScore(playerID, sellerID, clubID) <= Constants.CONST_TRANSFERS_PLAYER_ACCEPT_LOAN_BID_SCORE)
                 {
                     reason = Constants.CONST_TRANSFER_PROCESSED_PLAYER_REJECTED_CLUB_RATING;
@@ -968,12 +974,15 @@ public class Transfers
                 }
                 else
                 {
-                    Messages.Add(Constants.CONST_MESSAGE_TYPE_TRANSFER_BID_ACCEPTED, sellerID, playerID, bid.amount, clubID);
+                    if (sellerID != 0)
+                    {
+                        Messages.Add(Constants.CONST_MESSAGE_TYPE_TRANSFER_BID_ACCEPTED, sellerID, playerID, bid.amount, clubID);
+                    }
                     int score = GetPlayerScore(playerID, sellerID, clubID);
                     if (score <= Constants.CONST_TRANSFERS_PLAYER_TALK_TO_CLUB_REQUIRED_SCORE)
                     {
                         Messages.Add(Constants.CONST_MESSAGE_TYPE_TRANSFER_BID_ACCEPTED_PLAYER_REJECT, playerID, sellerID, clubID,
-                            Club.GetAverageRating(clubID) < Club.GetAverageRating(sellerID) ? Constants.CONST_TRANSFER_PROCESSED_PLAYER_REJECTED_CLUB_RATING : Constants.CONST_TRANSFER_PROCESSED_PLAYER_REJECTED_HAPPY_AT_CLUB);
+                            sellerID == 0 || Club.GetAverageRating(clubID) < Club.GetAverageRating(sellerID) ? Constants.CONST_TRANSFER_PROCESSED_PLAYER_REJECTED_CLUB_RATING : Constants.CONST_TRANSFER_PROCESSED_PLAYER_REJECTED_HAPPY_AT_CLUB);
                     }
                     else
                     {
@@ -1112,7 +1121,8 @@ public class Transfers
 
     /// <summary>
     /// How keen the player is to join the club: CONST_TRANSFERS_PLAYER_TALK_TO_CLUB_INITIAL_SCORE,
-    /// adjusted by the new club's average rating against his club's, his being listed and his
+    /// adjusted by the new club's average rating against his club's (a free agent by
+    /// CONST_TRANSFERS_FREE_AGENT_SCORE_ADJUSTMENT instead), his being listed and his
     /// nearness to retirement. He talks above CONST_TRANSFERS_PLAYER_TALK_TO_CLUB_REQUIRED_SCORE, and
     /// takes a loan above CONST_TRANSFERS_PLAYER_ACCEPT_LOAN_BID_SCORE.
     /// </summary>
@@ -1121,7 +1131,7 @@ public class Transfers
         int score = Constants.CONST_TRANSFERS_PLAYER_TALK_TO_CLUB_INITIAL_SCORE;
         int newAverage = Club.GetAverageRating(buyerID);
         int oldAverage = Club.GetAverageRating(sellerID);
-        score += newAverage < oldAverage ? -Constants.CONST_TRANSFERS_NEW_CLUB_AVERAGE_LOWER_SCORE_ADJUSTMENT
+        score += sellerID == 0 ? Constants.CONST_TRANSFERS_FREE_AGENT_SCORE_ADJUSTMENT : newAverage < oldAverage ? -Constants.CONST_TRANSFERS_NEW_CLUB_AVERAGE_LOWER_SCORE_ADJUSTMENT
             : newAverage == oldAverage ? Constants.CONST_TRANSFERS_NEW_CLUB_AVERAGE_EQUAL_SCORE_ADJUSTMENT : Constants.CONST_TRANSFERS_NEW_CLUB_AVERAGE_HIGHER_SCORE_ADJUSTMENT;
         if (IsPlayerOnTransferList(playerID, false) || isPlayerOnLoanList(playerID))
         {
