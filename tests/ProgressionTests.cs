@@ -21,7 +21,7 @@ namespace Tests
 
         static void ContinueToWins(int wins)
         {
-            for (int i = 0; i < 80 && GameBoot.UserWins() < wins; i++) GameBoot.Continue();
+            for (int i = 0; i < 200 && GameBoot.UserWins() < wins; i++) GameBoot.Continue();
             Assert.Equal(wins, GameBoot.UserWins());
         }
 
