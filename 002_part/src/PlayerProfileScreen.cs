@@ -117,30 +117,32 @@ public class PlayerProfileScreen : MonoBehaviour
             return;
         }
 
-        bool transferListed = Transfers.IsPlayerOnTransferList(playerID, false);
-        bool loanListed = Transfers.isPlayerOnLoanList(playerID);
-        UIRows.SetButton(details.Find("TransferListBtn"), Translation.GetText(transferListed ? "transfer-list-remove" : "transfer-list-add"), () =>
+        // A loanee is listed by the club that owns him, not by the user's.
+        if (!PlayerData.GetOnLoan(playerID))
         {
-            Transfers.RemoveFromTransferList(playerID);
-            if (!transferListed)
-            {
-                Transfers.removePlayerFromLoanList(playerID);
-                Transfers.AddToTransferList(playerID);
-            }
-            redraw();
-        });
-        UIRows.SetButton(details.Find("LoanListBtn"), Translation.GetText(loanListed ? "loan-list-remove" : "loan-list-add"), () =>
-        {
-            Transfers.removePlayerFromLoanList(playerID);
-            if (!loanListed)
+            bool transferListed = Transfers.IsPlayerOnTransferList(playerID, false);
+            bool loanListed = Transfers.isPlayerOnLoanList(playerID);
+            UIRows.SetButton(details.Find("TransferListBtn"), Translation.GetText(transferListed ? "transfer-list-remove" : "transfer-list-add"), () =>
             {
                 Transfers.RemoveFromTransferList(playerID);
-                Transfers.GetInstance().loanList.Add(playerID);
-            }
-            redraw();
-        });
-        details.Find("TransferListBtn").gameObject.SetActive(!PlayerData.GetOnLoan(playerID));
-        details.Find("LoanListBtn").gameObject.SetActive(!PlayerData.GetOnLoan(playerID));
+                if (!transferListed)
+                {
+                    Transfers.removePlayerFromLoanList(playerID);
+                    Transfers.AddToTransferList(playerID);
+                }
+                redraw();
+            });
+            UIRows.SetButton(details.Find("LoanListBtn"), Translation.GetText(loanListed ? "loan-list-remove" : "loan-list-add"), () =>
+            {
+                Transfers.removePlayerFromLoanList(playerID);
+                if (!loanListed)
+                {
+                    Transfers.RemoveFromTransferList(playerID);
+                    Transfers.GetInstance().loanList.Add(playerID);
+                }
+                redraw();
+            });
+        }
         UIRows.SetButton(details.Find("ReleaseBtn"), Translation.GetText("release"), () =>
             ModalController.Instance().ShowConfirmModal("release", "release-confirm", () =>
             {
