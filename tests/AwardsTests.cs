@@ -21,20 +21,24 @@ namespace Tests
             for (int i = 0; i < 400 && (!done() || G.g_matchday_flowpos != 0); i++) GameBoot.Continue();
         }
 
+        // September of the first season and of the second (its month awards are given again)
         [Fact]
-        public void AMonthsFirstDayBringsPlayerAndManagerOfTheMonth()
+        public void AMonthsFirstDayBringsPlayerAndManagerOfTheMonthInEachSeason()
         {
             NewCareer();
-            ContinueUntil(() => G.CurrentDate >= new DateTime(2017, 10, 1, 1, 0, 0));
-            // one manager a league, each named with his club under the league's heading
-            Manager[] managers = G.g_ManagersOfTheMonth[9].List.ToArray();
-            string text = User.messages.Single(m => m.Type == 902).FullText;
-            Assert.Equal(G.g_season.Leagues.Count, managers.Select(m => m.clubID).Distinct().Count());
-            Assert.All(managers, m => Assert.Contains(LeagueData.GetName(Club.GetLeagueDataId((short)m.clubID)) + Environment.NewLine + Environment.NewLine + m.managerName + " of " + Club.GetName(m.clubID), text));
-            BestPlayer[] players = G.g_playersOfTheMonth[9].List.Values.ToArray();
-            text = User.messages.Single(m => m.Type == Message.AWARD_PLAYEROFTHEMONTH).FullText;
-            Assert.Equal(G.g_season.Leagues.Count, players.Length);
-            Assert.All(players, p => Assert.Contains(p.leagueName + Environment.NewLine + Player.GetName(p.playerID, false) + " of " + Club.GetName(p.clubID), text));
+            foreach (int year in new[] { 2017, 2018 })
+            {
+                ContinueUntil(() => G.CurrentDate >= new DateTime(year, 10, 1, 1, 0, 0));
+                // one manager a league, each named with his club under the league's heading
+                Manager[] managers = G.g_ManagersOfTheMonth[9].List.ToArray();
+                string text = User.messages.Single(m => m.Type == 902 && m.Date.Year == year).FullText;
+                Assert.Equal(G.g_season.Leagues.Count, managers.Select(m => m.clubID).Distinct().Count());
+                Assert.All(managers, m => Assert.Contains(LeagueData.GetName(Club.GetLeagueDataId((short)m.clubID)) + Environment.NewLine + Environment.NewLine + m.managerName + " of " + Club.GetName(m.clubID), text));
+                BestPlayer[] players = G.g_playersOfTheMonth[9].List.Values.ToArray();
+                text = User.messages.Single(m => m.Type == Message.AWARD_PLAYEROFTHEMONTH && m.Date.Year == year).FullText;
+                Assert.Equal(G.g_season.Leagues.Count, players.Length);
+                Assert.All(players, p => Assert.Contains(p.leagueName + Environment.NewLine + Player.GetName(p.playerID, false) + " of " + Club.GetName(p.clubID), text));
+            }
         }
 
         // the month before the first league matchday

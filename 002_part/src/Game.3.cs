@@ -932,6 +932,9 @@ public partial class Game : MonoBehaviour
             // The current season is copied before any association changes it, so the old state
             // stays readable.
             g_oldSeason = Helpers.DeepCopy(g_season);
+            // The ending season's month awards were given at midnight; the new season's months
+            // are awarded again.
+            resetAwards();
         }
         for (int i = 0; i < count; ++i)
         {

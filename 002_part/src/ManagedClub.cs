@@ -57,7 +57,7 @@ public class ManagedClub
         managedClub.CurrentBalanceSheet = 0;
         managedClub.TicketPrice = Math.Max(10, rating - 40);
         managedClub.TvMoney = managedClub.Balance / 100;
-        managedClub.Attendance = StadiumData.GetSize(Club.GetStadiumDataID(clubId));
+        managedClub.Attendance = Economy.CalcClubAttendance(clubId, Game.instance.CurrentDate);
         managedClub.LatestFixturePlayedDate = DateTime.MinValue;
         managedClub.messages = new List<Message>();
         managedClub.PlayerShortlist = new List<int>();
