@@ -63,9 +63,7 @@ public static class Boot
 			SeController controller = new GameObject("SeController").AddComponent<SeController>();
 			controller.tacticsScreen = GameObject.Find("OverlayCanvasMatch/TacticsScreenMatch");
 			controller.tacticsScreen.SetActive(false);
-			// The formation boxes are clones of the panel's template, one toggle group for all, as in the main scene.
-			Transform formationPanel = controller.tacticsScreen.transform.Find("FormationOptions/FormationContent/ScrollView/FormationPanel");
-			formationPanel.Find("FormationBox").GetComponent<UnityEngine.UI.Toggle>().group = formationPanel.GetComponent<UnityEngine.UI.ToggleGroup>();
+			UI.GroupFormationBoxes(controller.tacticsScreen.transform);
 			// HT and FT are shown by the controller at half time and full time only.
 			GameObject.Find("OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel/ScorePanel/HalfTimeString").SetActive(false);
 			GameObject.Find("OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel/ScorePanel/FullTimeString").SetActive(false);

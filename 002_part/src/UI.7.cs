@@ -218,6 +218,16 @@ public partial class UI : MonoBehaviour
     }
 
     /// <summary>
+    /// A tactics screen's formation boxes (the main scene's and the match scene's) are clones of
+    /// the panel's template box, which belongs to the panel's toggle group: one box is on at a time.
+    /// </summary>
+    public static void GroupFormationBoxes(Transform tacticsScreen)
+    {
+        Transform formationPanel = tacticsScreen.Find("FormationOptions/FormationContent/ScrollView/FormationPanel");
+        formationPanel.Find("FormationBox").GetComponent<Toggle>().group = formationPanel.GetComponent<ToggleGroup>();
+    }
+
+    /// <summary>
     /// What the screens' prefabs hold beyond what their code finds by path: the hidden row
     /// templates of the search results (the template first, then the no-results row) and the
     /// stadium builder with its model.
@@ -235,8 +245,7 @@ public partial class UI : MonoBehaviour
                 screen.transform.Find("SearchBtn/LoadSpin").gameObject.SetActive(false);
                 break;
             case Constants.TACTICS_SCREEN:
-                Transform formationPanel = screen.transform.Find("FormationOptions/FormationContent/ScrollView/FormationPanel");
-                formationPanel.Find("FormationBox").GetComponent<Toggle>().group = formationPanel.GetComponent<ToggleGroup>();
+                GroupFormationBoxes(screen.transform);
                 break;
             case Constants.STADIUM_SCREEN:
             case Constants.UNMANAGED_STADIUM_SCREEN:
