@@ -522,6 +522,7 @@ public partial class Game : MonoBehaviour
 
 		yield return Ninja.JumpBack;
         Helpers.calculateTableEntries();
+        ManagedClub[g_currUser].Attendance = Economy.CalcClubAttendance((short)managedClubDataId, CurrentDate);
 
         /* Final game setup */
         g_playerDataIDLookup = null;
@@ -620,6 +621,7 @@ public partial class Game : MonoBehaviour
 
         /* Reset the Stadium */
         Stadium.SetupStadium(-1, true);
+        this.ManagedClub[g_currUser].Attendance = Economy.CalcClubAttendance((short)managedClubDataId, CurrentDate);
 
         /* Update UI */
         UI.GetInstance().g_currentscreen = 4;
