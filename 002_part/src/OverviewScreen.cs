@@ -46,7 +46,14 @@ public class OverviewScreen : MonoBehaviour
         Transform panel = transform.Find("NextFixture");
         panel.Find("Title").GetComponent<Text>().text = Translation.GetText("next-match");
 
-        Game.NextFixtureInfo next = Game.instance.GetNextFixture(clubID);
+        // The club's first fixture from today on that is not played yet: a match played today gives way to the next.
+        Game.NextFixtureInfo next = null;
+        foreach (FixtureSet set in Game.instance.g_season.Schedule.schedule.Sets)
+        {
+            Fixture unplayed = set.Date < Game.instance.CurrentDate ? null
+                : set.Fixtures.Find(f => (f.clubid[0] == clubID || f.clubid[1] == clubID) && f.possession[0] == 0);
+            if (unplayed != null) { next = new Game.NextFixtureInfo { date = set.Date, fixture = unplayed }; break; }
+        }
         panel.Find("Date").gameObject.SetActive(next != null);
         panel.Find("Competition").gameObject.SetActive(next != null);
         if (next == null)
