@@ -51,7 +51,7 @@ public class OverviewScreen : MonoBehaviour
         foreach (FixtureSet set in Game.instance.g_season.Schedule.schedule.Sets)
         {
             Fixture unplayed = set.Date < Game.instance.CurrentDate ? null
-                : set.Fixtures.Find(f => (f.clubid[0] == clubID || f.clubid[1] == clubID) && f.possession[0] == 0);
+                : set.Fixtures.Find(f => Fixture.IsFixtureForClub(f, clubID) && f.possession[0] == 0);
             if (unplayed != null) { next = new Game.NextFixtureInfo { date = set.Date, fixture = unplayed }; break; }
         }
         panel.Find("Date").gameObject.SetActive(next != null);

@@ -416,11 +416,12 @@ namespace UnityEngine
             foreach (Component c in go.m_Components)
                 if (c.IsAlive && (c.GetType().Name == t[1] || c.GetType().FullName == t[1])) { target = c; break; }
             // None made yet: made as game code's GetComponent(Type) would, for a component type of that name.
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type type = target == null ? a.GetType(t[1]) : null;
-                if (type != null && World.CanAdd(type)) target = go.GetComponent(type);
-            }
+            if (target == null)
+                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    Type type = a.GetType(t[1]);
+                    if (type != null && World.CanAdd(type)) { target = go.GetComponent(type); break; }
+                }
             if (target == null) { o.AppendLine("no component " + t[1] + " on " + t[0]); return; }
             List<string> args = t.GetRange(3, t.Count - 3);
             MethodInfo method = null;
