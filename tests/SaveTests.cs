@@ -77,9 +77,10 @@ namespace Tests
         public void ContinuePanelLoadsTheLatestSaveAfterARestart()
         {
             Career(3);
+            GameBoot.Run("click OverlayCanvas/SideBar/Menu/Panel/Facilities", "wait", "click OverlayCanvas/SideBar/FacilitiesTabs/Youth", "wait", "click GameCanvas/YouthScreen/TechTreeBtn", "click GameCanvas/YouthScreen/TechTreePanel/Branches/Branch0/Unlockables/Unlockable38/BuyBtn");
             OpenModal();
             Click("Slots/Slot1/ActionBtn");
-            object[] saved = { Save.currentSlot, Game.instance.CurrentDate, ClubName, Balance };
+            object[] saved = { Save.currentSlot, Game.instance.CurrentDate, ClubName, Balance, Game.instance.ClubPoints };
             DateTime date = Game.instance.CurrentDate;
 
             Restart();
@@ -88,7 +89,7 @@ namespace Tests
             Assert.Contains(Date(date), panel);
 
             GameBoot.Run("click " + StartMenu + "/ContinuePanel/ContinueGameButton", "wait");
-            Assert.Equal(saved, new object[] { Save.currentSlot, Game.instance.CurrentDate, ClubName, Balance });
+            Assert.Equal(saved, new object[] { Save.currentSlot, Game.instance.CurrentDate, ClubName, Balance, Game.instance.ClubPoints });
             Assert.Contains(date.ToString("ddd dd MMM yyyy"), Show("OverlayCanvas/TopBar"));
 
             GameBoot.Run("click OverlayCanvas/TopBar/ContinueBtn", "wait");

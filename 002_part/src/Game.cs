@@ -164,7 +164,7 @@ public partial class Game : MonoBehaviour{
 
 	public int ManagerLevel = 1;
 	
-	int clubPoints = 10;
+	[SerializeField] int clubPoints = 10;
 	[NonSerialized] // the device's balance, kept under its own key: no save holds it
 	public int smCredits = -1;
 
