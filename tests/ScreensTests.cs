@@ -116,7 +116,7 @@ namespace Tests
             List<string> rows = PlayerRows();
             Assert.NotEmpty(rows);
             Assert.All(rows, name => Assert.Contains(Game.instance.g_PlayerData.Keys,
-                p => Player.GetName(p) == name && PlayerData.GetCountryDataID(p) == 2 && HasPosition(p, "GK")));
+                p => p.ToString() == name && PlayerData.GetCountryDataID(p) == 2 && HasPosition(p, "GK")));
         }
 
         [Fact]
@@ -156,7 +156,7 @@ namespace Tests
             Pick("ClubSearch", "ClubsModal", "Club" + Managed);
             Run("click " + PlayerSearch + "SearchBtn", "wait");
             List<int> keepers = ClubPlayer.GetPlayers(Managed).Where(p => HasPosition(p, "GK")).ToList();
-            Assert.Equal(keepers.Select(p => Player.GetName(p)).OrderBy(n => n), PlayerRows().OrderBy(n => n));
+            Assert.Equal(keepers.Select(p => p.ToString()).OrderBy(n => n), PlayerRows().OrderBy(n => n));
             // + rating 75 and up, after a reset: only those keepers, best first
             Run("click " + PlayerSearch + "ResetBtn");
             Pick("PositionSearch", "PlayerPosModal", "GK");
@@ -165,7 +165,7 @@ namespace Tests
                 "click " + Modals + "PlayerRatingModal(Clone)/OkBtn", "click " + PlayerSearch + "SearchBtn", "wait");
             List<int> good = keepers.Where(p => Game.instance.g_PlayerData[p].Rating >= 75).ToList();
             Assert.True(good.Count > 0 && good.Count < keepers.Count);
-            Assert.Equal(good.OrderByDescending(p => Game.instance.g_PlayerData[p].Rating).Select(p => Player.GetName(p)), PlayerRows());
+            Assert.Equal(good.OrderByDescending(p => Game.instance.g_PlayerData[p].Rating).Select(p => p.ToString()), PlayerRows());
         }
 
         [Fact]

@@ -611,10 +611,9 @@ public class ClubSearchScreen : MonoBehaviour {
                     row.SetActive(true);
 
                     Color posColour = Player.GetPositionColour(playerID);
-                    // Each row's GameObject name is the player's name. The sort methods find rows
-                    // with transform.Find by that name, so it must match what Player.GetName
-                    // returns there.
-                    row.name = Player.GetName(playerID);
+                    // Each row's GameObject name is the player's id. The sort methods find rows
+                    // with transform.Find by that id, so it must match the id used there.
+                    row.name = playerID.ToString();
                     row.transform.Find("POSImage").GetComponent<Image>().color = posColour;
                     row.transform.Find("PlayerPos").GetComponent<Text>().color = posColour;
                     row.transform.Find("PlayerPos").GetComponent<Text>().text = Helpers.GetPlayerPositionString(Player.GetPosition(playerID, true));
@@ -683,10 +682,10 @@ public class ClubSearchScreen : MonoBehaviour {
         for (int i = 0; i < sortedResults.Count; i++)
         {
             int playerID = sortedResults[i].Key;
-            string playerName = Player.GetName(playerID);
             // The index is offset by 2 so that the template and no-results rows stay in front of
             // the player rows.
-            resultsPanel.transform.Find(playerName).SetSiblingIndex(i + 2);
+            Transform row = resultsPanel.transform.Find(playerID.ToString());
+            if (row != null) row.SetSiblingIndex(i + 2);
         }
     }
 
@@ -737,8 +736,8 @@ public class ClubSearchScreen : MonoBehaviour {
         for (int i = 0; i < sortedResults.Count; i++)
         {
             int playerID = sortedResults[i].Key;
-            string playerName = Player.GetName(playerID);
-            resultsPanel.transform.Find(playerName).SetSiblingIndex(i + 2);
+            Transform row = resultsPanel.transform.Find(playerID.ToString());
+            if (row != null) row.SetSiblingIndex(i + 2);
         }
 
     }
