@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -182,8 +183,14 @@ namespace Tests
         public void TheChosenPackAndTheCloudSavesOutliveTheServersRestart()
         {
             Career();
-            GameBoot.Run("click OverlayCanvas/SideBar/Menu/Settings", "wait", "click " + Settings + "/DataPackBtn", "wait",
-                "click OverlayCanvas/ModalController/DataPackModal(Clone)/BottomPanel/ScrollView/Content/11", "wait");
+            // the server's rating "4.5" is four and a half stars also where numbers take a decimal comma
+            const string Pack = "OverlayCanvas/ModalController/DataPackModal(Clone)/BottomPanel/ScrollView/Content/11";
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            GameBoot.Run("click OverlayCanvas/SideBar/Menu/Settings", "wait", "click " + Settings + "/DataPackBtn", "wait");
+            CultureInfo.CurrentCulture = culture;
+            Assert.Equal(UI.GetInstance().StarHalf, GameObject.Find(Pack + "/Star5").GetComponent<UnityEngine.UI.Image>().sprite);
+            GameBoot.Run("click " + Pack, "wait");
             OpenModal();
             Click("Slots/Slot0/CloudBtn");
             string date = Date(Game.instance.CurrentDate);

@@ -93,7 +93,7 @@ public partial class Game : MonoBehaviour
 				{
 					string priceStr = price.ToString ();
 					priceStr = priceStr.Trim(new char[]{'\"'});
-					var priceFloat = float.Parse (priceStr);
+					var priceFloat = float.Parse (priceStr, System.Globalization.CultureInfo.InvariantCulture);
 					shopPricesData.prices.Add (priceFloat);
 				}
 			}
@@ -300,7 +300,7 @@ public partial class Game : MonoBehaviour
 	IEnumerator drawDataPacks(GameObject RowClone, int dataPackID, string dataPackName, string dataPackRating)
 	{
 		RowClone.transform.Find("Text").GetComponent<Text>().text = dataPackName;
-		double rating = double.Parse (dataPackRating) * 2;
+		double rating = double.Parse (dataPackRating, System.Globalization.CultureInfo.InvariantCulture) * 2;
 		double numStars = Math.Round(rating) / 2;
 		for (int i = 1; i < 6; i++) {
 			if (numStars >= 1) {
