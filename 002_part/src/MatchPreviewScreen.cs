@@ -65,8 +65,9 @@ public class MatchPreviewScreen : MonoBehaviour
                 Game.instance.g_ClubData[awayClubId].HomeColour2,
                 Game.instance.g_ClubData[awayClubId].AwayColour1, Game.instance.g_ClubData[awayClubId].AwayColour2);
 
-            // A listener is added on every call, so drawing this screen twice makes one click
-            // start ContinueButtonClick twice.
+            // Earlier runtime listeners are cleared first, so one click starts ContinueButtonClick
+            // once however often this screen is drawn.
+            playMatchBtn.onClick.RemoveAllListeners();
             playMatchBtn.onClick.AddListener(delegate {
                 StartCoroutine(UI.GetInstance().ContinueButtonClick(playMatchBtn));
             });
