@@ -43,7 +43,7 @@ public class Scouting
     /// <summary>
     /// Only adds scouts: when Scout.GetNumberOfScouts exceeds the created count, the difference is
     /// created, e.g. 3 allowed and 2 created makes one new scout. Existing rows are cleared first
-    /// and not re-added here.
+    /// and re-added for the scouts that remain.
     /// </summary>
     public static void RefreshScouts()
     {
@@ -51,6 +51,12 @@ public class Scouting
         int numCreatedScouts = Game.instance.g_Scouts.Count;
 
         UI.GetInstance().scoutScreen.RemoveScouts();
+
+        UI.GetInstance().CheckForAndCreateScreenIfNeeded( 20 );
+        foreach( KeyValuePair<int,Scout> kp in Game.instance.g_Scouts )
+        {
+            UI.GetInstance().scoutScreen.AddScout( kp.Key );
+        }
 
         // Create extra scouts if needed because an enhancement was finished
         while( numCreatedScouts < currentNumScouts )
