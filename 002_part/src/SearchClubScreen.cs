@@ -150,6 +150,7 @@ public class SearchClubScreen : MonoBehaviour
         GameObject gameCanvas = UI.GetInstance().gameCanvas;
         GameObject searchScreen = gameCanvas.transform.Find("searchClubScreen").gameObject;
 
+        searching = true;
         searchScreen.transform.Find("SearchBtn/Image").gameObject.SetActive(false);
         searchScreen.transform.Find("SearchBtn/LoadSpin").gameObject.SetActive(true);
 
@@ -165,6 +166,7 @@ public class SearchClubScreen : MonoBehaviour
 
         searchScreen.transform.Find("SearchBtn/LoadSpin").gameObject.SetActive(false);
         searchScreen.transform.Find("SearchBtn/Image").gameObject.SetActive(true);
+        searching = false;
     }
 
     IEnumerator GetResults()
@@ -199,7 +201,7 @@ public class SearchClubScreen : MonoBehaviour
             {
                 // Matching is case and accent insensitive and uses substrings; clubs without a
                 // name are skipped.
-                results = club.Where(kvp => kvp.Value.Name != null && Helpers.RemoveDiacritics(kvp.Value.Name).ToLower().Contains(searchString)).ToDictionary(i => i.Key, i => i.Value);
+                results = results.Where(kvp => kvp.Value.Name != null && Helpers.RemoveDiacritics(kvp.Value.Name).ToLower().Contains(searchString)).ToDictionary(i => i.Key, i => i.Value);
             }
         }
         catch (Exception)
