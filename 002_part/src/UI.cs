@@ -210,7 +210,7 @@ public partial class UI : MonoBehaviour {
 
 		StartCoroutine(LoadAllScreensIntoMemory());
 		StartCoroutine(PollForSaveError());
-		if (Game.instance.ReturningFromMatchday) {
+		if (Game.instance != null && Game.instance.ReturningFromMatchday) {
 			GameObject topbar = overlayCanvas.transform.Find("TopBar").gameObject;
 			topbar.SetActive(false);
 		}
