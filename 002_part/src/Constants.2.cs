@@ -20,9 +20,8 @@ public static partial class Constants
     };
 
     /// <summary>
-    /// Staff account ids, checked by value. One entry is a named constant rather than a literal id,
-    /// so changing that constant also changes this list. Array membership checks such as Contains
-    /// or IndexOf scan the whole array.
+    /// Staff account ids, checked by value. Array membership checks such as Contains or IndexOf
+    /// scan the whole array.
     /// </summary>
     public static int[] STAFF_IDS = new int[]
     {
@@ -33,7 +32,7 @@ public static partial class Constants
         9,
         16,
         41,
-        CONST_FACILITY_STADIUM_HOME_TURF,
+        67,
         43808,
         49051,
         50659,
@@ -72,20 +71,18 @@ public static partial class Constants
 
     /// <summary>
     /// Manager point thresholds, one per level, 10 entries to match the 10 levels in
-    /// CONST_MANAGER_LEVEL_REWARDS. Index 2 and index 7 come from named constants. They should sit
-    /// between their neighbours (100 and 400, 2000 and 6000) so the list stays ascending like the
-    /// literal entries.
+    /// CONST_MANAGER_LEVEL_REWARDS, in ascending order.
     /// </summary>
     public static int[] CONST_MANAGER_LEVEL_POINTS = new int[]
     {
         0,
         100,
-        PLAYER_BOOST_COST_HEAL,
+        200,
         400,
         600,
         1000,
         2000,
-        EQ_CHANCE_CORNER_GOAL,
+        4000,
         6000,
         10000
     };
@@ -175,9 +172,9 @@ public static partial class Constants
     };
 
     /// <summary>
-    /// Potential rating mapped to an allocation count. Literal keys descend from 98, and several
-    /// keys and one value come from named constants. Keys must stay distinct: a clash throws while
-    /// Constants initializes and makes the whole class unusable.
+    /// Potential rating mapped to an allocation count, keys descending from the top rating. Keys
+    /// must stay distinct: a clash throws while Constants initializes and makes the whole class
+    /// unusable.
     /// </summary>
     public static Dictionary<int, int> CONST_POTENTIAL_RATING_ALLOCATION_GUIDE = new Dictionary<int, int>
     {
@@ -188,14 +185,14 @@ public static partial class Constants
         { 95, 2 },
         { 94, 3 },
         { 93, 3 },
-        { CONST_TRANSFER_UNMANAGED_BID_RATING_THRESHOLD, 7 },
+        { 92, 7 },
         { 91, 14 },
-        { CONST_FACILITY_TRAINING_GROUND_PHYSICAL_BOOST, 21 },
+        { 90, 21 },
         { 89, 38 },
-        { CONST_FACILITY_SCOUTING_NETWORK_ATTRIBUTES_SELECTIONS, CONST_FACILITY_STADIUM_CORPORATE_HOSPITALITY },
+        { 88, 59 },
         { 87, 87 },
-        { CONST_FACILITY_SCOUTING_NETWORK_EXTRA_RESULTS, CONST_MESSAGE_TYPE_FRIENDLY_ARRANGED },
-        { CONST_FACILITY_SCOUTING_NETWORK_ABILITY_JUDGER, 142 }
+        { 86, 102 },
+        { 85, 142 }
     };
 
     /// <summary>
@@ -625,50 +622,49 @@ public static partial class Constants
     /// <summary>
     /// Per key: one leading value, then a pair of numbers for each rating range. The range keys are
     /// the exact strings "[60-89]" and "[90-99]", so a lookup must build exactly those strings,
-    /// brackets included. In every shown literal pair the first number is no larger than the
-    /// second. Some first values come from named constants.
+    /// brackets included. In every pair the first number is no larger than the second.
     /// </summary>
     public static Dictionary<int, PlayerRetirementData> CONST_PLAYER_RETIREMENT_DATA = new Dictionary<int, PlayerRetirementData>
     {
-        { 1, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 1, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 42 } },
             { "[90-99]", new int[] { 33, 42 } }
         }) },
-        { 10, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 10, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 40 } },
-            { "[90-99]", new int[] { MATCH_PREVIEW_SCREEEN, 40 } }
+            { "[90-99]", new int[] { 34, 40 } }
         }) },
-        { 11, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 11, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 38 } },
             { "[90-99]", new int[] { 33, 38 } }
         }) },
-        { 12, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 12, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 40 } },
             { "[90-99]", new int[] { 33, 40 } }
         }) },
-        { 13, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 13, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 40 } },
             { "[90-99]", new int[] { 35, 40 } }
         }) },
-        { 14, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 14, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 40 } },
             { "[90-99]", new int[] { 35, 40 } }
         }) },
-        { 20, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 20, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 40 } },
-            { "[90-99]", new int[] { MATCH_PREVIEW_SCREEEN, 38 } }
+            { "[90-99]", new int[] { 34, 38 } }
         }) },
-        { 21, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 21, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 40 } },
-            { "[90-99]", new int[] { MATCH_PREVIEW_SCREEEN, 38 } }
+            { "[90-99]", new int[] { 34, 38 } }
         }) },
         { 22, new PlayerRetirementData(35, new Dictionary<string, int[]>
         {
@@ -680,32 +676,32 @@ public static partial class Constants
             { "[60-89]", new int[] { 33, 38 } },
             { "[90-99]", new int[] { 33, 38 } }
         }) },
-        { 24, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 24, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 40 } },
             { "[90-99]", new int[] { 33, 40 } }
         }) },
         { 25, new PlayerRetirementData(35, new Dictionary<string, int[]>
         {
-            { "[60-89]", new int[] { MATCH_PREVIEW_SCREEEN, 39 } },
+            { "[60-89]", new int[] { 34, 39 } },
             { "[90-99]", new int[] { 35, 37 } }
         }) },
         { 27, new PlayerRetirementData(35, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 38 } },
-            { "[90-99]", new int[] { MATCH_PREVIEW_SCREEEN, 37 } }
+            { "[90-99]", new int[] { 34, 37 } }
         }) },
-        { 28, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 28, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 41 } },
             { "[90-99]", new int[] { 35, 39 } }
         }) },
-        { 40, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 40, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 41 } },
             { "[90-99]", new int[] { 33, 39 } }
         }) },
-        { 41, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 41, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 41 } },
             { "[90-99]", new int[] { 33, 39 } }
@@ -713,14 +709,14 @@ public static partial class Constants
         { 42, new PlayerRetirementData(35, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 38 } },
-            { "[90-99]", new int[] { MATCH_PREVIEW_SCREEEN, 37 } }
+            { "[90-99]", new int[] { 34, 37 } }
         }) },
-        { 43, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 43, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 41 } },
             { "[90-99]", new int[] { 35, 39 } }
         }) },
-        { 44, new PlayerRetirementData(CUP_DRAW_SCREEN, new Dictionary<string, int[]>
+        { 44, new PlayerRetirementData(36, new Dictionary<string, int[]>
         {
             { "[60-89]", new int[] { 33, 40 } },
             { "[90-99]", new int[] { 35, 38 } }
@@ -747,7 +743,7 @@ public static partial class Constants
         { 10, new int[][][] {
             new int[][] { new int[] { 25, 9 }, new int[] { 26, 16 }, new int[] { 27, 26 }, new int[] { 28, 27 }, new int[] { 29, 44 }, new int[] { 30, 39 }, new int[] { 31, 8 } },
             new int[][] { new int[] { 25, 9 }, new int[] { 26, 16 }, new int[] { 27, 26 }, new int[] { 28, 27 }, new int[] { 29, 44 }, new int[] { 30, 39 }, new int[] { 31, 8 } },
-            new int[][] { new int[] { 25, 16 }, new int[] { 26, 40 }, new int[] { 27, 48 }, new int[] { 28, CONST_FACILITY_STADIUM_HOSPITALITY }, new int[] { 29, MATCH_PREVIEW_SCREEEN }, new int[] { 30, 27 }, new int[] { 31, 5 }, new int[] { 32, 2 } },
+            new int[][] { new int[] { 25, 16 }, new int[] { 26, 40 }, new int[] { 27, 48 }, new int[] { 28, 57 }, new int[] { 29, 34 }, new int[] { 30, 27 }, new int[] { 31, 5 }, new int[] { 32, 2 } },
             new int[][] { new int[] { 24, 1 }, new int[] { 25, 12 }, new int[] { 26, 23 }, new int[] { 27, 27 }, new int[] { 28, 30 }, new int[] { 29, 18 }, new int[] { 30, 14 }, new int[] { 31, 2 } },
             new int[][] { new int[] { 26, 1 }, new int[] { 27, 1 }, new int[] { 28, 1 }, new int[] { 29, 4 }, new int[] { 30, 5 }, new int[] { 31, 1 } },
             new int[][] { new int[] { 26, 1 }, new int[] { 27, 1 }, new int[] { 28, 1 }, new int[] { 29, 4 }, new int[] { 30, 5 }, new int[] { 31, 1 } }
@@ -893,8 +889,7 @@ public static partial class Constants
     /// <summary>
     /// Same layout as CONST_PLAYER_PEAK_AGE_DATA, but keys and entries are short. An int variable
     /// does not convert implicitly to short, so a lookup with an int key needs an explicit (short)
-    /// cast before indexing. Some pairs take their first value from a named constant, which must
-    /// fit in a short for the initializer to compile.
+    /// cast before indexing.
     /// </summary>
     public static Dictionary<short, short[][][]> CONST_PLAYER_DECLINE_AGE_DATA = new Dictionary<short, short[][][]>
     {
@@ -927,8 +922,8 @@ public static partial class Constants
             new short[][] { new short[] { 29, 4 }, new short[] { 30, 3 }, new short[] { 31, 2 }, new short[] { 32, 3 } },
             new short[][] { new short[] { 28, 9 }, new short[] { 29, 11 }, new short[] { 30, 13 }, new short[] { 31, 4 }, new short[] { 32, 2 }, new short[] { 33, 5 } },
             new short[][] { new short[] { 28, 2 }, new short[] { 29, 8 }, new short[] { 30, 4 }, new short[] { 31, 4 }, new short[] { 32, 2 }, new short[] { 33, 2 } },
-            new short[][] { new short[] { 29, 8 }, new short[] { 30, 4 }, new short[] { 31, 4 }, new short[] { 32, 2 }, new short[] { 33, 2 }, new short[] { MATCH_PREVIEW_SCREEEN, 2 } },
-            new short[][] { new short[] { 29, 8 }, new short[] { 30, 4 }, new short[] { 31, 4 }, new short[] { 32, 2 }, new short[] { 33, 2 }, new short[] { MATCH_PREVIEW_SCREEEN, 2 } }
+            new short[][] { new short[] { 29, 8 }, new short[] { 30, 4 }, new short[] { 31, 4 }, new short[] { 32, 2 }, new short[] { 33, 2 }, new short[] { 34, 2 } },
+            new short[][] { new short[] { 29, 8 }, new short[] { 30, 4 }, new short[] { 31, 4 }, new short[] { 32, 2 }, new short[] { 33, 2 }, new short[] { 34, 2 } }
         }},
         { 13, new short[][][] {
             new short[][] { new short[] { 26, 1 }, new short[] { 27, 5 }, new short[] { 28, 17 }, new short[] { 29, 24 }, new short[] { 30, 16 }, new short[] { 31, 9 }, new short[] { 32, 3 } },
@@ -955,12 +950,12 @@ public static partial class Constants
             new short[][] { new short[] { 28, 5 }, new short[] { 29, 6 }, new short[] { 30, 13 }, new short[] { 31, 11 }, new short[] { 32, 5 }, new short[] { 33, 1 } }
         }},
         { 21, new short[][][] {
-            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { MATCH_PREVIEW_SCREEEN, 3 } },
-            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { MATCH_PREVIEW_SCREEEN, 3 } },
-            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { MATCH_PREVIEW_SCREEEN, 3 } },
-            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { MATCH_PREVIEW_SCREEEN, 3 } },
-            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { MATCH_PREVIEW_SCREEEN, 3 } },
-            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { MATCH_PREVIEW_SCREEEN, 3 } }
+            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { 34, 3 } },
+            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { 34, 3 } },
+            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { 34, 3 } },
+            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { 34, 3 } },
+            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { 34, 3 } },
+            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { 34, 3 } }
         }},
         { 22, new short[][][] {
             new short[][] { new short[] { 28, 25 }, new short[] { 29, 100 }, new short[] { 30, 100 }, new short[] { 31, 100 }, new short[] { 32, 25 } },
@@ -979,12 +974,12 @@ public static partial class Constants
             new short[][] { new short[] { 28, 2 }, new short[] { 29, 1 }, new short[] { 30, 4 }, new short[] { 31, 3 }, new short[] { 32, 4 } }
         }},
         { 24, new short[][][] {
-            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { MATCH_PREVIEW_SCREEEN, 3 } },
-            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { MATCH_PREVIEW_SCREEEN, 3 } },
-            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { MATCH_PREVIEW_SCREEEN, 3 } },
-            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { MATCH_PREVIEW_SCREEEN, 3 } },
-            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { MATCH_PREVIEW_SCREEEN, 3 } },
-            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { MATCH_PREVIEW_SCREEEN, 3 } }
+            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { 34, 3 } },
+            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { 34, 3 } },
+            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { 34, 3 } },
+            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { 34, 3 } },
+            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { 34, 3 } },
+            new short[][] { new short[] { 29, 10 }, new short[] { 30, 25 }, new short[] { 31, 100 }, new short[] { 32, 25 }, new short[] { 33, 10 }, new short[] { 34, 3 } }
         }},
         { 25, new short[][][] {
             new short[][] { new short[] { 26, 1 }, new short[] { 27, 1 }, new short[] { 28, 2 }, new short[] { 29, 2 }, new short[] { 30, 2 }, new short[] { 31, 2 }, new short[] { 32, 2 } },
@@ -1072,11 +1067,7 @@ public static partial class Constants
     public static Color32 unselectedBackgroundColour = new Color32(0xFF, 0xFF, 0xFF, 0xFF);
     public static Color32 attributeRedColour = new Color32(0xFF, 0x00, 0x00, 0xFF);
     public static Color32 attributeOrangeColour = new Color32(0xFF, 0x84, 0x00, 0xFF);
-    /// <summary>
-    /// Color32 takes bytes, so these two named constants are cast to byte. In an unchecked context
-    /// that keeps only the low 8 bits, so any value above 255 wraps silently.
-    /// </summary>
-    public static Color32 attributeYellowColour = new Color32((byte)CONST_MESSAGE_TYPE_INCOMING_PENDING_TRANSFER_REMINDER, (byte)CONST_MESSAGE_TYPE_TRANSFER_WINDOW_INFO, 0x00, 0xFF);
+    public static Color32 attributeYellowColour = new Color32(0xF1, 0xE1, 0x00, 0xFF);
     public static Color32 attributeGreenColour = new Color32(0x00, 0xFF, 0x2C, 0xFF);
     public static Color32 attributeDarkGreenColour = new Color32(0x5D, 0xFF, 0x00, 0xFF);
     public static Color32 attributeGreyColour = new Color32(0x42, 0x42, 0x42, 0xFF);
@@ -1136,11 +1127,10 @@ public static partial class Constants
     /// <summary>
     /// Maps a cup id to its kind, a country code or continental slot, and a rating. Domestic rows
     /// use the same three-letter codes as g_countrydata_playable_list. ENG has ratings 0, 1 and 2,
-    /// some countries have 0 and 1, and some have only 0. Several keys are named constants rather
-    /// than literals. A collection initializer calls Add for each row, so two rows resolving to the
-    /// same key throw ArgumentException during type initialization. That surfaces as
-    /// TypeInitializationException on every later access to Constants. The four continental rows
-    /// use the string ids "0" to "3", not country codes.
+    /// some countries have 0 and 1, and some have only 0. A collection initializer calls Add for
+    /// each row, so two rows with the same key throw ArgumentException during type initialization.
+    /// That surfaces as TypeInitializationException on every later access to Constants. The four
+    /// continental rows use the string ids "0" to "3", not country codes.
     /// </summary>
     public static Dictionary<int, CupTypeData> CUP_DATA_ID_MAP = new Dictionary<int, CupTypeData>
     {
@@ -1152,62 +1142,62 @@ public static partial class Constants
         { 5, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "ITA", rating = 0 } },
         { 80, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "ITA", rating = 1 } },
         { 42, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "GER", rating = 0 } },
-        { CONST_TRANSFER_UNMANAGED_BID_RATING_THRESHOLD, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "GER", rating = 1 } },
+        { 92, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "GER", rating = 1 } },
         { 20, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "FRA", rating = 0 } },
         { 24, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "FRA", rating = 1 } },
         { 38, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "NED", rating = 0 } },
         { 46, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "NED", rating = 1 } },
         { 7, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "POR", rating = 0 } },
         { 12, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "POR", rating = 1 } },
-        { CONST_FACILITY_STADIUM_CORPORATE_HOSPITALITY, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "RUS", rating = 0 } },
+        { 59, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "RUS", rating = 0 } },
         { 161, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "RUS", rating = 1 } },
-        { CUP_DRAW_SCREEN, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "SCO", rating = 0 } },
+        { 36, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "SCO", rating = 0 } },
         { 100, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "SCO", rating = 1 } },
         { 11, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "TUR", rating = 0 } },
         { 138, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "TUR", rating = 1 } },
         { 17, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "GRE", rating = 0 } },
         { 140, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "GRE", rating = 1 } },
-        { CONST_FACILITY_STADIUM_CLUB_CHANNEL, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "BEL", rating = 0 } },
+        { 58, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "BEL", rating = 0 } },
         { 155, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "BEL", rating = 1 } },
         { 74, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "SUI", rating = 0 } },
-        { CONST_FACILITY_STADIUM_REDEVELOPMENT, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "AUT", rating = 0 } },
+        { 61, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "AUT", rating = 0 } },
         { 190, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "UKR", rating = 0 } },
-        { CONST_MESSAGE_TYPE_TRANSFER_SHORTLIST_BID_ACCEPTED, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "UKR", rating = 1 } },
+        { 206, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "UKR", rating = 1 } },
         { 18, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "ROM", rating = 0 } },
         { 40, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "ROM", rating = 1 } },
         { 27, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "CRO", rating = 0 } },
         { 156, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "CRO", rating = 1 } },
         { 45, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "POL", rating = 0 } },
-        { CONST_FACILITY_SCOUTING_NETWORK_SQUAD_SELECTIONS, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "POL", rating = 1 } },
+        { 77, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "POL", rating = 1 } },
         { 153, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "CZE", rating = 0 } },
         { 29, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "SCG", rating = 0 } },
         { 44, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "SCG", rating = 1 } },
-        { CONST_FACILITY_STADIUM_GROUNDSMAN, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "DEN", rating = 0 } },
-        { CONST_FACILITY_STADIUM_FORTRESS, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "SWE", rating = 0 } },
-        { CONST_FACILITY_SCOUTING_NETWORK_YOUTH_SPECIALIST, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "NOR", rating = 0 } },
+        { 65, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "DEN", rating = 0 } },
+        { 70, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "SWE", rating = 0 } },
+        { 83, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "NOR", rating = 0 } },
         { 135, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "NOR", rating = 1 } },
         { 128, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "USA", rating = 0 } },
         { 137, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "USA", rating = 1 } },
         { 87, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "MEX", rating = 0 } },
         { 9, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "BRA", rating = 0 } },
-        { CONST_MESSAGE_TYPE_TRANSFER_BID_RECEIVED, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "BRA", rating = 1 } },
+        { 203, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "BRA", rating = 1 } },
         { 32, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "ARG", rating = 0 } },
         { 131, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "ARG", rating = 1 } },
         { 43, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "COL", rating = 0 } },
-        { CONST_FACILITY_STADIUM_FRANCHISING, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "COL", rating = 1 } },
+        { 56, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "COL", rating = 1 } },
         { 53, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "CHI", rating = 0 } },
         { 169, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "CHI", rating = 1 } },
         { 14, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "JPN", rating = 0 } },
-        { CONST_FACILITY_STADIUM_WALL_OF_SOUND, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "JPN", rating = 1 } },
+        { 71, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "JPN", rating = 1 } },
         { 126, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "KOR", rating = 0 } },
         { 82, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "CHN", rating = 0 } },
-        { CONST_PLAYER_MAX_RATING, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "CHN", rating = 1 } },
+        { 99, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "CHN", rating = 1 } },
         { 110, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "AUS", rating = 0 } },
-        { CONST_MESSAGE_TYPE_TRANSFER_BID_SENT, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "AUS", rating = 1 } },
-        { CONST_FACILITY_SCOUTING_NETWORK_CONTINENTAL_NETWORK, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "EGY", rating = 0 } },
+        { 204, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "AUS", rating = 1 } },
+        { 76, new CupTypeData { typeId = CupTypeID.DomesticCup, id = "EGY", rating = 0 } },
         { 30, new CupTypeData { typeId = CupTypeID.ContinentalCup, id = "0", rating = 0 } },
         { 94, new CupTypeData { typeId = CupTypeID.ContinentalCup, id = "1", rating = 1 } },
         { 28, new CupTypeData { typeId = CupTypeID.ContinentalCup, id = "2", rating = 0 } },
-        { MATCH_PREVIEW_SCREEEN, new CupTypeData { typeId = CupTypeID.ContinentalCup, id = "3", rating = 0 } }
+        { 34, new CupTypeData { typeId = CupTypeID.ContinentalCup, id = "3", rating = 0 } }
     };
 }
