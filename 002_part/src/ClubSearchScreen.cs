@@ -38,7 +38,6 @@ public class ClubSearchScreen : MonoBehaviour {
     /// </summary>
     public void drawClubSearchScreen()
     {
-        Game game = Game.instance;
         PopulateLeagues(Game.instance.ManagedClub[0].AssociationID);
 
         GameObject overlayCanvas = GameObject.Find("OverlayCanvas");
@@ -332,7 +331,6 @@ public class ClubSearchScreen : MonoBehaviour {
     public IEnumerator search()
     {
         searching = true;
-        Game game = Game.instance;
         GameObject gameCanvas = UI.GetInstance().gameCanvas;
         GameObject searchScreen = gameCanvas.transform.Find("searchScreen").gameObject;
         GameObject searchButton = searchScreen.transform.Find("SearchBtn/Image").gameObject;
@@ -514,7 +512,6 @@ public class ClubSearchScreen : MonoBehaviour {
     // Draws the search results
     private static void drawSearchResults(Dictionary<int, PlayerData> results)
     {
-        Game game = Game.instance;
         GameObject gameCanvas = UI.GetInstance().gameCanvas;
         GameObject searchScreen = gameCanvas.transform.Find("searchScreen").gameObject;
         GameObject container = searchScreen.gameObject.transform.Find("Container").gameObject;
@@ -645,7 +642,6 @@ public class ClubSearchScreen : MonoBehaviour {
     // Sorts the list of players via the columnname given by using the strings inside.
     public static void sortListByString(string ColumnName, Dictionary<int, PlayerData> results)
     {
-        Game game = Game.instance;
         GameObject gameCanvas = UI.GetInstance().gameCanvas;
         GameObject searchScreen = gameCanvas.transform.Find("searchScreen").gameObject;
         GameObject container = searchScreen.gameObject.transform.Find("Container").gameObject;
@@ -726,7 +722,6 @@ public class ClubSearchScreen : MonoBehaviour {
         multiplyer *= -1;
         sortedResults.Sort((x, y) => multiplyer * x.Value.CompareTo(y.Value));
 
-        Game game = Game.instance;
         GameObject gameCanvas = UI.GetInstance().gameCanvas;
         GameObject searchScreen = gameCanvas.transform.Find("searchScreen").gameObject;
         GameObject container = searchScreen.gameObject.transform.Find("Container").gameObject;
@@ -745,7 +740,6 @@ public class ClubSearchScreen : MonoBehaviour {
     // Hides the search results and resets the fields of the search.
     public static void resetSearch()
     {
-        Game game = Game.instance;
         GameObject gameCanvas = UI.GetInstance().gameCanvas;
         GameObject searchscreen = gameCanvas.transform.Find("searchScreen").gameObject;
         searchscreen.transform.Find("SearchResults/TitlePanel/Text").GetComponent<Text>().text = Translation.GetText("player-search");

@@ -30,7 +30,6 @@ public class SearchClubScreen : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
-        Game game = Game.instance;
 
         GameObject screen = UI.screens[50];
         GameObject container = screen.transform.Find("Container").gameObject;
@@ -65,7 +64,6 @@ public class SearchClubScreen : MonoBehaviour
 
     public void drawSearchClubScreen()
     {
-        Game game = Game.instance;
 
         // The club list is filled twice with all club data; the association id argument does not
         // filter it.
@@ -109,7 +107,6 @@ public class SearchClubScreen : MonoBehaviour
 
     public static void resetSearch()
     {
-        Game game = Game.instance;
 
         GameObject gameCanvas = UI.GetInstance().gameCanvas;
         GameObject searchScreen = gameCanvas.transform.Find("searchClubScreen").gameObject;
@@ -130,7 +127,6 @@ public class SearchClubScreen : MonoBehaviour
 
     public static void resetInput()
     {
-        Game game = Game.instance;
 
         GameObject gameCanvas = UI.GetInstance().gameCanvas;
         GameObject searchScreen = gameCanvas.transform.Find("searchClubScreen").gameObject;
@@ -146,7 +142,6 @@ public class SearchClubScreen : MonoBehaviour
     /// </summary>
     public IEnumerator Search()
     {
-        Game game = Game.instance;
         GameObject gameCanvas = UI.GetInstance().gameCanvas;
         GameObject searchScreen = gameCanvas.transform.Find("searchClubScreen").gameObject;
 
@@ -213,7 +208,6 @@ public class SearchClubScreen : MonoBehaviour
 
     static void drawSearchResults(Dictionary<int, Club> results)
     {
-        Game game = Game.instance;
 
         GameObject gameCanvas = UI.GetInstance().gameCanvas;
         GameObject searchScreen = gameCanvas.transform.Find("searchClubScreen").gameObject;
