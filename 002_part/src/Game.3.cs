@@ -568,7 +568,7 @@ public partial class Game : MonoBehaviour
 
         for (int i = 0; i < thisClubIDs.Count; i++)
         {
-            if (((int)thisClubIDs[i]) != clubID)
+            if (thisClubIDs[i] != clubID)
             {
                 int thisRating = Club.GetTopFifteenTeamRating(thisClubIDs[i]);
                 if (thisRating > rating)

@@ -452,8 +452,8 @@ public partial class Game : MonoBehaviour
         DateTime end = start.AddDays(1);
         end.AddSeconds(-60);
         FixtureSetList schedule = instance.g_season.Schedule.schedule;
-        int num = schedule.Count();
-        for (int q = 0; q < num; q++)
+        int numSets = schedule.Count();
+        for (int q = 0; q < numSets; q++)
         {
             if (schedule[q].Date >= end)
             {
@@ -487,8 +487,8 @@ public partial class Game : MonoBehaviour
         DateTime start = thedate.AddDays(-1);
         start.AddSeconds(-60);
         FixtureSetList schedule = instance.g_season.Schedule.schedule;
-        int num = schedule.Count();
-        for (int q = 0; q < num; q++)
+        int numSets = schedule.Count();
+        for (int q = 0; q < numSets; q++)
         {
             if (schedule[q].Date >= start && schedule[q].Date <= thedate)
             {
@@ -569,8 +569,8 @@ public partial class Game : MonoBehaviour
         DateTime end = start.AddDays(1);
         end.AddSeconds(-60);
         FixtureSetList schedule = instance.g_season.Schedule.schedule;
-        int num = schedule.Count();
-        for (int q = 0; q < num; q++)
+        int numSets = schedule.Count();
+        for (int q = 0; q < numSets; q++)
         {
             if (schedule[q].Date >= end)
             {
@@ -812,19 +812,19 @@ public partial class Game : MonoBehaviour
                 break;
             }
         }
-        int num = league.NumClubs;
+        int numClubs = league.NumClubs;
         Dictionary<string, Dictionary<int, float>> bestTeam = new Dictionary<string, Dictionary<int, float>>();
-        for (int k = 0; k < num; k++)
+        for (int k = 0; k < numClubs; k++)
         {
-            int _clubID = league.ClubID[(int)league.ClubIX[k]];
+            int _clubID = league.ClubID[league.ClubIX[k]];
             List<int> players = Club.GetPlayers(_clubID);
             Dictionary<int, PlayerStats> _stats = Club.GetCurrentSeasonStats(_clubID, minDate, maxDate);
             int games = Club.GetNumberOfGames(_clubID, minDate, maxDate);
             for (int l = 0; l < players.Count; l++)
             {
-                int num2 = players[l];
+                int playerID = players[l];
                 float points = 0;
-                int pos = PlayerData.GetPosition(num2);
+                int pos = PlayerData.GetPosition(playerID);
                 string by = string.Empty;
                 if ((pos & 1) != 0)
                     by = "gk";
@@ -835,9 +835,9 @@ public partial class Game : MonoBehaviour
                 else if ((pos & 57344) != 0)
                     by = "forward";
 
-                if (_stats.ContainsKey(num2) && _stats[num2].App >= 0.75 * games)
+                if (_stats.ContainsKey(playerID) && _stats[playerID].App >= 0.75 * games)
                 {
-                    points = _stats[num2].AvP;
+                    points = _stats[playerID].AvP;
                 }
                 if (points > 0)
                 {
@@ -846,13 +846,13 @@ public partial class Game : MonoBehaviour
                         bestTeam.Add(by, new Dictionary<int, float>());
                     }
 
-                    if (!bestTeam[by].ContainsKey(num2))
+                    if (!bestTeam[by].ContainsKey(playerID))
                     {
-                        bestTeam[by].Add(num2, points);
+                        bestTeam[by].Add(playerID, points);
                     }
                     else
                     {
-                        bestTeam[by][num2] = points;
+                        bestTeam[by][playerID] = points;
                     }
 
                 }

@@ -32,7 +32,7 @@ public partial class UI : MonoBehaviour {
             });
             // Setup Top Bar
             // Home button top left
-            Button HomeButton = (Button)TopBar.transform.Find("Home").GetComponent<Button>();
+            Button HomeButton = TopBar.transform.Find("Home").GetComponent<Button>();
             // RemoveAllListeners drops only listeners added from script. Persistent listeners set
             // in the Inspector still fire.
             HomeButton.onClick.RemoveAllListeners();
