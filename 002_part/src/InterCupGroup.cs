@@ -55,28 +55,28 @@ public class InterCupGroup
     /// </summary>
     public static void Init(InterCupGroup group, int groupNum, int numrounds, int numteams, DateTime startdate)
     {
-        List<int> list = Helpers.CreateRangedList(numteams);
-        group.clubix = new List<int>(list);
+        List<int> slotOrder = Helpers.CreateRangedList(numteams);
+        group.clubix = new List<int>(slotOrder);
         group.numclubs = numteams;
-        List<int> list2 = new List<int>(new int[numteams]);
+        List<int> slotClubIds = new List<int>(new int[numteams]);
         for (int i = 0; i < numteams; i++)
         {
-            // clubix is the identity range here, so list2 ends up a copy of clubid, mapping
+            // clubix is the identity range here, so slotClubIds ends up a copy of clubid, mapping
             // fixture-array slot numbers to club ids.
-            list2[group.clubix[i]] = group.clubid[i];
+            slotClubIds[group.clubix[i]] = group.clubid[i];
         }
         int[][][] fixtureArray = Fixture.GetFixtureArray(numteams, numrounds);
         // Number of turns for a round robin: with 4 teams and 2 rounds that is (4 - 1) * 2 = 6,
         // each turn holding 4 / 2 = 2 fixtures.
-        int num = (numteams - 1) * numrounds;
-        int num2 = numteams / 2;
+        int turnCount = (numteams - 1) * numrounds;
+        int fixturesPerTurn = numteams / 2;
         DateTime dateTime = startdate.AddHours(20.0);
-        for (int j = 0; j < num; j++)
+        for (int j = 0; j < turnCount; j++)
         {
             Turn turn = group.turn[j];
             turn.Date = dateTime;
             turn.Fixture = new List<Fixture>();
-            for (int k = 0; k < num2; k++)
+            for (int k = 0; k < fixturesPerTurn; k++)
             {
                 Fixture fixture = new Fixture();
                 turn.Fixture.Add(fixture);
@@ -85,8 +85,8 @@ public class InterCupGroup
                 fixture.dateoffset = 0;
                 fixture.competitiontype = 4;
                 fixture.competitionid = 0;
-                fixture.clubid[0] = list2[fixtureArray[j][k][0]];
-                fixture.clubid[1] = list2[fixtureArray[j][k][1]];
+                fixture.clubid[0] = slotClubIds[fixtureArray[j][k][0]];
+                fixture.clubid[1] = slotClubIds[fixtureArray[j][k][1]];
                 if (k == 0)
                 {
                     fixture.Time = dateTime;
@@ -96,13 +96,11 @@ public class InterCupGroup
                     fixture.Time = dateTime.AddDays(2.0);
                 }
                 fixture.stadiumid = Club.GetStadiumDataID(fixture.clubid[0]);
-                int associationID = Club.GetAssociationID(fixture.clubid[0]);
-                int associationID2 = Club.GetAssociationID(fixture.clubid[1]);
                 InternationalGame.Instance.Schedule.AddFixture(fixture, fixture.Time);
             }
             dateTime = dateTime.AddDays(7.0);
         }
-        group.numturns = num;
+        group.numturns = turnCount;
         group.groupNum = groupNum;
     }
 }

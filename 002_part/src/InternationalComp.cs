@@ -35,11 +35,11 @@ internal class InternationalComp
     /// </summary>
     public bool InitCompetition()
     {
-        bool flag = true;
+        bool success = true;
         this.PopulateClubList();
         this.CreateGroups();
         this.matchban = new Dictionary<int, int>();
-        return flag;
+        return success;
     }
 
     public void PopulateClubList()
@@ -52,38 +52,38 @@ internal class InternationalComp
 
     /// <summary>
     /// Clubs are dealt in order, four per group: group 0 gets clubs 0-3, group 1 gets 4-7 and so
-    /// on. numclubs must be at least 4 * numgroups or clubs[num] throws.
+    /// on. numclubs must be at least 4 * numgroups or clubs[clubIndex] throws.
     /// </summary>
     public void CreateGroups()
     {
         this.Status = InternationalCompStatus.GroupStage;
-        List<List<int>> list = new List<List<int>>();
+        List<List<int>> groupClubLists = new List<List<int>>();
         for (int i = 0; i < this.numgroups; i++)
         {
-            list.Add(new List<int>());
+            groupClubLists.Add(new List<int>());
         }
-        int num = 0;
-        foreach (List<int> list2 in list)
+        int clubIndex = 0;
+        foreach (List<int> groupClubList in groupClubLists)
         {
-            int num2 = 0;
-            while (num2 < 4)
+            int slotInGroup = 0;
+            while (slotInGroup < 4)
             {
-                list2.Add(this.clubs[num]);
-                num++;
-                num2++;
+                groupClubList.Add(this.clubs[clubIndex]);
+                clubIndex++;
+                slotInGroup++;
             }
         }
         // 32 / 8 = 4 teams per group. This must match the four clubs dealt above and the six turns
         // each InterCupGroup pre-allocates.
-        int num3 = this.numclubs / this.numgroups;
+        int teamsPerGroup = this.numclubs / this.numgroups;
         this.groups = new List<InterCupGroup>();
-        for (int j = 0; j < list.Count; j++)
+        for (int j = 0; j < groupClubLists.Count; j++)
         {
             this.groups.Add(new InterCupGroup());
             this.groups[j].clubid = new List<int>();
-            this.groups[j].clubid.AddRange(list[j]);
+            this.groups[j].clubid.AddRange(groupClubLists[j]);
             DateTime startdate = new DateTime(2018, 6, 1);
-            InterCupGroup.Init(this.groups[j], j, 2, num3, startdate);
+            InterCupGroup.Init(this.groups[j], j, 2, teamsPerGroup, startdate);
         }
     }
 
@@ -94,83 +94,74 @@ internal class InternationalComp
     public void DrawCupFromGroups()
     {
         this.UpdateGroupLeagueTables();
-        List<int> list = new List<int>();
-        List<int> list2 = new List<int>();
+        List<int> groupWinners = new List<int>();
+        List<int> runnersUp = new List<int>();
         this.Status = InternationalCompStatus.CupStage;
-        int count = this.groups.Count;
         for (int i = 0; i < this.numgroups; i++)
         {
             InterCupGroup interCupGroup = this.groups[i];
-            list.Add(interCupGroup.clubid[interCupGroup.clubix[0]]);
-            list2.Add(interCupGroup.clubid[interCupGroup.clubix[1]]);
+            groupWinners.Add(interCupGroup.clubid[interCupGroup.clubix[0]]);
+            runnersUp.Add(interCupGroup.clubid[interCupGroup.clubix[1]]);
         }
         // First knockout date: a week after the last group turn, at its hour (20:00).
         DateTime dateTime = this.groups[0].turn[this.groups[0].numturns - 1].Date.AddDays(7.0);
         this.cup = new InternationalCup();
-        List<int> list3 = new List<int>();
-        list3.AddRange(list);
-        list3.AddRange(list2);
-        this.cup.InCup = new List<int>(list3);
+        List<int> cupClubs = new List<int>();
+        cupClubs.AddRange(groupWinners);
+        cupClubs.AddRange(runnersUp);
+        this.cup.InCup = new List<int>(cupClubs);
         this.cup.NumRounds = 2;
-        List<int> clubids = new List<int>(list);
-        List<int> clubids2 = new List<int>(list2);
-        int num = list.Count;
-        List<int> list4 = new List<int>();
-        for (int j = 0; j < num; j++)
+        int tieCount = groupWinners.Count;
+        List<int> slotsToDraw = new List<int>();
+        for (int j = 0; j < tieCount; j++)
         {
-            list4.Add(j);
+            slotsToDraw.Add(j);
         }
         this.cup.Turn = new List<Turn>();
-        for (int num2 = 0; num2 < this.cup.NumRounds; num2++)
+        for (int round = 0; round < this.cup.NumRounds; round++)
         {
             this.cup.Turn.Add(new Turn());
-            this.cup.Turn[num2].Date = dateTime;
-            List<Fixture> fixture = this.cup.Turn[num2].Fixture;
+            this.cup.Turn[round].Date = dateTime;
+            List<Fixture> turnFixtures = this.cup.Turn[round].Fixture;
             int k = 0;
-            int num3 = 0;
-            while (k < num)
+            int groupIndex = 0;
+            while (k < tieCount)
             {
-                fixture.Add(new Fixture());
-                Fixture fixture2 = fixture[k];
+                turnFixtures.Add(new Fixture());
+                Fixture cupFixture = turnFixtures[k];
                 // Runner-up of each group meets the winner of its paired neighbour: groups 0 and 1
                 // cross, 2 and 3 cross, and so on. With 8 groups this gives 8 ties, and numgroups must
-                // be even or list[num3 + 1] runs past the end.
-                if (num2 == 0)
+                // be even or groupWinners[groupIndex + 1] runs past the end.
+                if (round == 0)
                 {
-                    int num4;
-                    int num5;
-                    if (num3 % 2 == 0)
+                    int homeClubId;
+                    int awayClubId;
+                    if (groupIndex % 2 == 0)
                     {
-                        num4 = list2[num3];
-                        num5 = list[num3 + 1];
+                        homeClubId = runnersUp[groupIndex];
+                        awayClubId = groupWinners[groupIndex + 1];
                     }
                     else
                     {
-                        num4 = list2[num3];
-                        num5 = list[num3 - 1];
+                        homeClubId = runnersUp[groupIndex];
+                        awayClubId = groupWinners[groupIndex - 1];
                     }
-                    int associationID = Club.GetAssociationID(num4);
-                    int associationID2 = Club.GetAssociationID(num5);
-                    int num6 = clubids2.IndexOf(num4);
-                    int num7 = clubids.IndexOf(num5);
-                    fixture2.clubid[0] = num4;
-                    fixture2.clubid[1] = num5;
-                    list4.RemoveAt(0);
-                    num3++;
+                    cupFixture.clubid[0] = homeClubId;
+                    cupFixture.clubid[1] = awayClubId;
+                    slotsToDraw.RemoveAt(0);
+                    groupIndex++;
                 }
                 else
                 {
-                    fixture2.clubid[0] = this.cup.Turn[0].Fixture[k].clubid[1];
-                    fixture2.clubid[1] = this.cup.Turn[0].Fixture[k].clubid[0];
+                    cupFixture.clubid[0] = this.cup.Turn[0].Fixture[k].clubid[1];
+                    cupFixture.clubid[1] = this.cup.Turn[0].Fixture[k].clubid[0];
                 }
-                fixture2.competitiontype = 4;
-                fixture2.competitionid = 0;
-                fixture2.stadiumid = Club.GetStadiumDataID(fixture2.clubid[0]);
-                fixture2.Time = dateTime;
-                int associationID3 = Club.GetAssociationID(fixture2.clubid[0]);
-                int associationID4 = Club.GetAssociationID(fixture2.clubid[1]);
-                InternationalGame.Instance.Schedule.AddFixture(fixture2, fixture2.Time);
-                InternationalGame.Instance.Schedule.RescheduleLeagueFixtureIfRequired(fixture2.clubid[0], fixture2.Time);
+                cupFixture.competitiontype = 4;
+                cupFixture.competitionid = 0;
+                cupFixture.stadiumid = Club.GetStadiumDataID(cupFixture.clubid[0]);
+                cupFixture.Time = dateTime;
+                InternationalGame.Instance.Schedule.AddFixture(cupFixture, cupFixture.Time);
+                InternationalGame.Instance.Schedule.RescheduleLeagueFixtureIfRequired(cupFixture.clubid[0], cupFixture.Time);
                 k++;
             }
             dateTime = dateTime.AddDays(14.0);
@@ -185,21 +176,21 @@ internal class InternationalComp
     {
         int seed = InternationalGame.Instance.Random.GetSeed();
         InternationalGame.Instance.Random.SetSeed(currentturnid);
-        int num = currentturnid + 1;
+        int nextTurnId = currentturnid + 1;
         // Two clubs left means the final: no shuffle, played eight days after the previous round
         // at stadium 1.
         if (this.cup.InCup.Count == 2)
         {
             this.cup.Turn.Add(new Turn());
-            this.cup.Turn[num].Date = this.cup.Turn[num - 1].Date.AddDays(8.0);
-            this.cup.Turn[num].Fixture.Add(new Fixture());
-            this.cup.Turn[num].Fixture[0].clubid[0] = this.cup.InCup[0];
-            this.cup.Turn[num].Fixture[0].clubid[1] = this.cup.InCup[1];
-            this.cup.Turn[num].Fixture[0].dateoffset = 0;
-            this.cup.Turn[num].Fixture[0].competitiontype = 4;
-            this.cup.Turn[num].Fixture[0].competitionid = 0;
-            this.cup.Turn[num].Fixture[0].stadiumid = 1;
-            InternationalGame.Instance.Schedule.AddFixture(this.cup.Turn[num].Fixture[0], this.cup.Turn[num].Date);
+            this.cup.Turn[nextTurnId].Date = this.cup.Turn[nextTurnId - 1].Date.AddDays(8.0);
+            this.cup.Turn[nextTurnId].Fixture.Add(new Fixture());
+            this.cup.Turn[nextTurnId].Fixture[0].clubid[0] = this.cup.InCup[0];
+            this.cup.Turn[nextTurnId].Fixture[0].clubid[1] = this.cup.InCup[1];
+            this.cup.Turn[nextTurnId].Fixture[0].dateoffset = 0;
+            this.cup.Turn[nextTurnId].Fixture[0].competitiontype = 4;
+            this.cup.Turn[nextTurnId].Fixture[0].competitionid = 0;
+            this.cup.Turn[nextTurnId].Fixture[0].stadiumid = 1;
+            InternationalGame.Instance.Schedule.AddFixture(this.cup.Turn[nextTurnId].Fixture[0], this.cup.Turn[nextTurnId].Date);
             this.Status = InternationalCompStatus.CupStage;
             this.cup.CurrentRound++;
         }
@@ -209,25 +200,23 @@ internal class InternationalComp
             // An odd count leaves the last club unpaired.
             this.cup.InCup.Shuffle<int>();
             this.cup.Turn.Add(new Turn());
-            this.cup.Turn[num].Date = this.cup.Turn[num - 1].Date.AddMonths(1);
-            this.cup.Turn[num].Date = Helpers.GetNthDayOfMonth(2, DayOfWeek.Wednesday, this.cup.Turn[num].Date.Month, this.cup.Turn[num].Date.Year).AddHours(20.0).AddDays(-1.0);
-            int num2 = this.cup.InCup.Count / 2;
+            this.cup.Turn[nextTurnId].Date = this.cup.Turn[nextTurnId - 1].Date.AddMonths(1);
+            this.cup.Turn[nextTurnId].Date = Helpers.GetNthDayOfMonth(2, DayOfWeek.Wednesday, this.cup.Turn[nextTurnId].Date.Month, this.cup.Turn[nextTurnId].Date.Year).AddHours(20.0).AddDays(-1.0);
+            int fixtureCount = this.cup.InCup.Count / 2;
             int i = 0;
-            int num3 = 0;
-            while (i < num2)
+            int inCupIndex = 0;
+            while (i < fixtureCount)
             {
-                this.cup.Turn[num].Fixture.Add(new Fixture());
-                this.cup.Turn[num].Fixture[i].clubid[0] = this.cup.InCup[num3++];
-                this.cup.Turn[num].Fixture[i].clubid[1] = this.cup.InCup[num3];
-                this.cup.Turn[num].Fixture[i].stadiumid = Club.GetStadiumDataID(this.cup.Turn[num].Fixture[i].clubid[0]);
-                this.cup.Turn[num].Fixture[i].dateoffset = 0;
-                this.cup.Turn[num].Fixture[i].competitiontype = 4;
-                this.cup.Turn[num].Fixture[i].competitionid = 0;
-                int associationID = Club.GetAssociationID(this.cup.Turn[num].Fixture[i].clubid[0]);
-                int associationID2 = Club.GetAssociationID(this.cup.Turn[num].Fixture[i].clubid[1]);
-                InternationalGame.Instance.Schedule.AddFixture(this.cup.Turn[num].Fixture[i], this.cup.Turn[num].Date);
+                this.cup.Turn[nextTurnId].Fixture.Add(new Fixture());
+                this.cup.Turn[nextTurnId].Fixture[i].clubid[0] = this.cup.InCup[inCupIndex++];
+                this.cup.Turn[nextTurnId].Fixture[i].clubid[1] = this.cup.InCup[inCupIndex];
+                this.cup.Turn[nextTurnId].Fixture[i].stadiumid = Club.GetStadiumDataID(this.cup.Turn[nextTurnId].Fixture[i].clubid[0]);
+                this.cup.Turn[nextTurnId].Fixture[i].dateoffset = 0;
+                this.cup.Turn[nextTurnId].Fixture[i].competitiontype = 4;
+                this.cup.Turn[nextTurnId].Fixture[i].competitionid = 0;
+                InternationalGame.Instance.Schedule.AddFixture(this.cup.Turn[nextTurnId].Fixture[i], this.cup.Turn[nextTurnId].Date);
                 i++;
-                num3++;
+                inCupIndex++;
             }
             this.Status = InternationalCompStatus.CupStage;
             this.cup.CurrentRound++;
@@ -245,13 +234,13 @@ internal class InternationalComp
         for (int i = 0; i < count; i++)
         {
             InterCupGroup interCupGroup = this.groups[i];
-            int num = interCupGroup.numclubs;
+            int clubCount = interCupGroup.numclubs;
             interCupGroup.gamespld = new List<int>();
             interCupGroup.goalsfor = new List<int>();
             interCupGroup.goalsagainst = new List<int>();
             interCupGroup.gameswon = new List<int>();
             interCupGroup.gamesdrawn = new List<int>();
-            for (int j = 0; j < num; j++)
+            for (int j = 0; j < clubCount; j++)
             {
                 interCupGroup.gamespld.Add(0);
                 interCupGroup.goalsfor.Add(0);
@@ -262,16 +251,16 @@ internal class InternationalComp
         }
         for (int k = 0; k < count; k++)
         {
-            InterCupGroup interCupGroup2 = this.groups[k];
-            int num2 = interCupGroup2.numclubs;
-            interCupGroup2.form = new List<string>();
-            for (int l = 0; l < num2; l++)
+            InterCupGroup interCupGroup = this.groups[k];
+            int clubCount = interCupGroup.numclubs;
+            interCupGroup.form = new List<string>();
+            for (int l = 0; l < clubCount; l++)
             {
-                interCupGroup2.form.Add(string.Empty);
+                interCupGroup.form.Add(string.Empty);
             }
-            for (int m = 0; m < interCupGroup2.numturns; m++)
+            for (int m = 0; m < interCupGroup.numturns; m++)
             {
-                Turn turn = interCupGroup2.turn[m];
+                Turn turn = interCupGroup.turn[m];
                 for (int n = 0; n < turn.NumFixtures; n++)
                 {
                     Fixture fixture = turn.Fixture[n];
@@ -279,51 +268,51 @@ internal class InternationalComp
                     // unplayed games.
                     if (fixture.possession[0] != 0)
                     {
-                        int clubID = fixture.clubid[0];
-                        int clubID2 = fixture.clubid[1];
-                        int num3 = fixture.score[0];
-                        int num4 = fixture.score[1];
-                        num2 = interCupGroup2.numclubs;
-                        for (int num5 = 0; num5 < num2; num5++)
+                        int homeClubId = fixture.clubid[0];
+                        int awayClubId = fixture.clubid[1];
+                        int homeGoals = fixture.score[0];
+                        int awayGoals = fixture.score[1];
+                        clubCount = interCupGroup.numclubs;
+                        for (int clubIndex = 0; clubIndex < clubCount; clubIndex++)
                         {
-                            if (interCupGroup2.clubid[num5] == clubID)
+                            if (interCupGroup.clubid[clubIndex] == homeClubId)
                             {
-                                interCupGroup2.gamespld[num5]++;
-                                interCupGroup2.goalsfor[num5] += num3;
-                                interCupGroup2.goalsagainst[num5] += num4;
-                                if (num3 > num4)
+                                interCupGroup.gamespld[clubIndex]++;
+                                interCupGroup.goalsfor[clubIndex] += homeGoals;
+                                interCupGroup.goalsagainst[clubIndex] += awayGoals;
+                                if (homeGoals > awayGoals)
                                 {
-                                    interCupGroup2.gameswon[num5]++;
-                                    interCupGroup2.form[num5] += Translation.GetText("w");
+                                    interCupGroup.gameswon[clubIndex]++;
+                                    interCupGroup.form[clubIndex] += Translation.GetText("w");
                                 }
-                                else if (num4 == num3)
+                                else if (awayGoals == homeGoals)
                                 {
-                                    interCupGroup2.gamesdrawn[num5]++;
-                                    interCupGroup2.form[num5] += Translation.GetText("d");
+                                    interCupGroup.gamesdrawn[clubIndex]++;
+                                    interCupGroup.form[clubIndex] += Translation.GetText("d");
                                 }
                                 else
                                 {
-                                    interCupGroup2.form[num5] += Translation.GetText("l");
+                                    interCupGroup.form[clubIndex] += Translation.GetText("l");
                                 }
                             }
-                            else if (interCupGroup2.clubid[num5] == clubID2)
+                            else if (interCupGroup.clubid[clubIndex] == awayClubId)
                             {
-                                interCupGroup2.gamespld[num5]++;
-                                interCupGroup2.goalsfor[num5] += num4;
-                                interCupGroup2.goalsagainst[num5] += num3;
-                                if (num4 > num3)
+                                interCupGroup.gamespld[clubIndex]++;
+                                interCupGroup.goalsfor[clubIndex] += awayGoals;
+                                interCupGroup.goalsagainst[clubIndex] += homeGoals;
+                                if (awayGoals > homeGoals)
                                 {
-                                    interCupGroup2.gameswon[num5]++;
-                                    interCupGroup2.form[num5] += Translation.GetText("w");
+                                    interCupGroup.gameswon[clubIndex]++;
+                                    interCupGroup.form[clubIndex] += Translation.GetText("w");
                                 }
-                                else if (num3 == num4)
+                                else if (homeGoals == awayGoals)
                                 {
-                                    interCupGroup2.gamesdrawn[num5]++;
-                                    interCupGroup2.form[num5] += Translation.GetText("d");
+                                    interCupGroup.gamesdrawn[clubIndex]++;
+                                    interCupGroup.form[clubIndex] += Translation.GetText("d");
                                 }
                                 else
                                 {
-                                    interCupGroup2.form[num5] += Translation.GetText("l");
+                                    interCupGroup.form[clubIndex] += Translation.GetText("l");
                                 }
                             }
                         }
@@ -331,7 +320,7 @@ internal class InternationalComp
                 }
             }
             // Sorting reorders clubix, which DrawCupFromGroups reads for the top two.
-            Helpers.SortLeagueTables(interCupGroup2);
+            Helpers.SortLeagueTables(interCupGroup);
         }
     }
 }
