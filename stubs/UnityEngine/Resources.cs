@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Resources: text assets are the real files under 002_part/Resources; prefabs are empty templates, other assets blank placeholders.
+// Stand-in for the Unity engine's Resources: text assets are the real files under Resources; prefabs are empty templates, other assets blank placeholders.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,7 +30,7 @@ namespace UnityEngine
         static string s_Root;
         static string s_RootSetting;
 
-        // The folder of the game's resources: GAME_RESOURCES_PATH, else "002_part/Resources" found upward from the
+        // The folder of the game's resources: GAME_RESOURCES_PATH, else the "Resources" folder found upward from the
         // current directory or from the program's directory.
         internal static string ResourcesRoot
         {
@@ -48,7 +48,7 @@ namespace UnityEngine
         {
             for (DirectoryInfo d = new DirectoryInfo(dir); d != null; d = d.Parent)
             {
-                string candidate = Path.Combine(d.FullName, "002_part", "Resources");
+                string candidate = Path.Combine(d.FullName, "Resources");
                 if (Directory.Exists(candidate)) return candidate;
             }
             return null;
