@@ -110,11 +110,11 @@ public partial class Game : MonoBehaviour
             // So these boards are on separate screens to the HomeScreen, normally the HomeScreen would get updated by one of the  hourOfDay case statements below.  However in 
             // the special circumstances where the post-match stats board ( timelocked ) or the end of season analysis board are being currently shown the HomeScreen will not be 
             // updated below. so we add this special case here.
-            if (UI.GetInstance().g_currentscreen == 36)
+            if (UI.GetInstance().g_currentscreen == Constants.CUP_DRAW_SCREEN)
             {                
                 // Screen 36 is the draw board; the home screen won't refresh from the hourly cases
                 // while it is showing, so any pending continental draw is finished here.
-                UI.GetInstance().CheckForAndCreateScreenIfNeeded(36);
+                UI.GetInstance().CheckForAndCreateScreenIfNeeded(Constants.CUP_DRAW_SCREEN);
                 if (UI.GetInstance().cupDrawScreen.compid != -1)
                 {
                     UI.GetInstance().cupDrawScreen.finishContinentalDraw();

@@ -624,10 +624,10 @@ public partial class Game : MonoBehaviour
         this.ManagedClub[g_currUser].Attendance = Economy.CalcClubAttendance((short)managedClubDataId, CurrentDate);
 
         /* Update UI */
-        UI.GetInstance().g_currentscreen = 4;
+        UI.GetInstance().g_currentscreen = Constants.CLUB_OVERVIEW_SCREEN;
 		UI.GetInstance().UpdateTopBar();
         UI.GetInstance().SetupNavBar();
-        UI.GetInstance().ChangeScreen(4, false);
+        UI.GetInstance().ChangeScreen(Constants.CLUB_OVERVIEW_SCREEN, false);
         UI.GetInstance().HideSelectedSubMenu();
 
         /* Mark managed club as not recently sacked. */

@@ -5,7 +5,7 @@ using DG.Tweening;
 
 /// <summary>
 /// Pre-match screen for the next fixture; all drawing targets the shared screen object
-/// UI.screens[34], so the child paths below must match that hierarchy.
+/// UI.screens[Constants.MATCH_PREVIEW_SCREEEN], so the child paths below must match that hierarchy.
 /// </summary>
 public class MatchPreviewScreen : MonoBehaviour
 {
@@ -39,7 +39,7 @@ public class MatchPreviewScreen : MonoBehaviour
         // button label and adds a click listener.
         if (!Game.isDesktop)
         {
-            GameObject prefab = UI.screens[34];
+            GameObject prefab = UI.screens[Constants.MATCH_PREVIEW_SCREEEN];
 
             Button playMatchBtn = prefab.transform.Find("TopPanel/PlayMatch").GetComponent<Button>();
 
@@ -100,7 +100,7 @@ public class MatchPreviewScreen : MonoBehaviour
         }
         else
         {
-            GameObject prefab = UI.screens[34];
+            GameObject prefab = UI.screens[Constants.MATCH_PREVIEW_SCREEEN];
 
             string strlang = PlayerPrefs.GetString("PrefLang").Replace("_", "-");
             if (strlang == "en-EN") strlang = "en-GB";
@@ -155,7 +155,7 @@ public class MatchPreviewScreen : MonoBehaviour
     {
         string url = string.Empty;
 
-        GameObject prefab = UI.screens[34];
+        GameObject prefab = UI.screens[Constants.MATCH_PREVIEW_SCREEEN];
         switch (compType)
         {
             case 2:
@@ -247,7 +247,7 @@ public class MatchPreviewScreen : MonoBehaviour
             colour = fixtureKitHelper.awayColour2;
         }
 
-        GameObject prefab = UI.screens[34];
+        GameObject prefab = UI.screens[Constants.MATCH_PREVIEW_SCREEEN];
 
         GameObject pitch = prefab.transform.Find(strHomeAway + "/TacticPitch/Formation").gameObject;
         GameObject subs = prefab.transform.Find(strHomeAway + "/SubBench").gameObject;

@@ -377,7 +377,7 @@ public class Save : MonoBehaviour {
       if (ES2.Exists(saveFilename)) {
         ES2.Delete(saveFilename);
 
-        if (UI.GetInstance().g_currentscreen == 0) {
+        if (UI.GetInstance().g_currentscreen == Constants.SPLASH_SCREEN) {
           UI.GetInstance().DrawStartScreen();
         }
       }

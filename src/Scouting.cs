@@ -52,7 +52,7 @@ public class Scouting
 
         UI.GetInstance().scoutScreen.RemoveScouts();
 
-        UI.GetInstance().CheckForAndCreateScreenIfNeeded( 20 );
+        UI.GetInstance().CheckForAndCreateScreenIfNeeded( Constants.SCOUT_SCREEN );
         foreach( KeyValuePair<int,Scout> kp in Game.instance.g_Scouts )
         {
             UI.GetInstance().scoutScreen.AddScout( kp.Key );
@@ -62,7 +62,7 @@ public class Scouting
         while( numCreatedScouts < currentNumScouts )
         {
             int scoutId = Scout.CreateScout();
-            UI.GetInstance().CheckForAndCreateScreenIfNeeded( 20 );
+            UI.GetInstance().CheckForAndCreateScreenIfNeeded( Constants.SCOUT_SCREEN );
             UI.GetInstance().scoutScreen.AddScout( scoutId );
 
             numCreatedScouts++;
@@ -89,7 +89,7 @@ public class Scouting
         // key enumeration would not allow.
         List<int> scoutIds = new List<int>( Game.instance.g_Scouts.Keys );
 
-        UI.GetInstance().CheckForAndCreateScreenIfNeeded( 20 );
+        UI.GetInstance().CheckForAndCreateScreenIfNeeded( Constants.SCOUT_SCREEN );
 
         int numScoutsChanged = 0;
         foreach( int scoutId in scoutIds )
@@ -162,7 +162,7 @@ public class Scouting
 
         if( reportId > -1 )
         {
-            UI.GetInstance().CheckForAndCreateScreenIfNeeded( 20 );
+            UI.GetInstance().CheckForAndCreateScreenIfNeeded( Constants.SCOUT_SCREEN );
             UI.GetInstance().scoutScreen.SetScoutOnAssignment( scoutId, reportId );
             UI.GetInstance().scoutScreen.AddScoutReport( reportId, ScoutAssignmentTypes.Country );
             ModalController.Instance().CloseAllModals();
@@ -209,7 +209,7 @@ public class Scouting
                 {
                     int reportId = scout.CreatePlayerScoutReport( playerId );
 
-                    UI.GetInstance().CheckForAndCreateScreenIfNeeded( 20 );
+                    UI.GetInstance().CheckForAndCreateScreenIfNeeded( Constants.SCOUT_SCREEN );
                     UI.GetInstance().scoutScreen.SetScoutOnAssignment( scoutId, reportId );
                     UI.GetInstance().scoutScreen.AddScoutReport( reportId, ScoutAssignmentTypes.Player );
                     Helpers.ShowToast( Translation.GetText( "scout-assignment-started" ) );
@@ -245,7 +245,7 @@ public class Scouting
         }
 
         // Every failed path sets reason, so reason.Value is always present here.
-        UI.GetInstance().CheckForAndCreateScreenIfNeeded( 20 );
+        UI.GetInstance().CheckForAndCreateScreenIfNeeded( Constants.SCOUT_SCREEN );
         UI.GetInstance().scoutScreen.DisplayError( reason.Value );
 
         return false;
@@ -266,7 +266,7 @@ public class Scouting
             bool scoutRecalled = scout.RecallScout( true );
             if( scoutRecalled )
             {
-                UI.GetInstance().CheckForAndCreateScreenIfNeeded( 20 );
+                UI.GetInstance().CheckForAndCreateScreenIfNeeded( Constants.SCOUT_SCREEN );
                 UI.GetInstance().scoutScreen.SetScoutAvailable( scoutId );
                 UI.GetInstance().scoutScreen.RemoveScoutReport( reportId, type );
 
@@ -348,7 +348,7 @@ public class Scouting
         Game.instance.ManagedClub[ Game.instance.g_currUser ].messages.RemoveAll( m => m.Type == Constants.CONST_MESSAGE_TYPE_SCOUT_SEARCH_COMPLETED && ( string )m.Params[ 1 ] == reportId );
         ss.results = new List<ScoutSearchPlayer>();
         ss.dateend = DateTime.MaxValue;
-        UI.GetInstance().CheckForAndCreateScreenIfNeeded( 20 );
+        UI.GetInstance().CheckForAndCreateScreenIfNeeded( Constants.SCOUT_SCREEN );
         UI.GetInstance().scoutScreen.SetScoutOnAssignment( ss.staffid, Scout.FindScoutReportById( reportId ) );
         UI.GetInstance().scoutScreen.CompleteScoutReport( reportId, ( ScoutAssignmentTypes )ss.type );
     }
@@ -638,7 +638,7 @@ public class Scouting
                     if( Game.instance.g_Scouts.ContainsKey( ss.staffid ) )
                     {
                         Game.instance.g_Scouts[ ss.staffid ].ProcessAssignment();
-                        UI.GetInstance().CheckForAndCreateScreenIfNeeded( 20 );
+                        UI.GetInstance().CheckForAndCreateScreenIfNeeded( Constants.SCOUT_SCREEN );
                         UI.GetInstance().scoutScreen.SetScoutAvailable( ss.staffid );
                         UI.GetInstance().scoutScreen.CompleteScoutReport( ss.searchid, ( ScoutAssignmentTypes )ss.type );
                         nonExpiredReportProcessed = true;
@@ -662,7 +662,7 @@ public class Scouting
             // Expire after 180 days
             if( ( Game.instance.CurrentDate - ss.dateend ).Days > 180 )
             {
-                UI.GetInstance().CheckForAndCreateScreenIfNeeded( 20 );
+                UI.GetInstance().CheckForAndCreateScreenIfNeeded( Constants.SCOUT_SCREEN );
                 UI.GetInstance().scoutScreen.RemoveScoutReport( ss.searchid, ( ScoutAssignmentTypes )ss.type );
 
                 // Remove all player scouted from list

@@ -31,7 +31,7 @@ public class SearchClubScreen : MonoBehaviour
 	void Update()
 	{
 
-        GameObject screen = UI.screens[50];
+        GameObject screen = UI.screens[Constants.CLUB_SEARCH_SCREEN];
         GameObject container = screen.transform.Find("Container").gameObject;
 
         if (container.transform.Find("InputField").gameObject.GetComponent<InputField>().text != searchTerm)
@@ -70,7 +70,7 @@ public class SearchClubScreen : MonoBehaviour
         PopulateClubs(Game.instance.ManagedClub[0].AssociationID);
 
         GameObject gameCanvas = GameObject.Find("OverlayCanvas");
-        GameObject searchScreen = UI.screens[50];
+        GameObject searchScreen = UI.screens[Constants.CLUB_SEARCH_SCREEN];
         GameObject container = searchScreen.transform.Find("Container").gameObject;
 
         container.transform.Find("TitlePanel/Text").GetComponent<Text>().text = Translation.GetText("club") + " " + Translation.GetText("search");
@@ -102,7 +102,7 @@ public class SearchClubScreen : MonoBehaviour
             clubList.Add(i, loop);
         }
 
-        GameObject gameCanvas = UI.screens[50];
+        GameObject gameCanvas = UI.screens[Constants.CLUB_SEARCH_SCREEN];
     }
 
     public static void resetSearch()

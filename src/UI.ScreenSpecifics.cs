@@ -849,7 +849,7 @@ public partial class UI : MonoBehaviour {
 
     public void hideScreens(){
         // Assumes index 0 is registered.
-        screens[0].SetActive(false); //0 = splash screen
+        screens[Constants.SPLASH_SCREEN].SetActive(false);
     }
 
     public Toast getToast()

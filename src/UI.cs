@@ -288,7 +288,7 @@ public partial class UI : MonoBehaviour {
 			
 			//set first screen here.
 			
-			if (g_currentscreen == 0) {
+			if (g_currentscreen == Constants.SPLASH_SCREEN) {
 				g_currentscreen = (int)Constants.UserInterface.Screens.Overview;
 			}
 
@@ -338,8 +338,8 @@ public partial class UI : MonoBehaviour {
 			// Exact float equality, so the fitted background and aspect fitters switch on only
 			// when width/height comes out exactly 4/3.
 			if (windowAspect == 4f / 3f) {
-				screens[0].transform.Find("SceneBackground").gameObject.SetActive(false);
-				screens[0].transform.Find("SceneBackgroundFitted").gameObject.SetActive(true);
+				screens[Constants.SPLASH_SCREEN].transform.Find("SceneBackground").gameObject.SetActive(false);
+				screens[Constants.SPLASH_SCREEN].transform.Find("SceneBackgroundFitted").gameObject.SetActive(true);
 
 				gameCanvas.GetComponent<AspectRatioFitter>().enabled = true;
 				overlayCanvas.GetComponent<AspectRatioFitter>().enabled = true;
@@ -628,7 +628,7 @@ public partial class UI : MonoBehaviour {
 	}
 
 	public bool CheckLastInStackScreenID(int screenID) {
-		int changeButNotActualScreen = Game.instance.screenStack.LastIndexOf(36);
+		int changeButNotActualScreen = Game.instance.screenStack.LastIndexOf(Constants.CUP_DRAW_SCREEN);
 		// Last() throws InvalidOperationException on an empty stack, so at least one screen must
 		// be pushed first.
 		int lastOne = Game.instance.screenStack.Last();
