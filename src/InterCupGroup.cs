@@ -83,7 +83,7 @@ public class InterCupGroup
                 fixture.possession[0] = 0;
                 fixture.possession[1] = 0;
                 fixture.dateoffset = 0;
-                fixture.competitiontype = 4;
+                fixture.competitiontype = Constants.CONST_COMPETITION_TYPE_WORLD_CUP;
                 fixture.competitionid = 0;
                 fixture.clubid[0] = slotClubIds[fixtureArray[j][k][0]];
                 fixture.clubid[1] = slotClubIds[fixtureArray[j][k][1]];

@@ -156,7 +156,7 @@ internal class InternationalComp
                     cupFixture.clubid[0] = this.cup.Turn[0].Fixture[k].clubid[1];
                     cupFixture.clubid[1] = this.cup.Turn[0].Fixture[k].clubid[0];
                 }
-                cupFixture.competitiontype = 4;
+                cupFixture.competitiontype = Constants.CONST_COMPETITION_TYPE_WORLD_CUP;
                 cupFixture.competitionid = 0;
                 cupFixture.stadiumid = Club.GetStadiumDataID(cupFixture.clubid[0]);
                 cupFixture.Time = dateTime;
@@ -187,7 +187,7 @@ internal class InternationalComp
             this.cup.Turn[nextTurnId].Fixture[0].clubid[0] = this.cup.InCup[0];
             this.cup.Turn[nextTurnId].Fixture[0].clubid[1] = this.cup.InCup[1];
             this.cup.Turn[nextTurnId].Fixture[0].dateoffset = 0;
-            this.cup.Turn[nextTurnId].Fixture[0].competitiontype = 4;
+            this.cup.Turn[nextTurnId].Fixture[0].competitiontype = Constants.CONST_COMPETITION_TYPE_WORLD_CUP;
             this.cup.Turn[nextTurnId].Fixture[0].competitionid = 0;
             this.cup.Turn[nextTurnId].Fixture[0].stadiumid = 1;
             InternationalGame.Instance.Schedule.AddFixture(this.cup.Turn[nextTurnId].Fixture[0], this.cup.Turn[nextTurnId].Date);
@@ -212,7 +212,7 @@ internal class InternationalComp
                 this.cup.Turn[nextTurnId].Fixture[i].clubid[1] = this.cup.InCup[inCupIndex];
                 this.cup.Turn[nextTurnId].Fixture[i].stadiumid = Club.GetStadiumDataID(this.cup.Turn[nextTurnId].Fixture[i].clubid[0]);
                 this.cup.Turn[nextTurnId].Fixture[i].dateoffset = 0;
-                this.cup.Turn[nextTurnId].Fixture[i].competitiontype = 4;
+                this.cup.Turn[nextTurnId].Fixture[i].competitiontype = Constants.CONST_COMPETITION_TYPE_WORLD_CUP;
                 this.cup.Turn[nextTurnId].Fixture[i].competitionid = 0;
                 InternationalGame.Instance.Schedule.AddFixture(this.cup.Turn[nextTurnId].Fixture[i], this.cup.Turn[nextTurnId].Date);
                 i++;
