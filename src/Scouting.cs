@@ -42,13 +42,21 @@ public class Scouting
 
     /// <summary>
     /// Only adds scouts: when Scout.GetNumberOfScouts exceeds the created count, the difference is
-    /// created, e.g. 3 allowed and 2 created makes one new scout. Existing rows are cleared first
-    /// and re-added for the scouts that remain.
+    /// created, e.g. 3 allowed and 2 created makes one new scout. Then the rows are drawn again for
+    /// every scout.
     /// </summary>
     public static void RefreshScouts()
     {
         int currentNumScouts = Scout.GetNumberOfScouts();
         int numCreatedScouts = Game.instance.g_Scouts.Count;
+
+        // Create extra scouts if needed because an enhancement was finished
+        while( numCreatedScouts < currentNumScouts )
+        {
+            Scout.CreateScout();
+
+            numCreatedScouts++;
+        }
 
         UI.GetInstance().scoutScreen.RemoveScouts();
 
@@ -56,16 +64,6 @@ public class Scouting
         foreach( KeyValuePair<int,Scout> kp in Game.instance.g_Scouts )
         {
             UI.GetInstance().scoutScreen.AddScout( kp.Key );
-        }
-
-        // Create extra scouts if needed because an enhancement was finished
-        while( numCreatedScouts < currentNumScouts )
-        {
-            int scoutId = Scout.CreateScout();
-            UI.GetInstance().CheckForAndCreateScreenIfNeeded( Constants.SCOUT_SCREEN );
-            UI.GetInstance().scoutScreen.AddScout( scoutId );
-
-            numCreatedScouts++;
         }
     }
 
