@@ -647,6 +647,7 @@ public partial class Game : MonoBehaviour
         else if (ManagerData.GetClubID(managerID) != 0)
         {
             careerHistory = new List<CareerEntry>();
+            instance.g_ManagerData[managerID].CareerHistory = careerHistory;
             careerHistory.Add(new CareerEntry());
             careerHistory[0].ClubID = ManagerData.GetClubID(managerID);
             careerHistory[0].StartDate = instance.StartDate;

@@ -125,8 +125,11 @@ namespace Tests
             NewCareer();
             Sack(9, 0);
             string offer = TextOf(Offers + "Offer0/Text");
+            int club = Game.instance.g_ClubData.Keys.First(c => Club.GetName(c) == offer), displaced = Club.GetManagerID(club);
             Run("click " + Offers + "Offer0", "wait");
             Assert.Equal(offer, Club.GetName(Managed));
+            // the club's own manager leaves with the club in his career history
+            Assert.Equal(club, ManagerProfile.GetCareerHistory(displaced).Single().ClubID);
             Assert.Equal(offer, TextOf("OverlayCanvas/TopBar/TeamName"));
             Assert.Equal(offer, TextOf("GameCanvas/ClubOverviewScreen/ClubName"));
         }
