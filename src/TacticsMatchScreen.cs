@@ -84,6 +84,10 @@ public class TacticsMatchScreen : MonoBehaviour
     /// matchPlayerStats, so it is swapped alongside lineup in SwapPositions.
     /// </summary>
     private int[] newLineupForStats = new int[19];
+    /// <summary>
+    /// newLineupForStats as last confirmed; ResetPlayerGameObjects restores it from this.
+    /// </summary>
+    private int[] currentLineupForStats = new int[19];
 
     int currTacklingStyle;
     int currPassingStyle;
@@ -121,6 +125,7 @@ public class TacticsMatchScreen : MonoBehaviour
             subLineup = lineup.Skip(11).Take(8).ToList();
             // Copied from the tactics lineUp so stats stay tied to each slot across later swaps.
             System.Array.Copy(tacticsMatch.lineUp, newLineupForStats, tacticsMatch.lineUp.Length);
+            System.Array.Copy(newLineupForStats, currentLineupForStats, newLineupForStats.Length);
             tacticsScreen.transform.Find("TacticsBG/Starting11/Text").GetComponent<Text>().text = Translation.GetText("Squad-LineUp");
             tacticsScreen.transform.Find("SquadContainer/SubTitle/Text").GetComponent<Text>().text = Translation.GetText("match-tactics-subs");
 
@@ -152,6 +157,7 @@ public class TacticsMatchScreen : MonoBehaviour
             System.Array.Copy(lineup, currentLineup, lineup.Length);
             subLineup = lineup.Skip(11).Take(8).ToList();
             System.Array.Copy(tacticsMatch.lineUp, newLineupForStats, tacticsMatch.lineUp.Length);
+            System.Array.Copy(newLineupForStats, currentLineupForStats, newLineupForStats.Length);
             tacticsScreen.transform.Find("TacticsBG/Starting11/Text").GetComponent<Text>().text = Translation.GetText("Squad-LineUp");
             tacticsScreen.transform.Find("TacticsBG/SubTitle/Text").GetComponent<Text>().text = Translation.GetText("match-tactics-subs");
 
@@ -392,9 +398,9 @@ public class TacticsMatchScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// Cancel: restores the confirmed lineup and forces a full redraw. firstDraw must be set before
-    /// DrawTacticsMatch, because the bench only redraws slots marked swapped unless firstDraw is
-    /// true. subsPending is cleared after the draw.
+    /// Cancel: restores the confirmed lineup and its stats mapping and forces a full redraw.
+    /// firstDraw must be set before DrawTacticsMatch, because the bench only redraws slots marked
+    /// swapped unless firstDraw is true. subsPending is cleared after the draw.
     /// </summary>
     public void ResetPlayerGameObjects()
     {
@@ -403,6 +409,7 @@ public class TacticsMatchScreen : MonoBehaviour
         {
             lineup = currentLineup.Clone() as int[];
         }
+        newLineupForStats = currentLineupForStats.Clone() as int[];
         
         firstDraw = true;
         DrawTacticsMatch();
@@ -417,6 +424,7 @@ public class TacticsMatchScreen : MonoBehaviour
     public void ConfirmChanges()
     {
         currentLineup = lineup.Clone() as int[];
+        currentLineupForStats = newLineupForStats.Clone() as int[];
         confirmChanges = false;
 
         numSubsUsed += subsPending.Count;
@@ -464,9 +472,7 @@ public class TacticsMatchScreen : MonoBehaviour
         if (dragLineupIndex != -1 && hitLineupIndex != -1)
         {
             // Returns the index of the pitch player when exactly one side is on the bench.
-            // Otherwise it returns 0, which is treated as a pitch-to-pitch or bench-to-bench swap.
-            // A pitch player at index 0 returns the same 0 as "no sub", so both branch tests
-            // compare against real indices.
+            // Otherwise it returns -1, which is treated as a pitch-to-pitch or bench-to-bench swap.
             int playerOffPitchIx = PlayerOffPitch(dragLineupIndex, hitLineupIndex);
             if (playerOffPitchIx == dragLineupIndex)
             {
@@ -617,12 +623,12 @@ public class TacticsMatchScreen : MonoBehaviour
 
 
     /// <summary>
-    /// Indices above 10 are bench slots. Returns the on-pitch index of a mixed pair, or 0 when both
+    /// Indices above 10 are bench slots. Returns the on-pitch index of a mixed pair, or -1 when both
     /// are on the pitch or both on the bench.
     /// </summary>
     int PlayerOffPitch(int lineupIxPlayer1, int lineupPlayerIx2)
     {
-        int playerOffPitchIx = 0;
+        int playerOffPitchIx = -1;
         if (lineupIxPlayer1 > 10 && lineupPlayerIx2 <= 10)
         {
             playerOffPitchIx = lineupPlayerIx2;

@@ -393,12 +393,12 @@ public class TacticsScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns the pitch-side index when exactly one index is above 10. Otherwise it returns 0,
+    /// Returns the pitch-side index when exactly one index is above 10. Otherwise it returns -1,
     /// including when neither player is on the bench.
     /// </summary>
     int PlayerOffPitch(int lineupIxPlayer1, int lineupPlayerIx2)
     {
-        int returnIx = 0;
+        int returnIx = -1;
         if (lineupIxPlayer1 > 10 && lineupPlayerIx2 <= 10)
         {
             returnIx = lineupPlayerIx2;

@@ -12,7 +12,7 @@ namespace Tests
     public class MatchdayRun
     {
         const string Panel = "OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel/", Outro = "OverlayCanvasMatch/MatchOverlay/OutroScores";
-        const string PreMatch = "GameCanvas/TacticsScreen/", InMatch = "OverlayCanvasMatch/TacticsScreenMatch/";
+        internal const string PreMatch = "GameCanvas/TacticsScreen/", InMatch = "OverlayCanvasMatch/TacticsScreenMatch/";
 
         public Fixture Fixture;
         public string Preview, Pitch, Captain, Toast, Overlay, Report, Table;
@@ -78,10 +78,12 @@ namespace Tests
             ReportDate = Game.instance.CurrentDate; GameBoot.Continue(); DateAfterContinue = Game.instance.CurrentDate;
         }
 
-        static List<int> OutfieldBench(int[] lineup) => Enumerable.Range(11, 7).Where(s => (PlayerData.GetPosition(lineup[s]) & 1) == 0).ToList();
+        internal static string Fitness() => string.Join(" ", Regex.Matches(GameBoot.Run("show " + InMatch + "TacticPitch/Formation"), @"(Player\d+)\n|(\d+)%").Cast<Match>().Select(m => m.Value.Trim()));
+
+        internal static List<int> OutfieldBench(int[] lineup) => Enumerable.Range(11, 7).Where(s => (PlayerData.GetPosition(lineup[s]) & 1) == 0).ToList();
 
         // Drags the shirt of one line-up slot onto another's (pitch or bench); the line-up after it.
-        static int[] Drag(string screen, int[] lineup, int from, int to, int[] result = null)
+        internal static int[] Drag(string screen, int[] lineup, int from, int to, int[] result = null)
         {
             GameBoot.Run("drag " + Shirt(screen, lineup, from) + " " + Shirt(screen, lineup, to), "wait 1");
             return (int[])(result ?? lineup).Clone();
@@ -326,6 +328,24 @@ namespace Tests
             GameBoot.Run("drag " + Pitch + "/Player" + side[1] + "/PlayerShirt " + Pitch + "/Player" + side[2] + "/PlayerShirt", "wait 1", "click OverlayCanvas/TopBar/ContinueBtn", "wait");
             SeFixtureInfo.TeamInfo info = own == 0 ? Game.instance.g_fixInfo.fixtureInfo.home : Game.instance.g_fixInfo.fixtureInfo.away;
             Assert.Equal(new[] { side[0], side[2], side[1] }.Concat(side.Skip(3)), info.players.Skip(1).Select(p => p.id));
+        }
+
+        // Once the players tire, a substitution cancelled in the match: each player on the pitch
+        // shows his own fitness again.
+        [Fact]
+        public void CancelledSubstitutionLeavesEachPlayerHisFitness()
+        {
+            ToMatchday();
+            const string Panel = "OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel/", Tactics = "click OverlayCanvasMatch/MatchOverlay/SideBarMatch/Menu/Panel/Tactics";
+            GameBoot.Run("click OverlayCanvas/TopBar/ContinueBtn", "wait", "click GameCanvas/MatchPreviewScreen/TopPanel/PlayMatch", "wait", "click OverlayCanvas/TopBar/ContinueBtn", "wait",
+                "click " + Panel + "2dMode/Short", Tactics, "wait 2");
+            int[] lineup = Game.instance.ManagedClub[0].Lineup;
+            for (int i = 0; i < 100 && GameBoot.Run("show " + MatchdayRun.InMatch + "TacticPitch/Formation/Player" + lineup[1]).Contains("\"100%\""); i++)
+                GameBoot.Run("click " + Panel + "TacticsControls/ConfirmBtn", "wait 100", Tactics, "wait 2");
+            string before = MatchdayRun.Fitness();
+            MatchdayRun.Drag(MatchdayRun.InMatch, lineup, MatchdayRun.OutfieldBench(lineup)[0], 1);
+            GameBoot.Run("click " + Panel + "TacticsControls/CancelBtn", Tactics, "wait 2");
+            Assert.Equal(before, MatchdayRun.Fitness());
         }
 
         // The international tournament to its winner: a level knockout game is won on penalties.
