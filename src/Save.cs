@@ -221,13 +221,20 @@ public class Save : MonoBehaviour {
 
     if (Application.platform != RuntimePlatform.WebGLPlayer) {
       WWW www = new WWW(URL);
-      while (!www.isDone) {
+      Game.instance.StartCoroutine(SaveWhenDownloaded());
+
+      IEnumerator SaveWhenDownloaded() {
+        yield return www;
+        if (!Helpers.WebRequestSuccessful(www)) {
+          Helpers.ShowToast(Translation.GetText("load-game-failed"));
+          yield break;
+        }
+
+        byte[] response = www.bytes;
+
+        ES2.SaveRaw(response, "SM2018_save_" + localSlotNum);
+        SaveLoadScreen.instance.drawSaveSlots();
       }
-
-      byte[] response = www.bytes;
-
-      ES2.SaveRaw(response, "SM2018_save_" + localSlotNum);
-      SaveLoadScreen.instance.drawSaveSlots();
     } else {
       Game.instance.upload.DownloadForWeb(cloudSlotNum);
     }

@@ -30,7 +30,7 @@ public class SaveFileUpload {
     ES2Web web = new ES2Web("https://www.savegames.example/sp-ajax.php?filename=" + filename + metaUrl);
     // Waits for the upload to finish before the toast and the cloud slot refresh.
     yield return Game.instance.StartCoroutine(web.UploadFile(filename));
-    Helpers.ShowToast(Translation.GetText("upload-complete"));
+    Helpers.ShowToast(Translation.GetText(web.isError ? "upload-failed" : "upload-complete"));
     Save.GetAndDrawCloudSaveSlotMetadata();
   }
 
@@ -65,6 +65,10 @@ public class SaveFileUpload {
 
     ES2Web web = new ES2Web(URL);
     yield return Game.instance.StartCoroutine(web.Download());
+    if (web.isError) {
+      Helpers.ShowToast(Translation.GetText("load-game-failed"));
+      yield break;
+    }
 
     Game loadedGame = web.Load<Game>("game");
     Save.LoadDataForWeb(loadedGame, slotNum);

@@ -162,6 +162,15 @@ namespace Tests
             Assert.Equal(saved, File.ReadAllBytes(SlotFile(0)));
             Assert.Contains("Name \"" + ClubName + "\"", Show(Modal + "/Slots/Slot0"));
 
+            // with the server out of reach a get leaves the slot as it was, and a copy says it failed
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+            Assert.Contains("\"The saved game could not be loaded.\"", Click("CloudSlots/Slot0/GetBtn"));
+            Assert.Equal(saved, File.ReadAllBytes(SlotFile(0)));
+            Assert.Contains("\"Upload failed\"", Click("Slots/Slot0/CloudBtn"));
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", GameBoot.Server.BaseUrl);
+            Click("CloseBtn");
+            OpenModal();
+
             Click("CloudSlots/Slot0/DeleteBtn");
             Click("CloseBtn");
             OpenModal();

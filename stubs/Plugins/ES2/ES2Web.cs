@@ -14,6 +14,9 @@ public class ES2Web
         this.url = url;
     }
 
+    // Whether the last upload or download failed.
+    public bool isError { get; private set; }
+
     // POSTs the local file's bytes as the request body; the URL's query names the file.
     public IEnumerator UploadFile(string localFile)
     {
@@ -22,13 +25,15 @@ public class ES2Web
         if (!File.Exists(file))
         {
             Debug.LogError("ES2Web: no local file '" + localFile + "' to upload.");
+            isError = true;
             yield break;
         }
         Dictionary<string, string> headers = new Dictionary<string, string>();
         headers["Content-Type"] = "application/octet-stream";
         WWW www = new WWW(url, File.ReadAllBytes(file), headers);
         yield return www;
-        if (!string.IsNullOrEmpty(www.error))
+        isError = !string.IsNullOrEmpty(www.error);
+        if (isError)
         {
             Debug.LogError("ES2Web: upload of '" + localFile + "' failed: " + www.error);
         }
@@ -40,7 +45,8 @@ public class ES2Web
         downloaded = null;
         WWW www = new WWW(url);
         yield return www;
-        if (!string.IsNullOrEmpty(www.error))
+        isError = !string.IsNullOrEmpty(www.error);
+        if (isError)
         {
             Debug.LogError("ES2Web: download from '" + url + "' failed: " + www.error);
             yield break;
