@@ -267,11 +267,12 @@ public class ContinentalComp
       // There are not enough clubs. Increase the min clubs as necessary.
       int hops = 0;
       // No association is topped up past 5 places. If every eligible association reaches 5 before
-      // numclubs is met, this loop never ends.
+      // numclubs is met, the topping up stops short of numclubs.
       int maxTeamsInAnyAssoc = 5;
 
       while (totalClubs < comp.numclubs)
       {
+        bool roomLeft = false;
         // Add clubs to the associations which have the lowest current allocations.
         for (int i=0; ((i<numassociations)&&(totalClubs<comp.numclubs)); i++)
         {
@@ -284,6 +285,7 @@ public class ContinentalComp
           {
             continue;
           }
+          roomLeft |= tempassociations[i].minteams<maxTeamsInAnyAssoc;
           if ((tempassociations[i].minteams<maxTeamsInAnyAssoc) && (tempassociations[i].minteams<=hops))
           {
             // Add clubs to the competition here
@@ -295,6 +297,7 @@ public class ContinentalComp
             }
           }
         }
+        if (!roomLeft) { break; }
 
         hops++;
       }
@@ -754,7 +757,8 @@ public class ContinentalComp
       }
     }
 
-    Helpers.NotFullyPorted();
+    // Strongest first, so the seeded team and the highest coefficients fill the first pot.
+    clubslist.Sort((a, b) => b.coeff.CompareTo(a.coeff));
     // Clubs fill pots in list order, clubsPerPot at a time; the remainder of an uneven split goes
     // into the pot after the last full one, which may be out of range. Example: 32 clubs into 4
     // pots gives 8 per pot.

@@ -89,6 +89,11 @@ namespace Tests
             // no season log yet: the entrants come from the top divisions
             Assert.All(comp.clubs, c => Assert.Contains(c, G.g_season.Leagues.Where(l => l.Division == 1).SelectMany(Clubs)));
             Assert.Equal(comp.clubs.OrderBy(c => c), comp.groups.SelectMany(g => g.clubid).OrderBy(c => c));
+            // the first pot, one club to each group, holds the holder and the highest coefficients
+            int holder = G.g_continental_seasonlog[0]["2016/2017"];
+            List<int> firsts = comp.groups.Select(g => g.clubid[0]).ToList();
+            Assert.Contains(holder, firsts);
+            Assert.True(firsts.Where(c => c != holder).Min(Club.GetCoefficient) >= comp.clubs.Except(firsts).Max(Club.GetCoefficient));
             for (int g = 0; g < comp.groups.Count; g++)
             {
                 List<int> clubs = comp.groups[g].clubid;
