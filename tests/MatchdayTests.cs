@@ -44,6 +44,9 @@ namespace Tests
             Before = (int[])lineup.Clone();
             Swapped = Drag(PreMatch, lineup, 1, 2);
             KeeperOntoOutfield = Drag(PreMatch, lineup, 0, 3);
+            // the captain chosen by the screen's buttons, at an outfield slot (the pick may have left the old one out)
+            int clicks = 0;
+            do GameBoot.Run("click " + PreMatch + "PlayerInstructions/Content/Captain/RightBtn"); while (club.Captain != 5 && ++clicks < 11);
             CaptainSlot = club.Captain; Incoming = lineup[bench[0]];
             BenchOntoCaptain = Drag(PreMatch, lineup, bench[0], CaptainSlot); CaptainID = club.CaptainID;
             Captain = GameBoot.Run("show " + PreMatch + "PlayerInstructions/Content/Captain/Options/OptionsText");
