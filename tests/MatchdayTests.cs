@@ -11,7 +11,8 @@ namespace Tests
     // step showed and left behind; MatchdayTests checks it job by job, then the rules beneath.
     public class MatchdayRun
     {
-        const string Panel = "OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel/", Outro = "OverlayCanvasMatch/MatchOverlay/OutroScores";
+        internal const string Panel = "OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel/";
+        const string Outro = "OverlayCanvasMatch/MatchOverlay/OutroScores";
         internal const string PreMatch = "GameCanvas/TacticsScreen/", InMatch = "OverlayCanvasMatch/TacticsScreenMatch/";
 
         public Fixture Fixture;
@@ -339,7 +340,7 @@ namespace Tests
         public void CancelledSubstitutionLeavesEachPlayerHisFitness()
         {
             ToMatchday();
-            const string Panel = "OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel/", Tactics = "click OverlayCanvasMatch/MatchOverlay/SideBarMatch/Menu/Panel/Tactics";
+            const string Panel = MatchdayRun.Panel, Tactics = "click OverlayCanvasMatch/MatchOverlay/SideBarMatch/Menu/Panel/Tactics";
             GameBoot.Run("click OverlayCanvas/TopBar/ContinueBtn", "wait", "click GameCanvas/MatchPreviewScreen/TopPanel/PlayMatch", "wait", "click OverlayCanvas/TopBar/ContinueBtn", "wait",
                 "click " + Panel + "2dMode/Short", Tactics, "wait 2");
             int[] lineup = Game.instance.ManagedClub[0].Lineup;
